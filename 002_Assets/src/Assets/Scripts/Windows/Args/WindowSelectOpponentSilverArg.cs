@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class WindowSelectOpponentSilverArg : IWindowSelectOpponentArg
+{
+    readonly MainScreen _mainScreen;
+
+    public WindowSelectOpponentSilverArg(MainScreen mainScreen)
+    {
+        _mainScreen = mainScreen;
+        _mainScreen.ShowMenu(false);
+    }
+
+    public void StartFriends()
+    {
+        _mainScreen.OpenFriends();
+    }
+
+    public void StartRandom()
+    {
+        if (Game.WebPingHelper.AvaragePingTime > 0 && Game.WebPingHelper.AvaragePingTime < 100)
+        {
+            WindowsManager.ShowWindow<WindowMatching>(new WindowMatchingArg(_mainScreen, Game.Configurations.Data.Bets.Get("3")));
+        }
+        else
+        {
+            WindowsManager.ShowWindow<WindowInternetCheck>(new WindowInternetCheckArg(_mainScreen, "3"));
+        }
+    }
+
+    public void Close()
+    {
+        _mainScreen.ShowMenu(true);
+    }
+}

@@ -1,0 +1,10 @@
+public class DuelWidget : UnityEngine.MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using com.VelteRel.BattleServer.Model;
+using com.VelteRel.BattleServer.Model.Data;
+using com.VelteRel.BattleServer.Model.Events;
+using com.VelteRel.BattleServer.Model.Handlers;
+using com.VelteRel.Games.ZombiBattle.Controller.Events;
+using com.VelteRel.Games.ZombiBattle.Model;
+using UnityEngine;
+
+namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Handlers
+{
+    public class ShotEventHandler : GameEventHandlerWrapper
+    {
+        public ShotEventHandler(IGameEventHandler childHandler) : base(childHandler)
+        {
+        }
+
+        protected override void OwnHandle(IGameEvent gameEvent, IGameData gameData)
+        {
+            var e = gameEvent as ShotEvent;
+            var players = gameData.GetData<Players>() as Players;
+            if (e != null && players != null)
+            {
+                var zombi = players.GetPlayer(e.PlayerId) as Zombi;
+                if (zombi != null)
+                {
+                    ZBGameController.I.ShootByServer(e.Force, e.Angle, zombi);
+                }
+            }
+        }
+    }
+}

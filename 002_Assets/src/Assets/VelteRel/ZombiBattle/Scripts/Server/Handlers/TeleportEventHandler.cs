@@ -1,0 +1,28 @@
+using com.VelteRel.BattleServer.Model.Data;
+using com.VelteRel.BattleServer.Model.Events;
+using com.VelteRel.BattleServer.Model.Handlers;
+using com.VelteRel.Games.ZombiBattle.Controller.Events;
+using com.VelteRel.Games.ZombiBattle.Model;
+
+namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Handlers
+{
+    public class TeleportEventHandler : GameEventHandlerWrapper
+    {
+        public TeleportEventHandler(IGameEventHandler childHandler) : base(childHandler)
+        {
+        }
+
+	        protected override void OwnHandle(IGameEvent gameEvent, IGameData gameData)
+	        {
+		        var e = gameEvent as TeleportEvent;
+		        if (e != null)
+		        {
+			        var zombi = (gameData.GetData<Players>() as Players).GetPlayer(e.PlayerId) as Zombi;
+			        if (zombi != null)
+			        {
+				        zombi.TeleportTo(e.TeleportId);
+			        }
+		        }
+	        }
+    }
+}

@@ -1,0 +1,42 @@
+using com.VelteRel.Duels.Data;
+using com.VelteRel.Games.ZombiBattle;
+using UnityEngine;
+
+public class DuelRequestCountWidget : NGUIWindowWidget
+{
+	public IDuelRequestCountWidgetArg Parameter
+    {
+        get { return (IDuelRequestCountWidgetArg) base.Parameter; }
+        set { base.Parameter = value; }
+    }
+
+	public Transform RequestCountContainer;
+	public UILabel   RequestCountLabel;
+
+
+	private void Awake()
+    {
+	}
+
+    protected override void ReadParameter()
+    {
+        base.ReadParameter();
+    }
+
+    private void Update()
+    {
+	    if (Parameter != null)
+	    {
+	        if (RequestCountContainer)
+	        {
+                RequestCountContainer.gameObject.SetActive(Parameter.IsActive);
+	        }
+
+	        if (RequestCountLabel)
+	        {
+	            RequestCountLabel.text = Parameter.Count.ToString();
+	        }
+	    }
+	}
+
+}

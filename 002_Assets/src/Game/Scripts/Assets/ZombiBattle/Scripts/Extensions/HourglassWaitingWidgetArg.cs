@@ -1,0 +1,14 @@
+public class HourglassWaitingWidgetArg : IHourglassWaitingWidgetArg
+{
+    public HourglassWaitingWidgetArg()
+    {
+    }
+
+    public void Play()
+    {
+    }
+
+    public void Stop()
+    {
+    }
+}

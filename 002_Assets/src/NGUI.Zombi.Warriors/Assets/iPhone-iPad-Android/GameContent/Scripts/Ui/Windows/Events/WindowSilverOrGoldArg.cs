@@ -1,0 +1,53 @@
+using com.VelteRel;
+using Assets.VelteRel.ZombiBattle.Scripts.Core.Analytics;
+using Assets.VelteRel.Common.Analytics;
+using com.VelteRel.Analytics;
+
+public class WindowSilverOrGoldArg : IWindowSilverOrGoldArg
+{
+    private readonly MainScreen _mainScreen;
+
+    public WindowSilverOrGoldArg(MainScreen mainScreen)
+    {
+        _mainScreen = mainScreen;
+        _mainScreen.ShowMenu(false);
+    }
+
+    public MainScreen GetMainScreen()
+    {
+        return _mainScreen;
+    }
+        
+    public void Start(CurrencyType currencyType)
+    {
+        switch (currencyType)
+        {
+            case CurrencyType.Real:
+                if (Game.CheckMoney(10, currencyType, true, true, true))
+                {
+                    LevelsManager.CurrentCurrency = Game.Account.Data.Caps / 2 < 10 ? CurrencyType.Real : CurrencyType.Caps;
+                    WindowsManager.ShowWindow<WindowSelectOpponent>(new WindowSelectOpponentGoldArg(_mainScreen));
+                }
+            break;
+            case CurrencyType.Coins:
+                if (Game.CheckMoney(10, currencyType, false, true, true))
+                {
+                    LevelsManager.CurrentCurrency = currencyType;
+
+                    if (Game.WebPingHelper.AvaragePingTime > 0 && Game.WebPingHelper.AvaragePingTime < 100)
+                        WindowsManager.ShowWindow<WindowMatching>(new WindowMatchingArg(_mainScreen, Game.Configurations.Data.Bets.Get("3")));
+                    else 
+                        WindowsManager.ShowWindow<WindowInternetCheck>(new WindowInternetCheckArg(_mainScreen, "3"));
+                }
+            break;
+            default:
+                UnityEngine.Debug.LogError("Unknown currency in WindowSilverOrGoldArg: " + currencyType);
+            break;
+        }
+    }
+
+    public void Close()
+    {
+        _mainScreen.ShowMenu(true);
+    }
+}

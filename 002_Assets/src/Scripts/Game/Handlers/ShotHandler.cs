@@ -1,0 +1,29 @@
+using com.VelteRel.Games.ZombiBattle.Controller.Events;
+using com.VelteRel.BattleServer.Model.Events;
+using com.VelteRel.BattleServer.Model.Data;
+using com.VelteRel.Games.ZombiBattle.Model;
+
+namespace com.VelteRel.BattleServer.Model.Handlers
+{
+    public class ShotHandler : GameEventHandlerWrapper
+    {
+        public ShotHandler(IGameEventHandler childHandler) : base(childHandler)
+        {
+        }
+
+        protected override void OwnHandle(IGameEvent gameEvent, IGameData gameData)
+        {
+            var eventCasted = gameEvent as ShotEvent;
+            var dataCasted = gameData.GetData<Players>() as Players;
+            if (eventCasted != null && dataCasted != null)
+            {
+                var zombi = dataCasted.GetPlayer(eventCasted.PlayerId) as Zombi;
+                if (zombi != null)
+                {
+                    zombi.Shoot(eventCasted.Force, eventCasted.Angle);
+                }
+            }
+
+        }
+    }
+}

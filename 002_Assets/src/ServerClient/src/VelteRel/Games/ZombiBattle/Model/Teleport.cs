@@ -1,0 +1,5 @@
+namespace com.VelteRel.Games.ZombiBattle.Model {
+	public class Teleport  {
+		public string Id;
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.VelteRel.BattleServer.Data.ServerInfo
+{
+	public interface IBSServerInfoData
+	{
+		IBSServerInfoData GetInfo<T>() where T : IBSServerInfoData;
+	}
+}

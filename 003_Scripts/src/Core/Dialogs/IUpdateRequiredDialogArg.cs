@@ -1,0 +1,11 @@
+using UnityEngine;
+using Debug = com.VelteRel.Debug.DebugManager;
+
+
+namespace com.VelteRel.Dialogs
+{
+    public interface IUpdateRequiredDialogArg
+    {
+        void UpdateClicked();
+    }
+}

@@ -1,0 +1,8 @@
+namespace com.VelteRel.IAP.Web
+{
+	public enum PlatformType
+	{
+		AppStore,
+		GooglePlay
+	}
+}

@@ -1,0 +1,10 @@
+namespace com.VelteRel.IAP.Web.GetCatalogue
+{
+	public class GetCatalogueRequest : PurchaseRequest
+	{
+		public	GetCatalogueRequest() : base(typeof(GetCatalogueResponse))
+		{
+			Method = "getCatalogue";
+		}
+	}
+}

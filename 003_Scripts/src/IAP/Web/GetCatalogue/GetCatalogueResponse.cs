@@ -1,0 +1,11 @@
+using Pathfinding.Serialization.JsonFx;
+using com.VelteRel.Web;
+
+namespace com.VelteRel.IAP.Web.GetCatalogue
+{
+	public class GetCatalogueResponse : ResponseBase
+	{
+		[JsonName(Name = "result")]
+		public Prods Result;
+	}
+}

@@ -1,0 +1,9 @@
+namespace com.VelteRel
+{
+	public enum BattleType
+	{
+		none,
+		friendly,
+		random
+	}
+}

@@ -1,0 +1,8 @@
+namespace com.VelteRel
+{
+	public enum GameState
+	{
+		Free,
+		Busy
+	}
+}

@@ -1,0 +1,9 @@
+using com.VelteRel.BattleServer.CommandLineArguments;
+
+namespace com.VelteRel.BattleServer
+{
+	public interface IBSReaderCommandLineArgs
+	{
+		void Read(BSBaseArgument[] arguments);
+	}
+}

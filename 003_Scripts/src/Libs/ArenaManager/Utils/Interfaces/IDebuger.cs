@@ -1,0 +1,9 @@
+using JetBrains.Annotations;
+
+namespace com.VelteRel.Debug
+{
+	public interface IDebuger
+	{
+		void Log(string msg);
+	}
+}

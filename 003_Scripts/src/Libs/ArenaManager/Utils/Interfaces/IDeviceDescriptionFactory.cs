@@ -1,0 +1,8 @@
+namespace com.VelteRel.Web
+{
+	public interface IDeviceDescriptionFactory
+	{
+		DeviceDescription GetDescription();
+
+	}
+}

@@ -1,0 +1,10 @@
+using JetBrains.Annotations;
+using System;
+
+namespace com.VelteRel.Web
+{
+	public interface ITransportWrapper
+	{
+		ITransportRequest Send(Uri uri, string data);
+	}
+}

@@ -1,0 +1,9 @@
+namespace com.VelteRel
+{
+	public enum SocialPlatformType
+	{
+		fb,
+		vk,
+		email
+	}
+}

@@ -1,0 +1,8 @@
+namespace com.VelteRel.Web
+{
+	class AdsResponse : ResponseBase
+	{
+		
+	}
+	 
+}

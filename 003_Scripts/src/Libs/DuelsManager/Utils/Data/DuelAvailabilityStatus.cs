@@ -1,0 +1,9 @@
+namespace com.VelteRel
+{
+	public enum DuelAvailabilityStatus
+	{
+		Offline,
+		Online,
+		InBattle
+	}
+}

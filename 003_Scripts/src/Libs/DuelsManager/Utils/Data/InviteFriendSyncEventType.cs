@@ -1,0 +1,10 @@
+namespace com.VelteRel
+{
+	public enum InviteFriendSyncEventType
+	{
+		accept, 
+		bid, 
+		approve, 
+		offerBid
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.VelteRel
+{
+	public enum ErrorType
+	{
+		None
+	}
+}

@@ -1,0 +1,9 @@
+namespace com.VelteRel
+{
+	public enum FriendAvailabilityStatus
+	{
+		Offline,
+		Online,
+		InBattle
+	}
+}

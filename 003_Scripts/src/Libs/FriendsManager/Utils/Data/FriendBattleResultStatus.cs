@@ -1,0 +1,9 @@
+namespace com.VelteRel
+{
+	public enum FriendBattleResultStatus
+	{
+		winner,
+		loser,
+		tied
+	}
+}

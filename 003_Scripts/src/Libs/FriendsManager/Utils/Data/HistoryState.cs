@@ -1,0 +1,7 @@
+namespace com.VelteRel.Friends.Data
+{
+	public enum FriendState
+	{
+		all, pending, waiting, approved, hidden, notfriend
+	}
+}

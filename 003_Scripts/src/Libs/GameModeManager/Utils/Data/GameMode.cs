@@ -1,0 +1,12 @@
+namespace com.VelteRel
+{
+	public enum GameMode
+	{
+		Test,
+		Single,
+		Multiplayer,
+		Tutorial,
+		PveStory,
+		AsynchronPvP
+	}
+}

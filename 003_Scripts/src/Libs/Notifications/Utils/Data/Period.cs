@@ -1,0 +1,10 @@
+namespace com.VelteRel
+{
+	public enum Period
+	{
+		none,
+		day,
+		week,
+		month
+	}
+}

@@ -1,0 +1,10 @@
+namespace com.VelteRel.Matching.Web.LeaveMatching
+{
+    internal class LeaveMatchingRequest : ClientMatchingRequest
+    {
+        public LeaveMatchingRequest() : base(typeof(LeaveMatchingResponse))
+        {
+            this.Method = "leaveMatching";
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using com.VelteRel.Web;
+using Pathfinding.Serialization.JsonFx;
+
+namespace com.VelteRel.Friends.Web.RejectFriendship
+{
+    internal class RejectFriendshipResult : IDataSource
+    {
+        [JsonName(Name = "friendId")]
+        public string FriendId;
+        [JsonName(Name = "message")]
+        public string Message;
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.VelteRel.Matching.Web.InviteFriendSync.Accept
+{
+    internal class AcceptResponse : BiddingResponse
+    {
+    }
+}

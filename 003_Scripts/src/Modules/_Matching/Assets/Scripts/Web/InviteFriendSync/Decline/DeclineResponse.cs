@@ -1,0 +1,8 @@
+using com.VelteRel.Matching.Web.EnterMatching;
+
+namespace com.VelteRel.Matching.Web.InviteFriendSync.Decline
+{
+    internal class DeclineResponse : EnterMatchingResponse
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace com.VelteRel.Matching.Web.ServerStarted
+{
+    internal class ServerStartedRequest : ServerMatchingRequest
+    {
+        public ServerStartedRequest()
+               : base(typeof(ServerStartedResponse))
+        {
+            this.Method = "serverStarted";
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using com.VelteRel.Web;
+using com.VelteRel.IAP.Data;
+using com.VelteRel.IAP.Web.GetOrders;
+using com.VelteRel.IAP.Web.InitPurchase;
+
+namespace com.VelteRel.IAP.DataSourceReaders
+{
+    public class LoadOrdersDsr : DataSourceReaderCore
+    {
+        public LoadOrdersDsr() : base(typeof(TransactiosResult))
+        {
+            
+        }
+
+		protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback = null)
+		{
+			var transactionsDatabase = data as TransactionsDatabase;
+            var transactionResult = source as TransactionResult;
+            
+			if (transactionsDatabase != null && transactionResult != null)
+			{
+                var transaction = transactionsDatabase.CurrentTransaction as TransactionData;
+
+                if (transaction == null)
+                {
+                    transaction = new TransactionData(transactionResult.ID, transactionResult.ProductID, transactionResult.ProductName, transactionResult.ProductQuant);
+                    transactionsDatabase.Add(transaction);
+                }
+            }
+		}
+    }
+}

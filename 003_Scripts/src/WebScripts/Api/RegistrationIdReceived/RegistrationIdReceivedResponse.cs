@@ -1,0 +1,6 @@
+namespace com.VelteRel.Account.Web.RegistrationIdReceived
+{
+    class RegistrationIdReceivedResponse
+    {
+    }
+}

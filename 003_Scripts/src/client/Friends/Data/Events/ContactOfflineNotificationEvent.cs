@@ -1,0 +1,9 @@
+namespace com.VelteRel.Notification.Data.Events
+{
+    public class ContactOfflineNotificationEvent : NotificationEvent
+    {
+        public ContactOfflineNotificationEvent(string friendId) : base(friendId, NotificationType.contactOffline)
+        {
+        }
+    }
+}

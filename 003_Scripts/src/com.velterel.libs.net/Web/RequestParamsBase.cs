@@ -1,0 +1,9 @@
+using JetBrains.Annotations;
+using Pathfinding.Serialization.JsonFx;
+
+namespace com.VelteRel.Web
+{
+    public class RequestParamsBase
+    {
+    }
+}

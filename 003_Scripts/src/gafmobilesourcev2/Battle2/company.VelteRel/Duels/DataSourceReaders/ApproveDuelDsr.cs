@@ -1,0 +1,30 @@
+using Pathfinding.Serialization.JsonFx;
+using com.VelteRel.Data;
+using com.VelteRel.Duels.Data;
+
+namespace com.VelteRel.Duels.DataSourceReaders
+{
+	public class ApproveDuelDsr : DataSourceReaderWrapper
+	{
+		public ApproveDuelDsr(IDataSourceReader childReader) : base(childReader,
+			typeof(com.VelteRel.Duels.Web.ApproveDuel.ApproveDuelResult))
+		{	
+		}
+
+		protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback = null)
+		{
+			com.VelteRel.Duels.Data.DuelList dl = data as com.VelteRel.Duels.Data.DuelList;
+			com.VelteRel.Duels.Web.ApproveDuel.ApproveDuelResult approveDuelResult =
+				source as com.VelteRel.Duels.Web.ApproveDuel.ApproveDuelResult;
+
+			if(dl != null && approveDuelResult != null)
+			{
+				com.VelteRel.Duels.Data.Duel duel = dl.GetDuel(approveDuelResult.DuelId);
+				if(duel != null)
+				{
+					duel.State = DuelState.approved;
+				}
+			}
+		}	
+	}
+}
