@@ -1,0 +1,6 @@
+namespace com.VelteRel.BattleServer.Model.Events
+{
+    public interface IGameEvent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.VelteRel.Net.Parse
+{
+    public interface IParserData
+    {
+    }
+}
