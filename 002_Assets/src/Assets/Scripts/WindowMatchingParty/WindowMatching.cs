@@ -31,19 +31,19 @@ public class WindowMatching : NGUIWindow
 
         switch (LevelsManager.CurrentCurrency)
         {
-            case CurrencyType.Silver:
+            case CurrencyType.silver:
                 if (S_money)
                     S_money.spriteName = "Silver_003";
                 if (S_coin1 && S_coin2)
                     S_coin1.spriteName = S_coin2.spriteName = "Platina_icon@sprite";
                 break;
-            case CurrencyType.Solid:
+            case CurrencyType.gold:
                 if (S_money)
                     S_money.spriteName = "Money";
                 if (S_coin1 && S_coin2)
                     S_coin1.spriteName = S_coin2.spriteName = "gold_icon@sprite";
                 break;
-            case CurrencyType.Cup:
+            case CurrencyType.caps:
                 if (S_money)
                     S_money.spriteName = "Money";
                 if (S_coin1)
@@ -62,7 +62,7 @@ public class WindowMatching : NGUIWindow
             Parameter.EnterMatching();
 
 			PlayerWidgets[0].Parameter = new PlayerWidgetArg(Game.Account.Data.Nickname, ZombiesFactory.SelectedType,
-				LevelsManager.CurrentCurrency == CurrencyType.Cup ? Parameter.Bet.Value * 2 : Parameter.Bet.Value);
+				LevelsManager.CurrentCurrency == CurrencyType.caps ? Parameter.Bet.Value * 2 : Parameter.Bet.Value);
 			PlayerWidgets[1].Parameter = new PlayerWidgetArg(string.Empty, CharacterType.None, Parameter.Bet.Value);
 #if !UNITY_WSA
 			if (AutoCloseWindowByTimeOutWidgetWidget)

@@ -31,7 +31,7 @@ public class WindowMatchingBetArg : IWindowMatchingBetArg
         _isInvited = isInvited;
         _biddingState = biddingState;
         _opponentId = friendId;
-        _bet = Game.Configurations.Data.Bets.GetCustomBet(CurrencyType.Solid);
+        _bet = Game.Configurations.Data.Bets.GetCustomBet(CurrencyType.gold);
         this._mainScreen.ShowMenu(false);
         ZBGameController.Mode = GameMode.Multi;
         if (isInvited)
@@ -84,7 +84,7 @@ public class WindowMatchingBetArg : IWindowMatchingBetArg
 
     public void ApproveBet()
     {
-		if (Game.CheckMoney(this.Bet, CurrencyType.Solid, checkComplaining: false,isStartForceDonate: false,showPremiumInShop:true))
+		if (Game.CheckMoney(this.Bet, CurrencyType.gold, checkComplaining: false,isStartForceDonate: false,showPremiumInShop:true))
 			Game.Matching.ApproveBet(_code, _biddingState.Bid);
     }
 

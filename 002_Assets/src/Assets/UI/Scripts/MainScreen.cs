@@ -249,7 +249,7 @@ public class MainScreen : HasParameter
         public void OpenArena()
         {
             ShowMenu(false);
-            WindowsManager.ShowWindow<WindowArena>(new WindowArenaArg(CurrencyType.TrainingCaps, this));
+            WindowsManager.ShowWindow<WindowArena>(new WindowArenaArg(CurrencyType.caps, this));
         }
 
     public void OpenMatching()

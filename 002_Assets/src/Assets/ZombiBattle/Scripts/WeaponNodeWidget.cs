@@ -48,7 +48,7 @@ public class WeaponNodeWidget : MonoBehaviour {
 		if (Game.CheckIfEnoughGoldForCustomizationWeapon(weapon.PRICE.value, weapon.PRICE.type))
 	    {
 	        Game.Account.OnBuyShopItems += OnBuyShopItemsHandler;
-	        Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.GOLD ? com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.GOLD : com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.CASH);
+	        Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.gold ? com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.GOLD : com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.CASH);
 	    }
 	}
 	
@@ -75,7 +75,7 @@ public class WeaponNodeWidget : MonoBehaviour {
 			btn.spriteName = "big_button_normal";
 			btnName.gameObject.SetActive(false);
 			coin_icon.gameObject.SetActive(true);
-			coin_icon.spriteName = weapon.PRICE.type == com.VelteRel.CurrencyType.GOLD ? "gold_icon@sprite" : "Platina_icon@sprite";
+			coin_icon.spriteName = weapon.PRICE.type == com.VelteRel.CurrencyType.gold ? "gold_icon@sprite" : "Platina_icon@sprite";
 			coin_value.text = weapon.PRICE.value + "";
 		}
 	}

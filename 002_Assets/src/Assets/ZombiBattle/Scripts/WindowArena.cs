@@ -62,7 +62,7 @@ public class WindowArena : NGUIWindow {
 	}
 	
 	void UpdateIcon(){
-		betIcon.spriteName = Parameter.GetCurType() == CurrencyType.GOLD ? "gold_icon@sprite" : "Platina_icon@sprite";
+		betIcon.spriteName = Parameter.GetCurType() == CurrencyType.gold ? "gold_icon@sprite" : "Platina_icon@sprite";
 		com.VelteRel.Arena.Bet[] bets = GameConfig.Bets(Parameter.GetCurType().ToString());
 		betGrid.DestroyChilds();
 		for (int i=0; i<bets.Length; i++){
@@ -114,7 +114,7 @@ public class WindowArena : NGUIWindow {
 	
 	public void ToggleUpdate() {
 		toggleValue.text = toggle.value ? LocalizationManager.Text("Coin.gold") : LocalizationManager.Text("Coin.silver");	
-		Parameter.SetType(toggle.value ? CurrencyType.GOLD : CurrencyType.SILVER);
+		Parameter.SetType(toggle.value ? CurrencyType.gold : CurrencyType.silver);
 		UpdateIcon();
 	}
 	

@@ -543,7 +543,7 @@ public class WindowDuel : NGUIWindow
 		yield return new WaitForSeconds(0.25f); 
 		
 		//общение с сервером
-		if(Game.CheckMoney(betsValue[currentBetId], CurrencyType.G, false, false, true))
+		if(Game.CheckMoney(betsValue[currentBetId], CurrencyType.gold, false, false, true))
 		{
 			string scheduledAt = startHours.text + ":" + startMinutes.text;
 			

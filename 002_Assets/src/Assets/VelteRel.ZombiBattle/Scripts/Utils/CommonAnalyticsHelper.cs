@@ -167,7 +167,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Utils
                         break;
 
                     case "Matching": 
-                        if (awardType == CurrencyType.Cash || awardType == CurrencyType.Coin)
+                        if (awardType == CurrencyType.caps || awardType == CurrencyType.silver)
                             Fiksu.UploadPurchase(Fiksu.FiksuPurchaseEvent.EVENT3, 0, "USD");
                         break;
 

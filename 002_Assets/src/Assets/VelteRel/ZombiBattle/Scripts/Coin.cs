@@ -18,7 +18,7 @@ using com.VelteRel;
                     type = CurrencyType.gold;
                     break;
                 case "c":
-                    type = CurrencyType.crystal;
+                    type = CurrencyType.caps;
                     break;
                 default:
                     type = CurrencyType.silver;

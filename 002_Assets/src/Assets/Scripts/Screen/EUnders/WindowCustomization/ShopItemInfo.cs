@@ -237,19 +237,19 @@ public class ShopItemInfo : MonoBehaviour
 		{
 			case PurchaseTypeEnum.OneDaySilver:
 				price = shopItem.OneDaySilverPrice;
-				currencyType = CurrencyType.Coins;
+				currencyType = CurrencyType.silver;
 				break;
 			case PurchaseTypeEnum.SevenDaysSilver:
 				price = shopItem.SevenDaysSilverPrice;
-				currencyType = CurrencyType.Coins;
+				currencyType = CurrencyType.silver;
 				break;
 			case PurchaseTypeEnum.SevenDaysGold:
 				price = shopItem.SevenDaysGoldPrice;
-				currencyType = CurrencyType.Gems;
+				currencyType = CurrencyType.gold;
 				break;
 			case PurchaseTypeEnum.ForeverGold:
 				price = shopItem.ForeverGoldPrice;
-				currencyType = CurrencyType.Gems;
+				currencyType = CurrencyType.gold;
 				break;
 			default:
 				throw new System.ArgumentOutOfRangeException("purchaseType");

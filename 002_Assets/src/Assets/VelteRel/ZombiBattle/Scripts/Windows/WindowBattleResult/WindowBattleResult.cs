@@ -84,11 +84,11 @@ public class WindowBattleResult : UiWindow
 
 	    switch (Parameter.AwardType)
 	    {
-		    case CurrencyType.Silver:
+		    case CurrencyType.silver:
 				MoneySprite.spriteName = "Silver_003";
 				CoinSpritePlayer1.spriteName = CoinSpritePlayer2.spriteName = "Platina_icon@sprite";
 			    break;
-		    case CurrencyType.Money:
+		    case CurrencyType.gold:
 				MoneySprite.spriteName = "Money";
 				CoinSpritePlayer1.spriteName = CoinSpritePlayer2.spriteName = "gold_icon@sprite";
 
@@ -150,14 +150,14 @@ public class WindowBattleResult : UiWindow
         {
             MoveStar(LeftStar);
 
-            if (Parameter.WinnerBetMoneyType == CurrencyType.Gem)
+            if (Parameter.WinnerBetMoneyType == CurrencyType.caps)
             {
                 AddCapsRevardLabel(LeftCash, Parameter.WinnerBetAmount);
             }
 
             if (Parameter.IsDraw)
             {
-                if (Parameter.LoserBetMoneyType == CurrencyType.Gem)
+                if (Parameter.LoserBetMoneyType == CurrencyType.caps)
                 {
                     AddCapsRevardLabel(RightCash, Parameter.LoserBetAmount);
                 }
@@ -168,14 +168,14 @@ public class WindowBattleResult : UiWindow
         {
             MoveStar(RightStar);
 
-            if (Parameter.WinnerBetMoneyType == CurrencyType.Gem)
+            if (Parameter.WinnerBetMoneyType == CurrencyType.caps)
             {
                 AddCapsRevardLabel(RightCash, Parameter.WinnerBetAmount);
             }
 
             if (Parameter.IsDraw)
             {
-                if (Parameter.LoserBetMoneyType == CurrencyType.Gem)
+                if (Parameter.LoserBetMoneyType == CurrencyType.caps)
                 {
                     AddCapsRevardLabel(LeftCash, Parameter.LoserBetAmount);
                 }
@@ -219,7 +219,7 @@ public class WindowBattleResult : UiWindow
             _aw = Convert.ToInt32(Parameter.Award);
         }
 
-        if (Parameter.WinnerBetMoneyType == CurrencyType.Gem && Parameter.LoserBetMoneyType == CurrencyType.Gem)
+        if (Parameter.WinnerBetMoneyType == CurrencyType.caps && Parameter.LoserBetMoneyType == CurrencyType.caps)
         {
             if (isLeftWin)
             {
@@ -230,9 +230,9 @@ public class WindowBattleResult : UiWindow
                 StartCoroutine(StartFantasticDigitShow(2.5f, RightCash));
             }
         }
-        else if (Parameter.WinnerBetMoneyType == CurrencyType.Gem || Parameter.LoserBetMoneyType == CurrencyType.Gem)
+        else if (Parameter.WinnerBetMoneyType == CurrencyType.caps || Parameter.LoserBetMoneyType == CurrencyType.caps)
         {
-            if (Parameter.WinnerBetMoneyType == CurrencyType.Gem)
+            if (Parameter.WinnerBetMoneyType == CurrencyType.caps)
             {
 
                 if (isLeftWin)

@@ -97,12 +97,12 @@ public class WindowBattleResultArg : IWindowBattleResultArg
 
     public CurrencyType AwardType
     {
-        get { return _resultData != null ? _resultData.AwardType : CurrencyType.Silver; }
+        get { return _resultData != null ? _resultData.AwardType : CurrencyType.silver; }
     }
 
     public CurrencyType WinnerBetMoneyType
     {
-        get { return _resultData != null ? _resultData.WinnerBetMoneyType : CurrencyType.Silver; }
+        get { return _resultData != null ? _resultData.WinnerBetMoneyType : CurrencyType.silver; }
     }
 
     public float WinnerBetAmount
@@ -112,7 +112,7 @@ public class WindowBattleResultArg : IWindowBattleResultArg
 
     public CurrencyType LoserBetMoneyType
     {
-        get { return _resultData != null ? _resultData.LoserBetMoneyType : CurrencyType.Silver; }
+        get { return _resultData != null ? _resultData.LoserBetMoneyType : CurrencyType.silver; }
     }
 
     public float LoserBetAmount

@@ -73,7 +73,7 @@ public class ItemSlotWidget : MonoBehaviour
 		}
 		else
 		{
-			if (weapon.PRICE.type == com.VelteRel.CurrencyType.RealMoney && weapon.PRICE.value > Game.Account.Data.Real)
+			if (weapon.PRICE.type == com.VelteRel.CurrencyType.gold && weapon.PRICE.value > Game.Account.Data.Real)
 			{
 				var msg = string.Format(LocalizationManager.Text("WindowDialog.MessageLabel.Message.NotEnoughGoldItemSlot"),
 				weapon.PRICE.value - Game.Account.Data.Real, weapon.PRICE.GetTypeName(), weapon.PRICE.GetTypeName());
@@ -95,7 +95,7 @@ public class ItemSlotWidget : MonoBehaviour
 		if(Game.CheckIfEnoughGoldForCustomization(weapon.PRICE.value, weapon.PRICE.type, false))
 		{
             Game.Account.OnBuyShopItems += OnBuyShopItemsHandler;
-            Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.RealMoney ? PurchaseTypeEnum.Real : PurchaseTypeEnum.PlayMoney);
+            Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.gold ? PurchaseTypeEnum.Real : PurchaseTypeEnum.PlayMoney);
 		}
     }
 

@@ -97,7 +97,7 @@ public class WaitingForFinishPveStep : GameStep
 
                 int star = GameConfig. GetPveStars(award, PveZombieConfig.I.SilverAward);
 
-                _battleData.BattleResult.AwardType = CurrencyType.Silver;
+                _battleData.BattleResult.AwardType = CurrencyType.silver;
                 _battleData.BattleResult.Award     = award;
                 _battleData.BattleResult.AimCount = PveZombieConfig.I.playerZomb.GetShootCount();
                 _battleData.BattleResult.HpResult = PveZombieConfig.I.playerZomb.Life();

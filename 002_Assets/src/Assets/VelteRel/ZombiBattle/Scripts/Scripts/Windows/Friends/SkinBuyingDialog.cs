@@ -122,25 +122,25 @@ public class SkinBuyingDialog : NGUIWindow
 			case PurchaseTypeEnum.OneDaySilver:
 				{
 					goldCount = item.OneDaySilverPrice;
-					currencyType = CurrencyType.Silver;
+					currencyType = CurrencyType.silver;
 				}
 				break;
 			case PurchaseTypeEnum.SevenDaysSilver:
 				{
 					goldCount = item.SevenDaysSilverPrice;
-					currencyType = CurrencyType.Silver;
+					currencyType = CurrencyType.silver;
 				}
 				break;
 			case PurchaseTypeEnum.SevenDaysGold:
 				{
 					goldCount = item.SevenDaysGoldPrice;
-					currencyType = CurrencyType.Gold;
+					currencyType = CurrencyType.gold;
 				}
 				break;
 			case PurchaseTypeEnum.ForeverGold:
 				{
 					goldCount = item.ForeverGoldPrice;
-					currencyType = CurrencyType.Gold;
+					currencyType = CurrencyType.gold;
 				}
 				break;
 			default:

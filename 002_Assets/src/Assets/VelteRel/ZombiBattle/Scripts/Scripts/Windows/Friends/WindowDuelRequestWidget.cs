@@ -55,7 +55,7 @@ public class WindowDuelRequestWidget : NGUIWindowWidget
     {
 		yield return new WaitForSeconds (0.25f);
 
-		if(Game.CheckMoney(int.Parse(BetLabel.text), com.VelteRel.CurrencyType.Gold, false, false, true))
+		if(Game.CheckMoney(int.Parse(BetLabel.text), com.VelteRel.CurrencyType.gold, false, false, true))
 		{		
 			Game.Duels.OnApproveDuel += UpdateGold;
 			Parameter.Accept();

@@ -106,12 +106,12 @@ public class WindowPveResultArg : IWindowPveResultArg
 
     public CurrencyType AwardType
     {
-        get { return (_resultData != null) ? _resultData.AwardType : CurrencyType.Coins; }
+        get { return (_resultData != null) ? _resultData.AwardType : CurrencyType.silver; }
     }
 
     public CurrencyType WinnerBetMoneyType
     {
-        get { return (_resultData != null) ? _resultData.WinnerBetMoneyType : CurrencyType.Coins; }
+        get { return (_resultData != null) ? _resultData.WinnerBetMoneyType : CurrencyType.silver; }
     }
 
     public float WinnerBetAmount
@@ -121,7 +121,7 @@ public class WindowPveResultArg : IWindowPveResultArg
 
     public CurrencyType LoserBetMoneyType
     {
-        get { return (_resultData != null) ? _resultData.LoserBetMoneyType : CurrencyType.Coins; }
+        get { return (_resultData != null) ? _resultData.LoserBetMoneyType : CurrencyType.silver; }
     }
 
     public float LoserBetAmount

@@ -18,7 +18,7 @@ public class WindowSilverOrGold : NGUIWindow
         {
             Hide();
 
-            Parameter.Start(com.VelteRel.CurrencyType.Coins);
+            Parameter.Start(com.VelteRel.CurrencyType.silver);
         }
     }
 
@@ -28,7 +28,7 @@ public class WindowSilverOrGold : NGUIWindow
         {
             Hide();
 
-            Parameter.Start(com.VelteRel.CurrencyType.Real);
+            Parameter.Start(com.VelteRel.CurrencyType.gold);
         }
     }
 

@@ -22,14 +22,14 @@ public class WindowSilverOrGoldArg : IWindowSilverOrGoldArg
     {
         switch (currencyType)
         {
-            case CurrencyType.Real:
+            case CurrencyType.gold:
                 if (Game.CheckMoney(10, currencyType, true, true, true))
                 {
-                    LevelsManager.CurrentCurrency = Game.Account.Data.Caps / 2 < 10 ? CurrencyType.Real : CurrencyType.Caps;
+                    LevelsManager.CurrentCurrency = Game.Account.Data.Caps / 2 < 10 ? CurrencyType.gold : CurrencyType.caps;
                     WindowsManager.ShowWindow<WindowSelectOpponent>(new WindowSelectOpponentGoldArg(_mainScreen));
                 }
             break;
-            case CurrencyType.Coins:
+            case CurrencyType.silver:
                 if (Game.CheckMoney(10, currencyType, false, true, true))
                 {
                     LevelsManager.CurrentCurrency = currencyType;

@@ -249,7 +249,7 @@ public class Game : MonoBehaviour
     {
         switch (currencyType)
         {
-            case CurrencyType.real:
+            case CurrencyType.gold:
 
                 if (Account.Data.Caps / CapsToGoldRatio < bet || !checkCaps)
                 {
@@ -283,7 +283,7 @@ public class Game : MonoBehaviour
                 }
 
                 break;
-            case CurrencyType.coins:
+            case CurrencyType.silver:
                 if (Account.Data.Coins < bet)
                 {
                     var mainScreen = Object.FindObjectOfType<MainScreen>();
@@ -309,7 +309,7 @@ public class Game : MonoBehaviour
 
         switch (currencyType)
         {
-            case CurrencyType.real:
+            case CurrencyType.gold:
                 if (Account.Data.Real < price)
                 {
                     var mainScreen = Object.FindObjectOfType<MainScreen>();
@@ -322,7 +322,7 @@ public class Game : MonoBehaviour
                 }
 
                 break;
-            case CurrencyType.coins:
+            case CurrencyType.silver:
                 if (Account.Data.Coins < price)
                 {
                     var mainScreen = Object.FindObjectOfType<MainScreen>();
@@ -353,7 +353,7 @@ public class Game : MonoBehaviour
 
         switch (currencyType)
         {
-            case CurrencyType.real:
+            case CurrencyType.gold:
                 if (Account.Data.Real < price)
                 {
                     var mainScreen = Object.FindObjectOfType<MainScreen>();
@@ -365,7 +365,7 @@ public class Game : MonoBehaviour
                 }
 
                 break;
-            case CurrencyType.coins:
+            case CurrencyType.silver:
                 if (Account.Data.Coins < price)
                 {
                     var mainScreen = Object.FindObjectOfType<MainScreen>();
