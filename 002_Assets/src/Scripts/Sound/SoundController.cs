@@ -24,7 +24,7 @@ public class SoundController : MonoBehaviour
 
 
         I = this;
-        if (ZBGameController.Mode != GameMode.Simulation && ZBGameController.Mode != GameMode.BotPvPPractice&&NetServerInitialization.IsServer)
+        if (ZBGameController.Mode != GameMode.AsynchronPvP && NetServerInitialization.IsServer)
         {
             return;
         }
@@ -52,7 +52,7 @@ public class SoundController : MonoBehaviour
 
     public void Update()
     {
-        if (ZBGameController.Mode != GameMode.Simulation && ZBGameController.Mode != GameMode.BotPvPPractice&&NetServerInitialization.IsServer)
+        if (ZBGameController.Mode != GameMode.AsynchronPvP && NetServerInitialization.IsServer)
         {
             return;
         }
@@ -86,7 +86,7 @@ public class SoundController : MonoBehaviour
 
     public void LoadSoundLibrary()
     {
-        if (ZBGameController.Mode != GameMode.Simulation && ZBGameController.Mode != GameMode.BotPvPPractice&&NetServerInitialization.IsServer)
+        if (ZBGameController.Mode != GameMode.AsynchronPvP && NetServerInitialization.IsServer)
         {
             return;
         }
@@ -97,7 +97,7 @@ public class SoundController : MonoBehaviour
 
     public void PlaySfx(gamesfx sfx, bool isLooped = false)
     {
-        if (ZBGameController.Mode != GameMode.Simulation && ZBGameController.Mode != GameMode.BotPvPPractice&&NetServerInitialization.IsServer)
+        if (ZBGameController.Mode != GameMode.AsynchronPvP && NetServerInitialization.IsServer)
         {
             return;
         }
@@ -119,7 +119,7 @@ public class SoundController : MonoBehaviour
     }
     public void PlayRandom(gamesfx sfx, int maxrand)
     {
-        if (ZBGameController.Mode != GameMode.Simulation && ZBGameController.Mode != GameMode.BotPvPPractice&&NetServerInitialization.IsServer)
+        if (ZBGameController.Mode != GameMode.AsynchronPvP && NetServerInitialization.IsServer)
         {
             return;
         }
@@ -133,7 +133,7 @@ public class SoundController : MonoBehaviour
 
     public void PlayHitMaterial(Collision2D col, int weapon = 0)
     {
-        if (ZBGameController.Mode != GameMode.Simulation && ZBGameController.Mode != GameMode.BotPvPPractice&&NetServerInitialization.IsServer)
+        if (ZBGameController.Mode != GameMode.AsynchronPvP && NetServerInitialization.IsServer)
         {
             return;
         }
@@ -172,7 +172,7 @@ public class SoundController : MonoBehaviour
 
     public void PlayHitMaterial(string colliderName, int weapon = 0)
     {
-        if (ZBGameController.Mode != GameMode.Simulation && ZBGameController.Mode != GameMode.BotPvPPractice&&NetServerInitialization.IsServer)
+        if (ZBGameController.Mode != GameMode.AsynchronPvP && NetServerInitialization.IsServer)
         {
             return;
         }

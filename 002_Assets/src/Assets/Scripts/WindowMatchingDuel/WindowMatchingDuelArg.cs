@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using com.VelteRel;
 using com.VelteRel.Duels.Data;
 using com.VelteRel.Games.ZombiBattle;
 
@@ -21,7 +22,7 @@ public class WindowMatchingDuelArg : IWindowMatchingDuelArg
         _timeLeft = timeLeft;
         _betId = betId;
         this._mainScreen.ShowMenu(false);
-        ZBGameController.Mode = GameMode.Multi;
+        ZBGameController.Mode = GameMode.Multiplayer;
     }
 
     #region IWindowMatchingDuelArg

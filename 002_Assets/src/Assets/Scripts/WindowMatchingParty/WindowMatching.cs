@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.VelteRel;
 using com.VelteRel.Matching;
 using com.VelteRel.Matching.Data;
 using com.VelteRel.Configuration.Data;

@@ -24,7 +24,7 @@ public class WindowMatchingArg : IWindowMatchingArg
 
         _bet = bet;
 
-        ZBGameController.Mode = GameMode.Multi;
+        ZBGameController.Mode = GameMode.Multiplayer;
     }
 
     #region IWindowMatchingArg

@@ -33,7 +33,7 @@ public class WindowMatchingBetArg : IWindowMatchingBetArg
         _opponentId = friendId;
         _bet = Game.Configurations.Data.Bets.GetCustomBet(CurrencyType.gold);
         this._mainScreen.ShowMenu(false);
-        ZBGameController.Mode = GameMode.Multi;
+        ZBGameController.Mode = GameMode.Multiplayer;
         if (isInvited)
             SetBid(Game.Account.Data.Real/2);
     }

@@ -210,12 +210,12 @@ public class MainScreen : HasParameter
 
     public void OpenTraning()
     {
-        WindowsManager.ShowWindow<WindowMaps>(new WindowMapsArg(this, GameMode.Training));
+        WindowsManager.ShowWindow<WindowMaps>(new WindowMapsArg(this, GameMode.Single));
     }
 
     public void OpenSingleStory(int chapter)
     {
-        WindowsManager.ShowWindow<WindowMaps>(new WindowMapsArg(this, GameMode.SingleStory, chapter));
+        WindowsManager.ShowWindow<WindowMaps>(new WindowMapsArg(this, GameMode.PveStory, chapter));
     }
 
     public void OpenCustomization()

@@ -58,7 +58,7 @@ public class WindowAuthorizationArg : IWindowAuthorizationArg, IParameter
 
         if (SessionData.GetInstance.CanLoginToBattleServer())
         {
-            ZBGameController.Mode = GameMode.BATTLE;
+            ZBGameController.Mode = GameMode.Multiplayer;
             Game.LoadAccountData(()=>
             {
                 SessionData.GetInstance.GoToBattle();

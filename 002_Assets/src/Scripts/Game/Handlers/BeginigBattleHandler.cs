@@ -17,7 +17,7 @@ namespace com.VelteRel.BattleServer.Model.Handlers
             : base(childHandler)
         {
             // hack
-            if (ZBGameController.Mode == GameMode.Tournament || ZBGameController.Mode == GameMode.PvP)
+            if (ZBGameController.Mode == GameMode.Multiplayer)
             {
                 SessionData.GetInstance.SaveBattleStatus("BattleIsStarted", "true");
             }

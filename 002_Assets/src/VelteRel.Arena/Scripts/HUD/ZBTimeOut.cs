@@ -32,7 +32,7 @@ public class ZBTimeOut : HasParameter
 		if (TimeLabel && Parameter != null)
 		{
 			TimeSpan ts = new TimeSpan(0, 0, Parameter.Time);
-			if (TimeLabel != null && ZBGameController.Mode != com.VelteRel.GameMode.Training)
+			if (TimeLabel != null && ZBGameController.Mode != com.VelteRel.GameMode.Single)
 			{
                 TimeLabel.text = string.Format("{0:00}:{1:00}", ts.Minutes, ts.Seconds);
 			}

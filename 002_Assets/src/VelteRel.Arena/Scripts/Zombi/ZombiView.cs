@@ -93,7 +93,7 @@ public class ZombiView : HasParameter
 
 	public void Roar()
 	{
-		if(ZBGameController.Mode != GameMode.Training && ZBGameController.Mode != GameMode.PVE && NetServerInitialization.IsServer )
+		if(ZBGameController.Mode != GameMode.Single && ZBGameController.Mode != GameMode.PveStory && NetServerInitialization.IsServer )
 			return;
 		if(CharacterType == CharacterType.Scarecrow)
 			return;
@@ -168,7 +168,7 @@ public class ZombiView : HasParameter
 	
 	public void CheckTraining()
 	{
-		var isTrainingMode = ZBGameController.Mode == GameMode.Training;
+		var isTrainingMode = ZBGameController.Mode == GameMode.Single;
 		if(Parameter != null && Parameter.Direction == ZBZombiDirection.Right)
 		{
 			_isTraning = isTrainingMode;
@@ -253,7 +253,7 @@ public class ZombiView : HasParameter
 	{
 		CountDamage += dmg;
 		SoundController.I.PlayRandom (gamesfx.Hit_Zombie_1, 2);
-		if(ZBGameController.Mode != GameMode.PVE)
+		if(ZBGameController.Mode != GameMode.PveStory)
 		{
 			ZBLifeView.I.UpdateLife(this,CountDamage);
 		}
@@ -278,7 +278,7 @@ public class ZombiView : HasParameter
 		{
 			Camera.main.GetComponent<cameraShake> ().Shake ();
 		}
-		if(Life <= 0 && ZBGameController.Mode == GameMode.PVE)
+		if(Life <= 0 && ZBGameController.Mode == GameMode.PveStory)
 		{
 			Die();
 		}

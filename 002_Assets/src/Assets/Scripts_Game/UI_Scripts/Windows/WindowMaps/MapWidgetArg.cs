@@ -17,7 +17,7 @@ public class MapWidgetArg : IMapWidgetArg
     public bool Active { 
         get 
         {
-            if (gameMode == GameMode.PVE)
+            if (gameMode == GameMode.PveStory)
             {
                 return Index <= LevelsManagerSingle.LevelsDone;
             }
@@ -31,7 +31,7 @@ public class MapWidgetArg : IMapWidgetArg
 
     public void Load()
     {
-        if (gameMode == GameMode.PVE)
+        if (gameMode == GameMode.PveStory)
         {
             Game.isPveGame = true;
         }

@@ -11,7 +11,7 @@ public class WindowLocalMatchingArg : IWindowMatchingArg
     {
         _mainScreen = mainScreen;
         _mainScreen.ShowMenu(false);
-		ZBGameController.Mode = default(GameMode);
+		ZBGameController.Mode = GameMode.Single;
     }
 
     public void EnterMatching()

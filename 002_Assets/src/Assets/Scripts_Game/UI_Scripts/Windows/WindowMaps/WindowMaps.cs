@@ -34,9 +34,9 @@ public class WindowMaps : NGUIWindow {
 		UIGrid gridVertical = null;
 		UIGrid gridHorizontal = null;
         int count = 0;
-        if (Parameter.GetGameMode() == GameMode.PVP)
+        if (Parameter.GetGameMode() == GameMode.Single)
             count = LevelsManager.NumberOfMaps;
-        else if (Parameter.GetGameMode() == GameMode.PVE)
+        else if (Parameter.GetGameMode() == GameMode.PveStory)
 		    count = LevelsManagerSingle.GetLevelsCount(-1);
 
 		for (int i = 0; i < count; i++)
@@ -58,7 +58,7 @@ public class WindowMaps : NGUIWindow {
 	{
 		MapWidget widget = Instantiate(MapWidgetPrefab) as MapWidget;
         int count = 0;
-        if (Parameter.GetGameMode() == GameMode.PVE)
+        if (Parameter.GetGameMode() == GameMode.PveStory)
         {
             for (int i = 0; i < LevelsManagerSingle.ChapterStory; i++)
             {
@@ -69,7 +69,7 @@ public class WindowMaps : NGUIWindow {
 		widget.transform.localPosition = Vector3.zero;
 		widget.transform.localScale = Vector3.one;
 		widget.transform.localRotation = Quaternion.identity;
-		widget.Parameter = new MapWidgetArg(((Parameter.GetGameMode() == GameMode.PVE ? PrefixMapSingle : PrefixMap))+ (count + index).ToString(), index, Parameter.GetGameMode());
+		widget.Parameter = new MapWidgetArg(((Parameter.GetGameMode() == GameMode.PveStory ? PrefixMapSingle : PrefixMap))+ (count + index).ToString(), index, Parameter.GetGameMode());
 		parent.Reposition();
 	}
 

@@ -1,6 +1,6 @@
 using System;
 using com.VelteRel.Friends.Data;
-using com.VelteRel.Friends.Service;
+using com.VelteRel;
 using com.VelteRel.Games.ZombiBattle;
 using com.VelteRel.Matching;
 using UnityEngine;
@@ -21,7 +21,7 @@ public class WindowMatchingFriendInArg : IWindowMatchingFriendInArg
         _code = code;
         _friendId = friendId;
         this._mainScreen.ShowMenu(false);
-        ZBGameController.Mode = GameMode.Multi;
+        ZBGameController.Mode = GameMode.Multiplayer;
     }
 
     #region IWindowMatchingFriendInArg

@@ -59,7 +59,7 @@ public class WindowBattleResult : UiWindow
     {
         FacebookBtn.SetActive(true);
 
-        if (ZBGameController.Mode != GameMode.Local)
+        if (ZBGameController.Mode != GameMode.PveStory)
         {
             if (Parameter.IsWin && LevelsManager.currentIndex == LevelsManager.LevelsDone)
             {
@@ -309,7 +309,7 @@ public class WindowBattleResult : UiWindow
             Parameter.Home();
         }
 
-        if (ZBGameController.Mode == GameMode.Local)
+        if (ZBGameController.Mode == GameMode.PveStory)
             Game.Account.GetAccountData();
 
         Hide();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using com.VelteRel;
 using com.VelteRel.BattleServer.Model;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
@@ -33,7 +34,7 @@ public class InitZombiViewModelStep : GameStep
                 ZombiView zombie = ZombiesFactory.I.CreateZombie(zombis[i].CharacterType, zombis[i].ActiveItems, zombis[i].HP, zombis[i].isBot);
                 if (zombie)
                 {
-                    if (ZBGameController.Mode == GameMode.Multi)
+                    if (ZBGameController.Mode == GameMode.Multiplayer)
                     {
                         zombis[i].SetZombieView(zombie);
                     }
@@ -43,7 +44,7 @@ public class InitZombiViewModelStep : GameStep
                     {
                         TeleportManager.I.StartTeleportLeft.Init(zombie);
                     }
-                    else if (ZBGameController.Mode == GameMode.Multi)
+                    else if (ZBGameController.Mode == GameMode.Multiplayer)
                     {
                         if (j == 0)
                         {

@@ -1,4 +1,5 @@
 using System;
+using com.VelteRel;
 using com.VelteRel.BattleServer.Model;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;

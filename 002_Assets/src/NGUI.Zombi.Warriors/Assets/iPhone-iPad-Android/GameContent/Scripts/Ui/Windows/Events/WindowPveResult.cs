@@ -209,7 +209,7 @@ public class WindowPveResult : UiWindow
             Parameter.Home();
         }
 
-        if (ZBGameController.Mode == GameMode.Training)
+        if (ZBGameController.Mode == GameMode.Single)
         {
             Game.Account.GetAccountData();
         }

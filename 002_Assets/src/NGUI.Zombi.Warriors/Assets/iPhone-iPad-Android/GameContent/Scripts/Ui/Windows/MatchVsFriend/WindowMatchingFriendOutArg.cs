@@ -15,7 +15,7 @@ public class WindowMatchingFriendOutArg : IWindowMatchingFriendOutArg
         _mainScreen = mainScreen;
         _mainScreen.ShowMenu(false);
 
-        ZBGameController.Mode = GameMode.MatchFriend;
+        ZBGameController.Mode = GameMode.Multiplayer;
         DebugManager.SetDebuger(new UDebuger());
 
         _friendId = friendId;
