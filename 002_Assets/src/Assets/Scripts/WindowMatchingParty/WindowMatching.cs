@@ -89,7 +89,7 @@ public class WindowMatching : NGUIWindow
 			}
 
 			// Detecting, is opponent is been founded or not
-			var isOpponentFounded = Parameter.Status == MatchingStatus.Accepted || Parameter.Status == MatchingStatus.Bidding;
+			var isOpponentFounded = Parameter.Status == MatchingStatus.started || Parameter.Status == MatchingStatus.starting;
 			if (AutoCloseWindowByTimeOutWidgetWidget && isOpponentFounded)
 				AutoCloseWindowByTimeOutWidgetWidget.Stop();
         }

@@ -28,7 +28,7 @@ public class WindowsMatchingPlayerWidget : NGUIWindowWidget
 		if (Parameter != null)
 		{
 
-			var isOpponentFounded = Parameter.Status == MatchingStatus.Accepted || Parameter.Status ==  MatchingStatus.Bidding;
+			var isOpponentFounded = Parameter.Status == MatchingStatus.started || Parameter.Status ==  MatchingStatus.starting;
 			Bet.text = Parameter.Bet.ToString();
 
 			if (Parameter.IsMine)

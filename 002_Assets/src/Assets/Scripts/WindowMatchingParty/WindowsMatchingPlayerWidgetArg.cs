@@ -12,7 +12,7 @@ public class WindowsMatchingPlayerWidgetArg : IWindowsMatchingPlayerWidgetArg
 
     public MatchingStatus Status
     {
-        get { return MatchingStatus.Accepted; }
+        get { return MatchingStatus.started; }
     }
 
     public string UserName

@@ -49,7 +49,7 @@ public class WindowRating : NGUIWindow
         FillCurrentUserItem(null);
         FillStarSpriteName(CurrentUserItem);
 
-        Parameter.CurrentPeriodTab = Period.None;
+        Parameter.CurrentPeriodTab = Period.none;
         
         OpenDayRatingTab();
     }
@@ -170,7 +170,7 @@ public class WindowRating : NGUIWindow
         var ratingData = new RatingData
             {
                 CurrentUserRating = new RatingElementData("CUR1", "CUR1"),
-                Period = Period.Day,
+                Period = Period.day,
                 PublicRatingList = new List<RatingElementData>()
                                    {
                                        new RatingElementData("1", "Max1")     {Place = 1, WinCount = 100},
@@ -215,18 +215,18 @@ public class WindowRating : NGUIWindow
     }
     public void OpenDayRatingTab()
     {
-        OpenPeriodTab(Period.Day);
+        OpenPeriodTab(Period.day);
     }
 
     public void OpenWeekRatingTab()
     {
-        OpenPeriodTab(Period.Week);
+        OpenPeriodTab(Period.week);
     }
 
     private void ActivateTab()
     {
         ButDayRating.normalSprite = ButWeekRating.normalSprite = "upfrbutton";
-        var current = Parameter.CurrentPeriodTab == Period.Day ? ButDayRating : ButWeekRating;
+        var current = Parameter.CurrentPeriodTab == Period.day ? ButDayRating : ButWeekRating;
         current.normalSprite = "upfrbutton_p";
     }
 

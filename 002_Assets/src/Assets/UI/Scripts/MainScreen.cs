@@ -100,7 +100,7 @@ public class MainScreen : HasParameter
     {
         Parameter = new MainScreenArg();
 
-        Game.State = GameState.MainScreen;
+        Game.State = GameState.Free;
 
         Game.Matching.OnMainMenu += onMainMenu;
         Game.Matching.MainMenu();
@@ -301,7 +301,7 @@ public class MainScreen : HasParameter
         _isShowed = isShow;
         if (Menu)
             Menu.SetActive(isShow);
-        Game.State = _isShowed ? GameState.MainScreen : GameState.InGame;
+        Game.State = _isShowed ? GameState.Free : GameState.Busy;
     }
 
     private bool _isShowed = false;

@@ -48,7 +48,7 @@ public class WeaponNodeWidget : MonoBehaviour {
 		if (Game.CheckIfEnoughGoldForCustomizationWeapon(weapon.PRICE.value, weapon.PRICE.type))
 	    {
 	        Game.Account.OnBuyShopItems += OnBuyShopItemsHandler;
-	        Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.gold ? com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.GOLD : com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.CASH);
+	        Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.gold ? com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.onceGold : com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.onceSilver);
 	    }
 	}
 	

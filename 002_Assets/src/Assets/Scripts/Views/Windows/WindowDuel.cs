@@ -152,12 +152,12 @@ public class WindowDuel : NGUIWindow
 	private void CreateWidgets()
 	{
 		RemoveEmptyWidgt();
-		CreateWidgets(DuelState.Approved, DuelApprovedWidgetPref, DuelsGrid,
+		CreateWidgets(DuelState.approved, DuelApprovedWidgetPref, DuelsGrid,
 			delegate(Duel duel) { return new WindowDuelApprovedWidgetArg(duel, Parameter.MainScreen, Play, RemoveFromDuels); }
 			);
-		CreateWidgets(DuelState.Approved, DuelRequestWidgetPref, RequestGrid,
+		CreateWidgets(DuelState.approved, DuelRequestWidgetPref, RequestGrid,
 		              delegate(Duel duel) { return new WindowDuelRequestWidgetArg(duel, Parameter.MainScreen, Accept, OpenDuelListTab); });
-		CreateWidgets(DuelState.Approved, DuelPendingWidgetPref, RequestGrid,
+		CreateWidgets(DuelState.approved, DuelPendingWidgetPref, RequestGrid,
 		              delegate(Duel duel) { return new WindowPendingDuelWidgetArg(duel, Parameter.MainScreen, RemoveFromRequest); });
 		UpdateScrollView();
 	}

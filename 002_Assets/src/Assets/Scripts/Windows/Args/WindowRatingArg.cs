@@ -20,8 +20,8 @@ public class WindowRatingArg : IWindowRatingArg
         _mainScreen = mainScreen;
         _mainScreen.ShowMenu(false);
 
-        Game.State = GameState.None;
-        CurrentPeriodTab = Period.None;
+        Game.State = GameState.Free;
+        CurrentPeriodTab = Period.none;
 
         Game.Rating.OnRating += OnGetRating;
     }
@@ -52,12 +52,12 @@ public class WindowRatingArg : IWindowRatingArg
 
     public RatingData GetCurrentRatingData()
     {
-        return CurrentPeriodTab == Period.Day ? _ratingDay : _ratingWeek;
+        return CurrentPeriodTab == Period.day ? _ratingDay : _ratingWeek;
     }
 
     public string GetCurrentRatingPanelText()
     {
-        return CurrentPeriodTab == Period.Day ? LocalizationManager.Text("WindowRating.PanelName.day") : LocalizationManager.Text("WindowRating.PanelName.week");
+        return CurrentPeriodTab == Period.day ? LocalizationManager.Text("WindowRating.PanelName.day") : LocalizationManager.Text("WindowRating.PanelName.week");
     }
 
     public void GetRatingList()
@@ -69,7 +69,7 @@ public class WindowRatingArg : IWindowRatingArg
     {
         var ratingDataShadowCopy = ratingData.ShallowCopy();
 
-        if (ratingDataShadowCopy.Period == Period.Day)
+        if (ratingDataShadowCopy.Period == Period.day)
         {
             _ratingDay = ratingDataShadowCopy;
         }

@@ -27,7 +27,7 @@ public class WindowSelectAutoLoginArg : IWindowSelectAutoLoginArg
         if (SocialManager.sharedInstance.GetSocialByIndex(SocialIndex.VKontakte) != null)
             SocialManager.sharedInstance.GetSocialByIndex(SocialIndex.VKontakte).OnLogin -= HandleOnLogin;
         Game.Account.OnOauthLogin += HandleOnOauthLogin;
-        Game.Account.OauthLogin(accessToken, userId, string.Empty, SocialPlatformType.Facebook, Game.AppsFlyerJsonConversionData);
+        Game.Account.OauthLogin(accessToken, userId, string.Empty, SocialPlatformType.fb, Game.AppsFlyerJsonConversionData);
         
     }
 

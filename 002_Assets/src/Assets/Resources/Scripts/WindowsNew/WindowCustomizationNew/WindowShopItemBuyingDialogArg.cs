@@ -56,21 +56,21 @@ public class WindowShopItemBuyingDialogArg : IParameter
 
     public void Buy1DaySilver()
     {
-        BuyItem(PurchaseTypeEnum.OneDaySilver);
+        BuyItem(PurchaseTypeEnum.oneDaySilver);
     }
 
     public void Buy7DaySilver()
     {
-        BuyItem(PurchaseTypeEnum.SevenDaysSilver);
+        BuyItem(PurchaseTypeEnum.sevenDaySilver);
     }
 
     public void Buy7DayGold()
     {
-        BuyItem(PurchaseTypeEnum.SevenDaysGold);
+        BuyItem(PurchaseTypeEnum.sevenDayGold);
     }
 
     public void BuyForeverGold()
     {
-        BuyItem(PurchaseTypeEnum.ForeverGold);
+        BuyItem(PurchaseTypeEnum.foreverGold);
     }
 }

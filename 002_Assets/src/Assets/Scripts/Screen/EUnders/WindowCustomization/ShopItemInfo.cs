@@ -235,19 +235,19 @@ public class ShopItemInfo : MonoBehaviour
 		CurrencyType currencyType;
 		switch (purchaseType)
 		{
-			case PurchaseTypeEnum.OneDaySilver:
+			case PurchaseTypeEnum.oneDaySilver:
 				price = shopItem.OneDaySilverPrice;
 				currencyType = CurrencyType.silver;
 				break;
-			case PurchaseTypeEnum.SevenDaysSilver:
+			case PurchaseTypeEnum.sevenDaySilver:
 				price = shopItem.SevenDaysSilverPrice;
 				currencyType = CurrencyType.silver;
 				break;
-			case PurchaseTypeEnum.SevenDaysGold:
+			case PurchaseTypeEnum.sevenDayGold:
 				price = shopItem.SevenDaysGoldPrice;
 				currencyType = CurrencyType.gold;
 				break;
-			case PurchaseTypeEnum.ForeverGold:
+			case PurchaseTypeEnum.foreverGold:
 				price = shopItem.ForeverGoldPrice;
 				currencyType = CurrencyType.gold;
 				break;

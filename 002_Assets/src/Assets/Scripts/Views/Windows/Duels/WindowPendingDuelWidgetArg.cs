@@ -55,7 +55,7 @@ public class WindowPendingDuelWidgetArg : IWindowDuelWidgetArg, IWindowPendingDu
 	public  DuelState State
 	{
 		get {
-			return  DuelState.Pending;
+			return  DuelState.pending;
 		}
 	}
 

@@ -28,7 +28,7 @@ public class WindowLocalMatchingArg : IWindowMatchingArg
     {
         get
         {
-            return MatchingStatus.Idle; 
+            return MatchingStatus.none; 
         }
     }
 

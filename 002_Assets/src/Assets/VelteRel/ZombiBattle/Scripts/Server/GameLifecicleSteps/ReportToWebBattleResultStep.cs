@@ -22,7 +22,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.GameLifecicleSteps
             var matching = new Matching(UnityWebController.WebController);
             BSBetInfo betInfo = (BSBetInfo)BSManager.ServerInfo.GetInfo<BSBetInfo>();
             BSCodeInfo codeInfo = (BSCodeInfo) BSManager.ServerInfo.GetInfo<BSCodeInfo>();
-            BattleType battleType = string.IsNullOrEmpty(codeInfo.Code) ? BattleType.FRIEND_BATTLE : BattleType.CODED_BATTLE;
+            BattleType battleType = string.IsNullOrEmpty(codeInfo.Code) ? BattleType.random : BattleType.friendly;
             
             matching.BattleIsFinished(baseServerInfo.BattleId, data.WinnerID, data.LoserID, betInfo.BetId, betInfo.BetValue, data.IsDraw, battleType);
             

@@ -38,7 +38,7 @@ public class RequestAndWaitingForWebBattleResultStep : GameStep
         Game.Matching.OnGotBattleResult -= OnGotBattleResultHandler;
         Game.Matching.OnNotFoundBattleResult -= OnNotFoundBattleResultHandler;
 
-        ErrorsManager.ErrorHandle(new ErrorData(String.Empty, ErrorType.Other, "battle.resultNotFound", "result of battle " + _battleData.BattleID + " is not found", String.Empty));
+        ErrorsManager.ErrorHandle(new ErrorData(String.Empty, ErrorType.None, "battle.resultNotFound", "result of battle " + _battleData.BattleID + " is not found", String.Empty));
 
         OnFinished();
     }

@@ -95,7 +95,7 @@ public class ItemSlotWidget : MonoBehaviour
 		if(Game.CheckIfEnoughGoldForCustomization(weapon.PRICE.value, weapon.PRICE.type, false))
 		{
             Game.Account.OnBuyShopItems += OnBuyShopItemsHandler;
-            Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.gold ? PurchaseTypeEnum.Real : PurchaseTypeEnum.PlayMoney);
+            Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.gold ? PurchaseTypeEnum.onceGold : PurchaseTypeEnum.onceSilver);
 		}
     }
 

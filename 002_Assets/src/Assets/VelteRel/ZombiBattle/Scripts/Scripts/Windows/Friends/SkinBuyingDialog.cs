@@ -50,22 +50,22 @@ public class SkinBuyingDialog : NGUIWindow
 
 	public void Buy1DaySilver()
 	{
-		CheckIfEnoughGoldAndBuyItem(PurchaseTypeEnum.OneDaySilver);
+		CheckIfEnoughGoldAndBuyItem(PurchaseTypeEnum.oneDaySilver);
 	}
 
 	public void Buy7DaySilver()
 	{
-		CheckIfEnoughGoldAndBuyItem(PurchaseTypeEnum.SevenDaysSilver);
+		CheckIfEnoughGoldAndBuyItem(PurchaseTypeEnum.sevenDaySilver);
 	}
 
 	public void Buy7DayGold()
 	{
-		CheckIfEnoughGoldAndBuyItem(PurchaseTypeEnum.SevenDaysGold);
+		CheckIfEnoughGoldAndBuyItem(PurchaseTypeEnum.sevenDayGold);
 	}
 
 	public void BuyForeverGold()
 	{
-		CheckIfEnoughGoldAndBuyItem(PurchaseTypeEnum.ForeverGold);
+		CheckIfEnoughGoldAndBuyItem(PurchaseTypeEnum.foreverGold);
 	}
 
 	public void Close()
@@ -119,25 +119,25 @@ public class SkinBuyingDialog : NGUIWindow
 
 		switch (purchaseType)
 		{
-			case PurchaseTypeEnum.OneDaySilver:
+			case PurchaseTypeEnum.oneDaySilver:
 				{
 					goldCount = item.OneDaySilverPrice;
 					currencyType = CurrencyType.silver;
 				}
 				break;
-			case PurchaseTypeEnum.SevenDaysSilver:
+			case PurchaseTypeEnum.sevenDaySilver:
 				{
 					goldCount = item.SevenDaysSilverPrice;
 					currencyType = CurrencyType.silver;
 				}
 				break;
-			case PurchaseTypeEnum.SevenDaysGold:
+			case PurchaseTypeEnum.sevenDayGold:
 				{
 					goldCount = item.SevenDaysGoldPrice;
 					currencyType = CurrencyType.gold;
 				}
 				break;
-			case PurchaseTypeEnum.ForeverGold:
+			case PurchaseTypeEnum.foreverGold:
 				{
 					goldCount = item.ForeverGoldPrice;
 					currencyType = CurrencyType.gold;

@@ -120,7 +120,7 @@ public class WindowDuelApprovedWidgetArg : IWindowDuelApprovedWidgetArg
 	{
 		get
 		{
-			return DuelState.Approved;
+			return DuelState.approved;
 		}
 	}
 	

@@ -53,22 +53,22 @@ public class WindowRatingItemWidget : NGUIWindowWidget
 
         var ratingElementData = Parameter.Data;
 
-        if (ratingElementData.FriendState == FriendState.OwnFriend)
+        if (ratingElementData.FriendState == FriendState.approved)
         {
             DialogManager.ShowDialog(new WindowMessageArg(string.Format(LocalizationManager.Text("WindowMessage.Label Message.Message.AddFreindAlready"), ratingElementData.UserName)));
         }
         else
-        if (ratingElementData.FriendState == FriendState.AlreadyForRequired)
+        if (ratingElementData.FriendState == FriendState.waiting)
         {
             DialogManager.ShowDialog(new WindowMessageArg(string.Format(LocalizationManager.Text("WindowMessage.Label Message.Message.NewFriend"), ratingElementData.UserName)));
         }
         else
-        if (ratingElementData.FriendState == FriendState.AlreadyRequiredFriendship)
+        if (ratingElementData.FriendState == FriendState.pending)
         {
             DialogManager.ShowDialog(new WindowMessageArg(string.Format(LocalizationManager.Text("WindowMessage.Label Message.Message.HaveFriend"), ratingElementData.UserName)));
         }
         else
-        if (ratingElementData.FriendState == FriendState.NotFriend)
+        if (ratingElementData.FriendState == FriendState.notfriend)
         {
             DialogManager.ShowDialog(new WindowDialogArg(string.Format(LocalizationManager.Text("WindowDialog.MessageLabel.Message.AddFriend"), ratingElementData.UserName),
                 LocalizationManager.Text("WindowDialog.b_yes"), LocalizationManager.Text("WindowDialog.b_no"), Dialog.other)

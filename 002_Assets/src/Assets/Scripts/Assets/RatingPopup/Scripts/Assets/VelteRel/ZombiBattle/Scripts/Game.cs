@@ -76,8 +76,8 @@ public class Game : MonoBehaviour
 
         PlayerLocalDate = new PlayerLocalDate();
 
-        Friends.Data.GetFriends(com.VelteRel.Friends.Data.FriendState.Pending);
-        Duels.Data.GetDuels(com.VelteRel.Duels.Data.DuelState.Pending);
+        Friends.Data.GetFriends(com.VelteRel.Friends.Data.FriendState.pending);
+        Duels.Data.GetDuels(com.VelteRel.Duels.Data.DuelState.pending);
 
         IErrorHandler errorHandler = new EHCore();
         errorHandler = new ClientErrorHandler(errorHandler);
