@@ -118,7 +118,7 @@ namespace com.VelteRel.IAP
 				ValidateTransaction(old);
 
 				if (old.State == PurchaseTransactionState.Enrolled) {
-					_bufferingTransaction.Remove(old);
+					_bufferingTransaction.Remove(old, OnRemoveTransactionCompleted);
 					_transactionsDatabase.Remove(old);
 				}
 			} while (_transactionsDatabase.Count != 0);

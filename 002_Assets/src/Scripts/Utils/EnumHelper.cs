@@ -4,7 +4,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Utils
 {
     public static class EnumHelper
     { 
-        public static bool EnumTryParse<T>(string inputString, out T result)
+        public static bool EnumTryParse<T>(this string inputString, out T result)
         {
             if (Enum.IsDefined(typeof(T), inputString))
             {

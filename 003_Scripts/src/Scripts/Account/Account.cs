@@ -176,7 +176,7 @@ public class Account : ModelBase
                           string UID,
                           string appsFlyerJsonConversionData,
                           string googleAccount,
-                          string referral)
+                          string referral = null)
     {
         Dao.SendAuthorizeQuery(
                                clientid,

@@ -56,12 +56,12 @@ public class ZBPveController : IZBGameControllerArg
 
     public void Shoot(float force, float angle)
     {
-        _data.SendEvent(new ShotEvent(_data.GetData<BattleData>().YouID, force, angle));
+        _data.SendEvent(new ShotEvent(((BattleData)_data.GetData<BattleData>()).YouID, force, angle));
     }
 
     public void Aim(float force, float angle)
     {
-        _data.SendEvent(new AimEvent(_data.GetData<BattleData>().YouID, force, angle));
+        _data.SendEvent(new AimEvent(((BattleData)_data.GetData<BattleData>()).YouID, force, angle));
     }
 
     public void Update(float dl)

@@ -98,12 +98,12 @@ public class ZBServerController : IZBGameControllerArg
 
     public void Damage(string zombiID, int dmg)
     {
-        (gameData.GetData<Players>().GetPlayer(zombiID) as Zombi)?.Damaged(dmg);
+        (((Players)gameData.GetData<Players>()).GetPlayer(zombiID) as Zombi)?.Damaged(dmg);
     }
 
     public void Teleport(string zombieId, string teleportId)
     {
-        (gameData.GetData<Players>().GetPlayer(zombieId) as Zombi)?.TeleportTo(teleportId);
+        (((Players)gameData.GetData<Players>()).GetPlayer(zombieId) as Zombi)?.TeleportTo(teleportId);
         GameServerData.Instance().SaveTeleportData(zombieId, teleportId);
         TeleportManager.I.Teleport(zombieId, teleportId);
     }

@@ -84,7 +84,7 @@ public class WindowMatchingBetArg : IWindowMatchingBetArg
 
     public void ApproveBet()
     {
-		if (Game.CheckMoney(this.Bet, CurrencyType.gold, checkComplaining: false,isStartForceDonate: false,showPremiumInShop:true))
+		if (Game.CheckMoney(this.Bet, CurrencyType.gold, false, false, true))
 			Game.Matching.ApproveBet(_code, _biddingState.Bid);
     }
 

@@ -34,7 +34,7 @@ public class TeleportView : MonoBehaviour
     }
 
 
-	public void SetZombie(ZombiView zombie, Action callback)
+	public void SetZombie(ZombiView zombie, Action callback = null)
 	{
 		Zombi = zombie;
 		if(Zombi)

@@ -11,7 +11,7 @@ namespace com.VelteRel.Extrapolator
 		private bool _isStarted;
         private int _prefValue;
 
-		public Extrapolator (float initialValue, float finallValue)
+		public Extrapolator (float initialValue, float finallValue = 0)
 		{
 			_initialValue = initialValue;
 			_finallValue = finallValue;

@@ -28,7 +28,7 @@ public class WindowMatchingFriendInArg : IWindowMatchingFriendInArg
 
     public void Accept()
     {
-		if (Game.CheckMoney(10,CurrencyType.gold, checkComplaining: false, isStartForceDonate: true, showPremiumInShop: true))
+		if (Game.CheckMoney(10,CurrencyType.gold, false, true, true))
         {
             Game.Matching.OnAccept += OnAcceptHandler;
             Game.Matching.Accept(_code, "666", Game.Configurations.Data.Bets.Get("1"), 2, 10);

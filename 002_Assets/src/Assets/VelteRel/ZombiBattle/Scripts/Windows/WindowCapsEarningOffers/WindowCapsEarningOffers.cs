@@ -36,25 +36,25 @@ public class WindowCapsEarningOffers : NGUIWindow
 
     public void TapjoyVideo() {
 	    if (Parameter != null) {
-		    Game.Account.CheckAds(Parameter.TapjoyVideo);
+		    Game.Account.CheckAds(Parameter.TapjoyVideo, "tapjoy");
 	    }      
     }
 
     public void TapjoyOfferwall() {
 	    if (Parameter != null) {
-		    Game.Account.CheckAds(Parameter.TapjoyOfferwall);
+		    Game.Account.CheckAds(Parameter.TapjoyOfferwall, "tapjoy");
 	    }     
     }
 
     public void FyberVideo() {
 		if (Parameter != null) {
-			Game.Account.CheckAds(Parameter.FyberVideo);
+			Game.Account.CheckAds(Parameter.FyberVideo, "fyber");
 		}     
     }
 
     public void FyberOfferwall() {
 		if (Parameter != null) {
-			Game.Account.CheckAds(Parameter.FyberOfferwall);
+			Game.Account.CheckAds(Parameter.FyberOfferwall, "fyber");
 		}
     }
 	

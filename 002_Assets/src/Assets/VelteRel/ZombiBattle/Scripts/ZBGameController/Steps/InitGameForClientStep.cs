@@ -57,7 +57,7 @@ public class InitGameForClientStep : GameStep
 
     public void Data(string value)
     {
-        var zombies = ((Players)GameData.GetData<Players>()).ToArray();
+        var zombies = ((Players)GameData.GetData<Players>()).ToArray<Zombi>();
         var playerData = (Dictionary<string, object>)JsonReader.Deserialize(value);
 
         var battleData = (BattleData)GameData.GetData<BattleData>();

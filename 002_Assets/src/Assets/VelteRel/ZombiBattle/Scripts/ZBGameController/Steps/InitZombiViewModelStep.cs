@@ -88,7 +88,7 @@ public class InitZombiViewModelStep : GameStep
         BattleData battleData = (BattleData)GameData.GetData<BattleData>();
         if (players != null)
         {
-            CreateFVs(players.ToArray(), battleData);
+            CreateFVs(players.ToArray<Zombi>(), battleData);
             OnFinished();
         }
     }

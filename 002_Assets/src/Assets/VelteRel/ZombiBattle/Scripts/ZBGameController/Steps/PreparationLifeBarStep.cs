@@ -15,7 +15,7 @@ public class PreparationLifeBarStep : GameStep
 
     public override void Start(SendEvent sendEvent)
     {
-        Zombi[] zombies = ((Players)GameData.GetData<Players>()).ToArray();
+        Zombi[] zombies = ((Players)GameData.GetData<Players>()).ToArray<Zombi>();
 
         var i = 0;
         for (int e = 0; e < zombies.Length; e++)

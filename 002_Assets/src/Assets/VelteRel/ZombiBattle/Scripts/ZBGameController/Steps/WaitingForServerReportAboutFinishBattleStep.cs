@@ -26,7 +26,7 @@ public class WaitingForServerReportAboutFinishBattleStep : GameStep
     {       
         _sendEvent = sendEvent;
         _battleData = (BattleData)GameData.GetData<BattleData>();
-        _zombis = ((Players)GameData.GetData<Players>()).ToArray();
+        _zombis = ((Players)GameData.GetData<Players>()).ToArray<Zombi>();
 
         if (_zombis != null)
         {

@@ -36,7 +36,7 @@ public class PrefightingStep : GameStep
             SoundController.I.PlaySfx(gamesfx.Countdown, false);
 
             FightWidget.VSLabel.text = "VS";
-            Zombi[] zombis = ((Players)GameData.GetData<Players>()).ToArray();
+            Zombi[] zombis = ((Players)GameData.GetData<Players>()).ToArray<Zombi>();
             foreach (Zombi z in zombis)
             {
                 switch (z.Direction)

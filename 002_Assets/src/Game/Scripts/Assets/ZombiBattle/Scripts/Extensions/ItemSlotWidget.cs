@@ -101,7 +101,7 @@ public class ItemSlotWidget : MonoBehaviour
 
     public void NotBuyItem()
 	{
-		MainScreen.i.OpenCustomization();
+		MainScreen.I.OpenCustomization();
     }
 
     private void OnBuyShopItemsHandler(string shopItemId)

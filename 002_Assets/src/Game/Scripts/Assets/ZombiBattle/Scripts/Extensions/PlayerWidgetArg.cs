@@ -6,7 +6,7 @@ public class PlayerWidgetArg : IPlayerWidgetArg
     private readonly CharacterType _characterType;
     private readonly int _betValue;
 
-    public PlayerWidgetArg(string nickname, CharacterType characterType, int bet)
+    public PlayerWidgetArg(string nickname, CharacterType characterType, int bet = 0)
     {
         _nickname = nickname;
         _characterType = characterType;

@@ -391,7 +391,7 @@ public class Game : MonoBehaviour
     }
 
     public static void ShowDialog(Action onYesAction, Action onNoAction, MainScreen mainScreen, string message,
-        bool hideAllWindows, bool showMenuIfNo)
+        bool hideAllWindows = true, bool showMenuIfNo = true)
     {
         if (!mainScreen)
         {
@@ -456,7 +456,7 @@ public class Game : MonoBehaviour
        GetArenaParameters();
     }
 
-    public void GetAccountDataWithDelay(int seconds)
+    public void GetAccountDataWithDelay(int seconds = 1)
     {
         StartCoroutine(DoGetAccountDataWithDelay(seconds));
     }
