@@ -15,16 +15,13 @@ namespace com.VelteRel.IAP.DataSourceReaders
 		protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback = null)
 		{
 			var transactionsDatabase = data as TransactionsDatabase;
-            var transactionResult = source as TransactionResult;
+            var transactionsResult = source as TransactiosResult;
             
-			if (transactionsDatabase != null && transactionResult != null)
+			if (transactionsDatabase != null && transactionsResult != null)
 			{
-                var transaction = transactionsDatabase.CurrentTransaction as TransactionData;
-
-                if (transaction == null)
+                foreach (var transactionResult in transactionsResult.Orders)
                 {
-                    transaction = new TransactionData(transactionResult.ID, transactionResult.ProductID, transactionResult.ProductName, transactionResult.ProductQuant);
-                    transactionsDatabase.Add(transaction);
+                    transactionsDatabase.Add(new TransactionData(transactionResult.ID, transactionResult.ProductID, transactionResult.ProductName, transactionResult.ProductQuant));
                 }
             }
 		}

@@ -1,6 +1,6 @@
 namespace com.VelteRel.Account.Web.RegistrationIdReceived
 {
-    class RegistrationIdReceivedResponse
+    class RegistrationIdReceivedResponse : VelteRel.Web.ResponseBase
     {
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.VelteRel.Data;
 using com.VelteRel.Friends.Data;
 
 

@@ -1,4 +1,3 @@
-using com.VelteRel.Data;
 using com.VelteRel.Friends.Data;
 
 namespace com.VelteRel.Rating.Data

@@ -1,11 +1,10 @@
 using com.VelteRel.Rating.Data;
 using System.Collections.Generic;
 using com.VelteRel.Rating.Web.GetRating;
-using IData = com.VelteRel.Data.IData;
 
 namespace com.VelteRel.Rating.DataSourceReaders
 {
-    public class GetRatingDsr : Core.DataSourceReaderCore
+    public class GetRatingDsr : DataSourceReaderCore
     {
         public GetRatingDsr() : base(typeof(RatingResults))
         {

@@ -16,7 +16,7 @@ namespace com.VelteRel.Friends.DataSourceReaders
         protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback = null)
         {
             var friendList = data as FriendList;
-            var result = source as ApproveFriendshipResult;
+            var result = source as RejectFriendshipResult;
 
             if (friendList != null && result != null)
             {

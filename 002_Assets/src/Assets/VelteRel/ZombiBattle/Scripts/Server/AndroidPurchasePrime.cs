@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using com.VelteRel.IAP;
 using com.VelteRel.IAP.Data;
 using com.VelteRel.IAP.Web.GetCatalogue;
-using LitJson;
 using UnityEngine;
 
 public class AndroidPurchasePrime : IIap

@@ -16,7 +16,7 @@ namespace com.VelteRel.Sessions {
 		#endregion
 
 		public SessionsDAO(IWebController webController)
-			: base(new AccountData(), webController,
+			: base(new SessionsData(), webController,
 			       new CheckVersionDsr()) {
 		}
 		

@@ -1,5 +1,4 @@
 using Pathfinding.Serialization.JsonFx;
-using com.VelteRel.Data;
 using com.VelteRel.Duels.Data;
 
 namespace com.VelteRel.Duels.DataSourceReaders

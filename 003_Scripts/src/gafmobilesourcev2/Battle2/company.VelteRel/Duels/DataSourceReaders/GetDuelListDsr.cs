@@ -1,5 +1,4 @@
 using Pathfinding.Serialization.JsonFx;
-using com.VelteRel.Data;
 using com.VelteRel.Debug;
 using com.VelteRel.Duels.Data;
 

@@ -1,7 +1,6 @@
 using System;
 
 using Pathfinding.Serialization.JsonFx;
-using com.VelteRel.Data;
 using com.VelteRel.Duels.Data;
 
 namespace com.VelteRel.Duels.DataSourceReaders

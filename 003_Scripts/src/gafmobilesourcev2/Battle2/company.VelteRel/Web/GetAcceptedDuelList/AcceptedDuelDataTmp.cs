@@ -1,7 +1,5 @@
 using Pathfinding.Serialization.JsonFx;
-using com.VelteRel.Data;
 using com.VelteRel.Duels.Data;
-using com.VelteRel.Utilities;
 
 namespace com.VelteRel.Duels.Web.GetAcceptedDuelList
 {
