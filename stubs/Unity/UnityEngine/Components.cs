@@ -71,6 +71,8 @@ namespace UnityEngine
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
         public bool isPlaying { get; private set; }
+
+        // Not Unity's: the clip last played (Play or PlayOneShot), for hosts and tests.
         public AudioClip lastPlayed { get; private set; }
 
         public void Play()

@@ -19,10 +19,10 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour Target, string Method, float Time)> Invokes = new List<(MonoBehaviour, string, float)>();
         internal static readonly List<(string Name, int Index, bool Additive)> Loads = new List<(string, int, bool)>();
         internal static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> PressedKeys = new HashSet<KeyCode>();
-        private static readonly List<KeyValuePair<string, Action>> Scenes = new List<KeyValuePair<string, Action>>();
-        private static readonly List<MonoBehaviour> Pending = new List<MonoBehaviour>();
-        private static readonly Dictionary<(Type, string, int), MethodInfo> Methods = new Dictionary<(Type, string, int), MethodInfo>();
+        private static readonly HashSet<KeyCode> _pressedKeys = new HashSet<KeyCode>();
+        private static readonly List<KeyValuePair<string, Action>> _scenes = new List<KeyValuePair<string, Action>>();
+        private static readonly List<MonoBehaviour> _pending = new List<MonoBehaviour>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> _methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static int _frame;
         private static int _building;
         private static int _filling;
@@ -63,19 +63,19 @@ namespace UnityEngine
             }
         }
 
-        public static void RegisterScene(string name, Action build) => Scenes.Add(new KeyValuePair<string, Action>(name, build));
+        public static void RegisterScene(string name, Action build) => _scenes.Add(new KeyValuePair<string, Action>(name, build));
 
         public static GameObject CreatePrefab(string name) => new GameObject(name) { Prefab = true };
 
-        public static void PressKey(KeyCode key) => PressedKeys.Add(key);
+        public static void PressKey(KeyCode key) => _pressedKeys.Add(key);
 
         public static void Frame(float deltaTime)
         {
             _frame++;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            KeysDown = new HashSet<KeyCode>(PressedKeys);
-            PressedKeys.Clear();
+            KeysDown = new HashSet<KeyCode>(_pressedKeys);
+            _pressedKeys.Clear();
             Flush();
             foreach (var m in Live().Where(m => !m.Started))
             {
@@ -133,8 +133,8 @@ namespace UnityEngine
             Coroutines.Clear();
             Invokes.Clear();
             Loads.Clear();
-            Pending.Clear();
-            Scenes.Clear();
+            _pending.Clear();
+            _scenes.Clear();
             SceneResolver = null;
             _frame = 0;
             Time.time = 0f;
@@ -145,7 +145,7 @@ namespace UnityEngine
             PlayerPrefs.Values.Clear();
             _playerPrefsPath = null;
             KeysDown.Clear();
-            PressedKeys.Clear();
+            _pressedKeys.Clear();
             MousePosition = Vector3.zero;
             QuitRequested = false;
             Physics2D.Reset();
@@ -169,13 +169,13 @@ namespace UnityEngine
         {
             if (name == null)
             {
-                name = index >= 0 && index < Scenes.Count ? Scenes[index].Key : null;
+                name = index >= 0 && index < _scenes.Count ? _scenes[index].Key : null;
             }
             else
             {
-                index = Scenes.FindIndex(s => s.Key == name);
+                index = _scenes.FindIndex(s => s.Key == name);
             }
-            var build = index >= 0 ? Scenes[index].Value : name != null ? SceneResolver?.Invoke(name) : null;
+            var build = index >= 0 ? _scenes[index].Value : name != null ? SceneResolver?.Invoke(name) : null;
             if (build == null)
             {
                 Debug.LogError("Level '" + (name ?? index.ToString()) + "' couldn't be loaded because it has not been added to the build settings.");
@@ -227,14 +227,14 @@ namespace UnityEngine
 
         internal static MethodInfo Method(Type type, string name, int argc)
         {
-            if (!Methods.TryGetValue((type, name, argc), out var method))
+            if (!_methods.TryGetValue((type, name, argc), out var method))
             {
                 for (var t = type; method == null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
                     method = t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                         .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == argc);
                 }
-                Methods[(type, name, argc)] = method;
+                _methods[(type, name, argc)] = method;
             }
             return method;
         }
@@ -298,7 +298,7 @@ namespace UnityEngine
         {
             if (_building > 0)
             {
-                Pending.Add(m);
+                _pending.Add(m);
                 return;
             }
             if (m.Destroyed || !m.gameObject.activeInHierarchy)
@@ -328,10 +328,10 @@ namespace UnityEngine
 
         private static void Flush()
         {
-            while (Pending.Count > 0)
+            while (_pending.Count > 0)
             {
-                var pending = Pending.ToArray();
-                Pending.Clear();
+                var pending = _pending.ToArray();
+                _pending.Clear();
                 foreach (var m in pending)
                 {
                     Activate(m);

@@ -196,20 +196,20 @@ namespace UnityEngine
 
     public sealed class Random
     {
-        private static readonly System.Random Source = new System.Random();
+        private static readonly System.Random _source = new System.Random();
 
         // max is exclusive for ints, inclusive for floats.
-        public static int Range(int min, int max) => min >= max ? min : Source.Next(min, max);
-        public static float Range(float min, float max) => min + (float)Source.NextDouble() * (max - min);
+        public static int Range(int min, int max) => min >= max ? min : _source.Next(min, max);
+        public static float Range(float min, float max) => min + (float)_source.NextDouble() * (max - min);
     }
 
     public struct LayerMask
     {
-        private static readonly Dictionary<string, int> Layers = new Dictionary<string, int>
+        private static readonly Dictionary<string, int> _layers = new Dictionary<string, int>
         {
             { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }, { "BulletLayer", 8 }
         };
 
-        public static int NameToLayer(string layerName) => Layers.TryGetValue(layerName, out var layer) ? layer : -1;
+        public static int NameToLayer(string layerName) => _layers.TryGetValue(layerName, out var layer) ? layer : -1;
     }
 }

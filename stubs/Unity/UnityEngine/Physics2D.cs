@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public sealed class Physics2D
     {
-        internal static readonly HashSet<int> Ignored = new HashSet<int>();
+        private static readonly HashSet<int> _ignored = new HashSet<int>();
         private static HashSet<(Collider2D, Collider2D)> _contacts = new HashSet<(Collider2D, Collider2D)>();
 
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
@@ -17,11 +17,11 @@ namespace UnityEngine
         {
             if (ignore)
             {
-                Ignored.Add(Key(layer1, layer2));
+                _ignored.Add(Key(layer1, layer2));
             }
             else
             {
-                Ignored.Remove(Key(layer1, layer2));
+                _ignored.Remove(Key(layer1, layer2));
             }
         }
 
@@ -29,7 +29,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            Ignored.Clear();
+            _ignored.Clear();
             _contacts.Clear();
             gravity = new Vector2(0f, -9.81f);
         }
@@ -53,7 +53,7 @@ namespace UnityEngine
                     var a = colliders[i];
                     var b = colliders[j];
                     if (a.gameObject == b.gameObject || ReferenceEquals(a.Body, b.Body) ||
-                        Ignored.Contains(Key(a.gameObject.layer, b.gameObject.layer)) || !Overlap(a, b))
+                        _ignored.Contains(Key(a.gameObject.layer, b.gameObject.layer)) || !Overlap(a, b))
                     {
                         continue;
                     }

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public sealed class WWW : IDisposable
     {
-        private static readonly HttpClient Client = new HttpClient(new HttpClientHandler { UseProxy = false });
+        private static readonly HttpClient _client = new HttpClient(new HttpClientHandler { UseProxy = false });
         private readonly CancellationTokenSource _cancel = new CancellationTokenSource();
         private volatile bool _isDone;
         private byte[] _bytes = new byte[0];
@@ -53,7 +53,7 @@ namespace UnityEngine
         {
             try
             {
-                using (var response = await Client.SendAsync(request(), _cancel.Token))
+                using (var response = await _client.SendAsync(request(), _cancel.Token))
                 {
                     _bytes = await response.Content.ReadAsByteArrayAsync();
                     if (!response.IsSuccessStatusCode)
