@@ -1,5 +1,4 @@
 using Assets.VelteRel.ZombiBattle.Scripts;
-using Assets.VelteRel.ZombiBattle.Scripts.LiteDB;
 
     public class Weapon
     

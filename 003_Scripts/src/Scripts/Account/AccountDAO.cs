@@ -473,7 +473,7 @@ public class AccountDAO : DAOBase
     }
 
     public void SendPvERewardQuery(int silver,
-                                     WeaponBag[] weapons,
+                                     com.VelteRel.Account.Web.SinglePlay.WeaponBag[] weapons,
                                      Action<string> callback)
     {
         if (_request == null)

@@ -2,7 +2,6 @@ using UnityEngine;
 using com.VelteRel.Matching;
 using com.VelteRel.Matching.Data;
 using com.VelteRel.Configuration.Data;
-using com.VelteRel.Configuration.Service;
 using com.VelteRel.Games.ZombiBattle;
 using System.Collections.Generic;
 using com.VelteRel.Duels.Data;

@@ -4,7 +4,6 @@ using com.VelteRel.Friends.Data;
 using com.VelteRel.Matching;
 using com.VelteRel.Matching.Data;
 using com.VelteRel.Configuration.Data;
-using com.VelteRel.Configuration.Service;
 using com.VelteRel.Games.ZombiBattle;
 using UnityEngine;
 using Assets.VelteRel.ZombiBattle.Scripts.Utils;

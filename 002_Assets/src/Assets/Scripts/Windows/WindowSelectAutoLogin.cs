@@ -1,5 +1,4 @@
 using Assets.VelteRel.ZombiBattle.Scripts.Utils;
-using com.VelteRel.Authorization.Mobile.Command;
 using UnityEngine;
 using com.VelteRel;
 

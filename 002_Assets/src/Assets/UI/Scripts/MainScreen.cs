@@ -5,8 +5,6 @@ using com.adjust.sdk;
 using UnityEngine;
 using com.VelteRel;
 using com.VelteRel.Dialogs;
-using com.VelteRel.TeamMatching;
-using com.VelteRel.WindowsAPIs;
 using System.Security;
 using com.VelteRel.Account.Web.CustomizationShop;
 using com.VelteRel.Account.Web;

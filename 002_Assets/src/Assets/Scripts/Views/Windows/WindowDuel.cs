@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using com.VelteRel.Duels.Data;
 using com.VelteRel.Dialogs;
 using com.VelteRel.Configuration.Data;
-using Assets.SampleClassLibrary.Message;
-using Assets.SampleClassLibrary.Constant;
 
 
 //эта функция используется для создания виджетов заявок на дуель

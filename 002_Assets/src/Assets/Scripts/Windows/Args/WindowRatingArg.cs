@@ -1,6 +1,5 @@
 using System;
 using com.VelteRel;
-using com.VelteRel.Assets.AddFriend.Application;
 using com.VelteRel.Friends.Data;
 using com.VelteRel.Rating.Data;
 using System.Linq;

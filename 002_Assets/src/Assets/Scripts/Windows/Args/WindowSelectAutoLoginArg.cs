@@ -1,4 +1,3 @@
-using com.VelteRel.Authorization.Mobile.Command;
 using UnityEngine;
 using com.VelteRel;
 

@@ -1,4 +1,3 @@
-using com.VelteRel.Assets.Matching.Application;
 using UnityEngine;
 
 public class WindowSelectOpponentGoldArg : IWindowSelectOpponentArg

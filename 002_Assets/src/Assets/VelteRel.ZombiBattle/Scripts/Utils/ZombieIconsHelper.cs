@@ -1,6 +1,5 @@
 using com.VelteRel.Games.ZombiBattle;
 using com.VelteRel;
-using com.VelteRel.Games.ZombiBattle.DataStructures;
 
 namespace Assets.VelteRel.ZombiBattle.Scripts.Utils
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.VelteRel.ZombiBattle.Scripts.Factories;
 using Assets.VelteRel.ZombiBattle.Scripts.Utils;
 using com.VelteRel.Account.Web.CustomizationShop;
 using UnityEngine;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.VelteRel.ZombiBattle.Scripts.Utils;
 using com.VelteRel;
-using com.VelteRel.Boosts;
 using com.VelteRel.Games.ZombiBattle;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using Assets.VelteRel.ZombiBattle.Scripts.Gifts;
 using Assets.VelteRel.ZombiBattle.Scripts.Utils;
 using FyberPlugin;
 using UnityEngine;

@@ -5,7 +5,7 @@ using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Error;
 using com.VelteRel.Account.Web.SinglePlay;
 using com.VelteRel.BattleServer;
-using Assets.Game;
+using com.VelteRel;
 
 public class RequestAndWaitingForWebBattleResultStep : GameStep
 {

@@ -1,6 +1,5 @@
 using com.VelteRel.Web;
 using Pathfinding.Serialization.JsonFx;
-using com.VelteRel.Matching.Service;
 
 namespace com.VelteRel.Matching.Web.InviteFriendSync
 {

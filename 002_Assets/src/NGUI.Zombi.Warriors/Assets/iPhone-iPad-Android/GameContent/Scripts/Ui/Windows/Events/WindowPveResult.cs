@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using com.VelteRel;
 using Assets.VelteRel.ZombiBattle.Scripts.Utils;
-using Assets.VelteRel.ZombiBattle.Scripts.Models;
-using com.VelteRel.Achievements;
 using com.VelteRel.Games.ZombiBattle.Model;
 using UnityEngine;
 

@@ -1,7 +1,4 @@
 using com.VelteRel;
-using Assets.VelteRel.ZombiBattle.Scripts.Core.Analytics;
-using Assets.VelteRel.Common.Analytics;
-using com.VelteRel.Analytics;
 
 public class WindowSilverOrGoldArg : IWindowSilverOrGoldArg
 {

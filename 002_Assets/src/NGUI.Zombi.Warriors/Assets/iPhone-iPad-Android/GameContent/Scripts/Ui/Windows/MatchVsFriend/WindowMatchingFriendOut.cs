@@ -3,7 +3,6 @@ using com.VelteRel.Dialogs;
 using com.VelteRel.Friends.Data;
 using com.VelteRel.Games.ZombiBattle;
 using com.VelteRel.Games.ZombiBattle.Model;
-using Assets.VelteRel.ZombiBattle.Scripts.Ui.Windows;
 
 public class WindowMatchingFriendOut : NGUIWindow
 {

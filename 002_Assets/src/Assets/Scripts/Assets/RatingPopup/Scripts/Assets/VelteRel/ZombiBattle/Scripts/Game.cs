@@ -13,7 +13,6 @@ using com.VelteRel.Debug;
 using Assets.VelteRel.ZombiBattle.Scripts.ErrorHandler;
 using Assets.VelteRel.ZombiBattle.Scripts.Utils;
 using UnityEngine;
-using com.VelteRel.Plog;
 using com.VelteRel.Rating;
 using TapjoyUnity;
 using Object = UnityEngine.Object;
