@@ -1,0 +1,111 @@
+using com.VelteRel.Friends;
+using com.VelteRel.Matching;
+using com.VelteRel.Serializer;
+using com.VelteRel.Web;
+using Xunit;
+
+namespace ZombiBattle.Tests
+{
+    public class MendedCallsTests
+    {
+        private const string Error = "\"error\":{\"name\":\"\",\"message\":\"\",\"code\":\"\"}";
+
+        private sealed class Reply : ITransportRequest
+        {
+            public Reply(string body)
+            {
+                ResponseData = body;
+            }
+
+            public event Action Completed;
+            public bool IsCompleted { get; private set; }
+            public bool IsError => false;
+            public string Message => null;
+            public string ResponseData { get; }
+
+            public void Complete()
+            {
+                IsCompleted = true;
+                Completed?.Invoke();
+            }
+        }
+
+        private sealed class Transport : ITransportWrapper
+        {
+            private readonly Queue<string> _results = new Queue<string>();
+            private readonly List<Reply> _pending = new List<Reply>();
+
+            public int Sent { get; private set; }
+
+            public Transport Answer(string result)
+            {
+                _results.Enqueue("{\"ok\":true," + Error + ",\"result\":" + result + "}");
+                return this;
+            }
+
+            public ITransportRequest Send(Uri uri, string data)
+            {
+                Sent++;
+                var reply = new Reply(_results.Dequeue());
+                _pending.Add(reply);
+                return reply;
+            }
+
+            public void Deliver()
+            {
+                var replies = _pending.ToArray();
+                _pending.Clear();
+                foreach (var reply in replies)
+                {
+                    reply.Complete();
+                }
+            }
+        }
+
+        private static WebController Web(Transport transport)
+        {
+            return new WebController(transport, new Uri("http://127.0.0.1/"), new JsonFxSerializer());
+        }
+
+        [Fact]
+        public void RejectingAFriendshipRequestTakesItOffTheList()
+        {
+            var transport = new Transport()
+                .Answer("{\"friends\":[{\"id\":\"f1\",\"nickname\":\"Bob\",\"state\":\"waiting\",\"online\":true,\"battle\":false}]}")
+                .Answer("{\"friendId\":\"f1\",\"message\":\"\"}");
+            var friends = new Friends(Web(transport));
+
+            friends.GetFriendshipList();
+            transport.Deliver();
+            Assert.Equal(1, friends.Data.CountRequest);
+
+            friends.RejectFriendship("f1");
+            transport.Deliver();
+
+            Assert.False(friends.Data.Has("f1"));
+            Assert.Equal(0, friends.Data.CountRequest);
+        }
+
+        [Fact]
+        public void BattleResultIsAskedAgainAfterTheTimeoutUntilTheRepeatsRunOut()
+        {
+            var transport = new Transport()
+                .Answer("{\"status\":\"notFound\"}")
+                .Answer("{\"status\":\"notFound\"}");
+            var matching = new Matching(Web(transport));
+            var notFound = 0;
+            matching.OnNotFoundBattleResult += () => notFound++;
+
+            matching.GetBattleResult("b1", 2, 1);
+            transport.Deliver();
+            matching.UpdateValueExtrapolator(1.5f);
+            Assert.Equal(1, transport.Sent);
+
+            matching.UpdateValueExtrapolator(1f);
+            transport.Deliver();
+
+            Assert.Equal(2, transport.Sent);
+            Assert.Equal(1, notFound);
+        }
+    }
+}
