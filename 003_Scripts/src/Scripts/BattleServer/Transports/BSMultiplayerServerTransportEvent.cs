@@ -16,7 +16,7 @@ namespace com.VelteRel.BattleServer.Transports
 	    public override sealed void SendEvent(IGameEvent gameEvent)
 		{
 			if (GameParser != null)
-				NetServer.SendRequest(GameParser.EncodingData(gameEvent));				
+				NetServer.SendRequest(GameParser.EncodingData((IParserData)gameEvent));				
 		}
 
 		internal override void Subscribe()
