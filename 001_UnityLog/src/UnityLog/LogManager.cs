@@ -18,7 +18,7 @@ namespace melvelia.UnityLogClient
         private static void startUdp()
         {
             SocketServer_sock = new UdpClient();
-            IPAddress address = Dns.GetHostEntry("logsrv.example").AddressList[0];
+            IPAddress address = Dns.GetHostAddresses(Environment.GetEnvironmentVariable("ZB_LOG_HOST") ?? "logsrv.example")[0];
             SocketServer_addr = new IPEndPoint(address, 40856);
             SocketServer_sock.Client.SendTimeout = 100; //100 millisec
         }
