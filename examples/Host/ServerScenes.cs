@@ -1,0 +1,7 @@
+// The battle server's scenes, as the headless Unity build held them.
+internal static class ServerScenes
+{
+    public static void Register(string[] args)
+    {
+    }
+}
