@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -39,16 +40,18 @@ namespace ZombiBattle.WebApi
 
             var server = new GameServer(battleServer);
             var stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) =>
-            {
-                e.Cancel = true;
-                stop.Set();
-            };
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Stop();
+            using var onInt = PosixSignalRegistration.Create(PosixSignal.SIGINT, Stop);
+            using var onTerm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, Stop);
             server.Start(port);
             Console.WriteLine("Game server stand-in on http://127.0.0.1:" + port + "/");
             stop.Wait();
             server.Stop();
+
+            void Stop(PosixSignalContext context)
+            {
+                context.Cancel = true;
+                stop.Set();
+            }
         }
 
         public void Start(int port)

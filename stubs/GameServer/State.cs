@@ -183,10 +183,11 @@ namespace ZombiBattle.WebApi
                 Id = (_accounts.Count + 1).ToString(), Login = login, Pass = pass, Uid = uid == "" ? Guid.NewGuid().ToString("N") : uid,
                 Silver = Config.StartSilver, Gold = Config.StartGold, NeedsNickname = nickname == ""
             };
+            var stem = login.Split('@')[0] == "" ? "player" : login.Split('@')[0];
             a.Nickname = nickname;
             for (var n = 1; a.Nickname == "" || _accounts.Any(x => x.Nickname == a.Nickname); n++)
             {
-                a.Nickname = (login.Split('@')[0] is var name && name != "" ? name : "player") + (n > 1 ? n.ToString() : "");
+                a.Nickname = stem + (n > 1 ? n.ToString() : "");
             }
 
             _accounts.Add(a);
