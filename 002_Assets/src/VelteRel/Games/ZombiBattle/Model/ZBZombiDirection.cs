@@ -1,0 +1,5 @@
+public enum ZBZombiDirection
+{
+    Left = 0,
+    Right = 1
+}

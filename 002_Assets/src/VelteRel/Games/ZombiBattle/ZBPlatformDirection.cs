@@ -1,0 +1,8 @@
+namespace com.VelteRel.Games.ZombiBattle
+{
+    public enum ZBPlatformDirection
+    {
+        Left,
+        Right
+    }
+}
