@@ -1,0 +1,8 @@
+using com.VelteRel.Games.ZombiBattle;
+using UnityEngine;
+
+public interface IZBPlatformArg : IParameter
+{
+    Vector2 Position { get; }
+    ZBPlatformDirection Direction { get; }
+}

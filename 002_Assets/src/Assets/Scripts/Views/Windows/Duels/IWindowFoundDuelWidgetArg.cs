@@ -1,0 +1,7 @@
+public interface IWindowFoundDuelWidgetArg : IParameter
+{
+    string Nickname { get; }
+
+    void Add();
+    void Remove();
+}

@@ -1,0 +1,4 @@
+public interface IWindowPendingDuelWidgetArg : IParameter
+{
+    string Nickname { get; }
+}

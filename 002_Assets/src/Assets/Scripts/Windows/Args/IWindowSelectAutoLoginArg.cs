@@ -1,0 +1,5 @@
+public interface IWindowSelectAutoLoginArg : IParameter
+{
+    void NewPlayer();
+    void FBAuthorize();
+}

@@ -1,0 +1,6 @@
+public interface IWindowSelectOpponentArg : IParameter
+{
+    void StartFriends();
+    void StartRandom();
+    void Close();
+}

@@ -1,0 +1,5 @@
+public interface IWindowSinglePlayerArg : IParameter
+{
+    MainScreen GetMainScreen();
+    void Close();
+}

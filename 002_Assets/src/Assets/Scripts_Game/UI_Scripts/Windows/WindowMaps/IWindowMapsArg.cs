@@ -1,0 +1,7 @@
+using com.VelteRel;
+
+public interface IWindowMapsArg : IParameter
+{
+    GameMode GetGameMode();
+    void Close();
+}

@@ -1,0 +1,5 @@
+public interface IWindowChooseSocialArg : IParameter
+{
+    void VK();
+    void FB();
+}

@@ -1,0 +1,7 @@
+public interface IZombiViewArg : IParameter
+{
+    ZBZombiDirection Direction { get; }
+    string ID { get; }
+
+    Zombi GetZombData();
+}

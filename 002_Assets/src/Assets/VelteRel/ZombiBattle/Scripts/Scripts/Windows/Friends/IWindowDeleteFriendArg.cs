@@ -1,0 +1,5 @@
+public interface IWindowDeleteFriendArg : IParameter
+{
+    void Delete();
+    void Cancel();
+}

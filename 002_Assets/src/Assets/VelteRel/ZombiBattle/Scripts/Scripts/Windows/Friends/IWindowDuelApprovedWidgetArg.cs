@@ -1,0 +1,10 @@
+using com.VelteRel;
+
+public interface IWindowDuelApprovedWidgetArg : IWindowDuelWidgetArg
+{
+    string Nickname { get; }
+    string BetId { get; }
+    string ScheduleAt { get; }
+    string ValidTill { get; }
+    DuelAvailabilityStatus AvailabilityStatus { get; }
+}

@@ -1,0 +1,7 @@
+public interface ITimerWidgetArg : IParameter
+{
+    int TimeValue { get; }
+
+    void UpdateTime(float dlTime);
+    void Stop();
+}

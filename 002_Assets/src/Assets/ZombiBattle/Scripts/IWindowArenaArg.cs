@@ -1,0 +1,8 @@
+using com.VelteRel;
+
+public interface IWindowArenaArg : IParameter
+{
+    CurrencyType GetCurType();
+    void SetType(CurrencyType type);
+    void Close();
+}

@@ -1,0 +1,5 @@
+public interface IDuelRequestCountWidgetArg : IParameter
+{
+    int Count { get; }
+    bool IsActive { get; }
+}

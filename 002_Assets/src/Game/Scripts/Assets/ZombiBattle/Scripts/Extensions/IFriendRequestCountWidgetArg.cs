@@ -1,0 +1,5 @@
+public interface IFriendRequestCountWidgetArg : IParameter
+{
+    int Count { get; }
+    bool IsActive { get; }
+}

@@ -1,0 +1,8 @@
+using com.VelteRel.Games.ZombiBattle;
+
+public interface IPlayerWidgetArg : IParameter
+{
+    string UserName { get; }
+    CharacterType CharacterType { get; }
+    int BetValue { get; }
+}

@@ -1,0 +1,7 @@
+public interface IZombieHeadIconWidgetArg : IParameter
+{
+    string IconSpiteName { get; }
+
+    void Active();
+    void Deactive();
+}

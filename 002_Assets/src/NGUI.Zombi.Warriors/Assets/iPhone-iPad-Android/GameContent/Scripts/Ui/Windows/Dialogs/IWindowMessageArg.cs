@@ -1,0 +1,5 @@
+using com.VelteRel.Dialogs;
+
+public interface IWindowMessageArg : IMessageDialogArg, IParameter
+{
+}

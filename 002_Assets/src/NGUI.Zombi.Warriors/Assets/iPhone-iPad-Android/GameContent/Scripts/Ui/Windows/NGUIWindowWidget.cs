@@ -1,0 +1,6 @@
+/// <summary>
+/// Виджет окна NGUI.
+/// </summary>
+public class NGUIWindowWidget : HasParameter
+{
+}

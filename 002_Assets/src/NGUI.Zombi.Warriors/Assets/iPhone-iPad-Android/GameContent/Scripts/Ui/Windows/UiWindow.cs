@@ -1,0 +1,6 @@
+/// <summary>
+/// Окно результатов боя.
+/// </summary>
+public class UiWindow : NGUIWindow
+{
+}

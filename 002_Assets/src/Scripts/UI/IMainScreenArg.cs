@@ -1,0 +1,6 @@
+public interface IMainScreenArg : IParameter
+{
+    string Nickname { get; }
+    int Real { get; }
+    int Coins { get; }
+}

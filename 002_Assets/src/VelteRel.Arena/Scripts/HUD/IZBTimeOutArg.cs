@@ -1,0 +1,4 @@
+public interface IZBTimeOutArg : IParameter
+{
+    int Time { get; set; }
+}
