@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Заранее загружает баннеры окон результата боя.
+/// </summary>
+public class BannersPreload : MonoBehaviour
+{
+}

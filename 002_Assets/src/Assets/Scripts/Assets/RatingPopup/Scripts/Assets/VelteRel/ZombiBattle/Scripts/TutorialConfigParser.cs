@@ -1,0 +1,9 @@
+/// <summary>
+/// Читает настройки обучения.
+/// </summary>
+public static class TutorialConfigParser
+{
+    public static void Parse()
+    {
+    }
+}

@@ -1,0 +1,3 @@
+using com.VelteRel.Duels.Data;
+
+public delegate void AcceptCallbackDuel(Duel duel);

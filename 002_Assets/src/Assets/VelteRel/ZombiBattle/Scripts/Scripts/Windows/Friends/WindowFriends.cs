@@ -1,0 +1,6 @@
+/// <summary>
+/// Окно друзей.
+/// </summary>
+public class WindowFriends : NGUIWindow
+{
+}

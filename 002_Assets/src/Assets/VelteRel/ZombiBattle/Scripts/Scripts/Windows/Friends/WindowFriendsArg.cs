@@ -1,0 +1,9 @@
+/// <summary>
+/// Аргумент окна друзей.
+/// </summary>
+public class WindowFriendsArg : IParameter
+{
+    public WindowFriendsArg(MainScreen mainScreen)
+    {
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Окно-подсказка об обмене валюты.
+/// </summary>
+public class WindowExchangeGuide : NGUIWindow
+{
+    public void Close()
+    {
+        Hide();
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Социальная сеть в SocialManager.
+/// </summary>
+public enum SocialIndex
+{
+    S_Facebook,
+    VKontakte
+}

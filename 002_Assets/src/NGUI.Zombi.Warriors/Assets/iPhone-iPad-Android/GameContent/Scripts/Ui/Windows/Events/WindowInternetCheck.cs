@@ -1,0 +1,6 @@
+/// <summary>
+/// Окно проверки соединения перед боем.
+/// </summary>
+public class WindowInternetCheck : NGUIWindow
+{
+}

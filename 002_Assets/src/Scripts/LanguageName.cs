@@ -1,0 +1,8 @@
+/// <summary>
+/// Язык локализации.
+/// </summary>
+public enum LanguageName
+{
+    Russian,
+    English
+}

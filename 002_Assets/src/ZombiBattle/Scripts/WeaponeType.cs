@@ -1,0 +1,15 @@
+/// <summary>
+/// Модель оружия.
+/// </summary>
+public enum WeaponeType
+{
+    Snivel,
+    Stone,
+    Bottle,
+    Brick,
+    Axe,
+    TNT,
+    Stick,
+    Lemon,
+    C4
+}
