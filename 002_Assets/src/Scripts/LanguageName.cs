@@ -1,0 +1,5 @@
+public enum LanguageName
+{
+    Russian,
+    English
+}
