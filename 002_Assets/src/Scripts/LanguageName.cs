@@ -1,6 +1,3 @@
-/// <summary>
-/// Язык локализации.
-/// </summary>
 public enum LanguageName
 {
     Russian,
