@@ -14,23 +14,11 @@ using ZombiBattle.WebApi;
 namespace ZombiBattle.Tests
 {
     // One test's world: a reset engine and game statics, the game server stand-in on a free loopback port
-    // (ZB_SERVER_URL points at it), the strings LocalizationManager reads, and the frame pump.
+    // (ZB_SERVER_URL points at it), and the frame pump.
     public sealed class TestHost : IDisposable
     {
         private static readonly HttpClient Http = new HttpClient();
         private readonly GameServer _server;
-
-        static TestHost()
-        {
-            var root = Path.Combine(Path.GetTempPath(), "zb-test-resources-" + Environment.ProcessId);
-            Directory.CreateDirectory(Path.Combine(root, "Localization"));
-            foreach (var language in new[] { "ENG", "RU" })
-            {
-                File.WriteAllText(Path.Combine(root, "Localization", language + ".xml"),
-                    "<strings><string name=\"ServerError.arena.notAvailable\">The arena is not available.</string></strings>");
-            }
-            Engine.ResourceFolders.Add(root);
-        }
 
         // battleServer: the command the server runs for each battle (it gets the battle's arguments appended).
         public TestHost(string battleServer = "sh -c \"sleep 60\"")
