@@ -46,8 +46,6 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Net
         #endregion
 
         #region Private fields
-        // controller
-        private BSGameController _model;
         private DisconnectServerStep _disconnectServerStep;
         #endregion
         
@@ -64,6 +62,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Net
         void Awake()
         {
             I = this;
+            NetServer.SetCore(new TcpNetServer());
             Application.targetFrameRate = 30;
             
             IsServer = true;
@@ -81,8 +80,6 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Net
             }
 
             DebugManager.SetDebuger(new UDebuger(battleId));
-
-            IninModel();
 
             NetServer.Disconnected += OnDesconnectedHandler;
             NetServer.PlayerConnected += OnPlayerConnectedHandler;
@@ -144,7 +141,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Net
             BSManager.SetServerInfoData(ServerInfo);
 
             var parseArgument = new BSParseArgumentsStep(new BSBaseArgument[] 
-                            { argBattleId, argHost, argPort, argMatcherUri, argConnections, argLogFolder, argMap,
+                            { argBattleId, argHost, argPort, argMatcherUri, argBSLifetime, argConnections, argLogFolder, argLogFileName, argMap,
                                 argBetId, argBetValue, argParticipant1, argParticipant2, argHealth, argCode }, 
                             new BSReaderCommandLineArgumentsDefault());
 
@@ -185,42 +182,6 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Net
 
         #endregion
         
-        #region Model
-        private void IninModel()
-        {
-            IGameData gameData = new Players();
-            gameData = new GameServerData(gameData);
-            gameData = new BattleResultData(gameData);
-            gameData = new BattleStateData(gameData);
-            
-            var gameSteps = new IGameStep[]
-                                {
-                                    new InitGameServerStep(gameData),
-                                    new WaittingForClientsIsConnectedStep(gameData),
-                                    new CreateZombiesStep(gameData),
-                                    new ReportToClientsThatZombisIsCreatedStep(gameData),
-                                    new PresynchStep(gameData){ OnStartSendIDs = SendIDs },
-                                    new ReportToClientAboutFinishedPresynchStep(gameData),
-                                    new WaitingForClientsReadyToPlayStep(gameData),
-                                    new ReportToClientsAboutStartBattleStep(gameData),
-                                    new WaitingForFinishOfBattleStep(gameData), 
-                                    new ReportToWebBattleResultStep(gameData),
-                                    new ReportToClientThatBattleIsFinishedStep(gameData),
-                                    new EndGameStep(gameData)
-                                };
-
-            IGameEventHandler gameEventHandlers = new PlayerIsConnectedHandler();
-            gameEventHandlers = new PlayerIsReadyToBattleHandler(gameEventHandlers);
-            gameEventHandlers = new AimEventHandler(gameEventHandlers);
-            gameEventHandlers = new ShotEventHandler(gameEventHandlers);
-            gameEventHandlers = new DamageHandler(gameEventHandlers);
-            gameEventHandlers = new EndShotHandler(gameEventHandlers);
-            gameEventHandlers = new TeleportEventHandler(gameEventHandlers);
-
-            _model = new BSServerController(gameData, gameEventHandlers, gameSteps, new ZBGameParser(new NetSerializer()));
-        }
-        #endregion
-
         #region NetworkHandlers
         private void OnDesconnectedHandler()
         {
@@ -249,7 +210,6 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Net
         void Update()
         {
             if (_disconnectServerStep != null) _disconnectServerStep.UpdateTime(Time.deltaTime);
-            if (_model != null) _model.Update(0);
         }
 
         #endregion

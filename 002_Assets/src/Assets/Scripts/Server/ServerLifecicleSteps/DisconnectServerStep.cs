@@ -2,6 +2,7 @@ using com.VelteRel.BattleServer;
 using com.VelteRel.BattleServer.Data.ServerInfo;
 using com.VelteRel.BattleServer.LifeCircle.Steps;
 using com.VelteRel.Extrapolator;
+using com.VelteRel.Net;
 using UnityEngine;
 
 namespace Assets.VelteRel.ZombiBattle.Scripts.Server.ServerLifecicleSteps
@@ -27,6 +28,8 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.ServerLifecicleSteps
 
         private void OnCompleted()
         {
+            NetServer.Disconnect();
+            Application.Quit();
         }
 
         public void UpdateTime(float dlTime)

@@ -29,6 +29,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.ServerLifecicleSteps
             DebugManager.Log("---StartGameStep Start mapInfo.Map " + mapInfo.Map);
             Application.LoadLevelAdditive(mapInfo.Map);
             if (_gameController != null) _gameController.StartGame();
+            OnFinished();
         }
 
         public override string StepId

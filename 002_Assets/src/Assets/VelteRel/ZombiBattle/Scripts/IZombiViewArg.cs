@@ -1,3 +1,5 @@
+using com.VelteRel.Games.ZombiBattle.Model;
+
 public interface IZombiViewArg : IParameter
 {
     ZBZombiDirection Direction { get; }

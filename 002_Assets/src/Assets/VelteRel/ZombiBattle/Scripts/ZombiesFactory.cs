@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.VelteRel.ZombiBattle.Scripts.Server.Net;
 using Assets.VelteRel.ZombiBattle.Scripts.Utils;
 using com.VelteRel.Games.ZombiBattle;
 
@@ -208,6 +209,7 @@ public class ZombiesFactory : MonoBehaviour
 
     void OnEnable()
     {
+        if (NetServerInitialization.IsServer) return;
         UpdateSelectedType(true);
         Game.Account.OnGotData += UpdateSelectedType;
     }
@@ -234,6 +236,7 @@ public class ZombiesFactory : MonoBehaviour
 
     void OnDisable()
     {
+        if (NetServerInitialization.IsServer) return;
         Game.Account.OnGotData -= UpdateSelectedType;
     }
 }

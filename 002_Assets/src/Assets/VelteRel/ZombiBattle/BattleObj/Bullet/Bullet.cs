@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Anything thrown in a battle.
+public class Bullet : MonoBehaviour
+{
+}

@@ -1,0 +1,5 @@
+public class BattleEnemy
+{
+    public string EnemyID;
+    public ZombiView Zombie;
+}
