@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -482,7 +483,7 @@ namespace ZombiBattle.WebApi
             var start = new ProcessStartInfo(command[0]) { UseShellExecute = false };
             foreach (var arg in command.Skip(1).Concat(new[]
                      {
-                         "--battleId=" + b.Id, "--host=127.0.0.1", "--port=" + port, "--matcherUri=" + MatcherUri, "--map=" + b.Map,
+                         "--battleId=" + b.Id, "--host=127.0.0.1", "--port=" + port, "--matcherUri=" + MatcherUri, "--map=" + b.Map, "--logFolder=" + Path.GetTempPath(),
                          "--betId=" + b.BetId, "--betValue=" + b.Value, "--hp=" + b.Hp, "--code=" + b.Code,
                          "--participant1=" + Participant(b, 0), "--participant2=" + Participant(b, 1)
                      }))
