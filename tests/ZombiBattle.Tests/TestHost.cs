@@ -38,6 +38,19 @@ namespace ZombiBattle.Tests
 
         public string Url { get; }
 
+        // Scene 0 as the program starts it: Logos sets the base URL and the dialog actions, Game builds the models;
+        // then Logos loads scene 1.
+        public static Game StartGame()
+        {
+            Engine.RegisterScene("Logos", () => { });
+            Engine.RegisterScene("SelectServer", () => { });
+            var logos = new GameObject("Logos").AddComponent<Logos>();
+            logos.Textures = new Texture[] { new Texture2D(1, 1) };
+            var game = new GameObject("Game").AddComponent<Game>();
+            Frames(() => Application.loadedLevel == 1);
+            return game;
+        }
+
         // Pumps frames (with real time passing) until the condition holds; false on time-out.
         public static bool Frames(Func<bool> until, float seconds = 10)
         {
