@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.WWW (Unity 4.x): real HTTP through one shared HttpClient, run on the thread pool;
 // isDone is read on the main thread, and a coroutine yielding a WWW resumes once it is done.
 using System;
+using System.Net.Sockets;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
@@ -64,7 +65,13 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                _error = e.Message;
+                // Unity's WWW reports socket failures with curl's texts.
+                _error = (e.InnerException as SocketException)?.SocketErrorCode switch
+                {
+                    SocketError.ConnectionReset => "Recv failure: Connection was reset",
+                    SocketError s when s != SocketError.Success => "couldn't connect to host",
+                    _ => e.Message
+                };
             }
             _isDone = true;
         }
