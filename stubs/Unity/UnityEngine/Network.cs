@@ -5,6 +5,7 @@ namespace UnityEngine
     public enum RPCMode
     {
         Server,
+        Others,
         OthersBuffered
     }
 

@@ -21,7 +21,7 @@ public class ZBDamageDetector : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collider2d)
     {
-        if (NetServerInitialization.IsClient && ZBGameController.Mode != com.VelteRel.GameMode.Single && ZBGameController.Mode != com.VelteRel.GameMode.PveStory)
+        if (NetServerInitialization.IsClient && ZBGameController.Mode != com.VelteRel.GameMode.Single && ZBGameController.Mode != com.VelteRel.GameMode.PveStory && ZBGameController.Mode != com.VelteRel.GameMode.Tutorial)
             return;
         var bullet = collider2d.gameObject.GetComponent<BulletZombi>();
         if (!Zombi || Zombi.Parameter == null || bullet == null ||

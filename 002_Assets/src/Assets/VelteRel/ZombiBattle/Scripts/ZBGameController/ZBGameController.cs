@@ -5,8 +5,9 @@ using com.VelteRel.Games.ZombiBattle.Model;
 using com.VelteRel.Net;
 using UnityEngine;
 
-// A map scene's battle: creates the controller for the mode (the server's on the battle server), starts it and
-// drives it each frame with the time step its timers count down with; the map's views report to it.
+// A map scene's battle: creates the controller for the mode (the server's on the battle server; a client's gets a
+// fresh network core), starts it and drives it each frame with the time step its timers count down with; the map's
+// views report to it.
 public class ZBGameController : HasParameter
 {
     public static GameMode Mode;
@@ -39,6 +40,23 @@ public class ZBGameController : HasParameter
         {
             Parameter = new ZBServerController(_zombies);
         }
+        else
+        {
+            NetClient.SetCore(new TcpNetClient());
+            var camera = FindObjectOfType<ZBCamera>();
+            if (Mode == GameMode.Multiplayer)
+            {
+                Parameter = new ZBMultiplayerController(_zombies, camera);
+            }
+            else if (Mode == GameMode.PveStory)
+            {
+                Parameter = new ZBPveController(_zombies, camera);
+            }
+            else
+            {
+                Parameter = new ZBSingleController(_zombies, camera);
+            }
+        }
         Parameter.Start();
     }
 
@@ -48,6 +66,10 @@ public class ZBGameController : HasParameter
         if (NetServerInitialization.IsServer)
         {
             NetServer.Sync();
+        }
+        else
+        {
+            NetClient.Sync();
         }
         Parameter.Update(-Time.deltaTime);
     }

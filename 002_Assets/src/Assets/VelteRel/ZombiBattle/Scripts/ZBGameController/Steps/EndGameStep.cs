@@ -15,7 +15,7 @@ public class EndGameStep : GameStep
     {
         _gameController.EndGame();
 
-        UnityEngine.Network.Disconnect();
+        com.VelteRel.Net.NetClient.Disconnect();
         Game.Matching.Finish();
     }
 

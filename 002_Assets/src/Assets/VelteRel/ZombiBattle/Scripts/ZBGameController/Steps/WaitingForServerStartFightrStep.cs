@@ -27,10 +27,7 @@ public class PrefightingStep : GameStep
     {
         if (FightWidget)
         {
-            if (ZBGameController.Mode == GameMode.Single)
-            {
-                UnityEngine.Object.FindObjectOfType<WaitEnemy>().gameObject.SetActive(false);
-            }
+            UnityEngine.Object.FindObjectOfType<WaitEnemy>().gameObject.SetActive(false);
 
             FightWidget.HourglassWaitingWidget.gameObject.SetActive(false);
             SoundController.I.PlaySfx(gamesfx.Countdown, false);
