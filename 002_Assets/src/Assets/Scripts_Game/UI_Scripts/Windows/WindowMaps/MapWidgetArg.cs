@@ -34,10 +34,12 @@ public class MapWidgetArg : IMapWidgetArg
         if (gameMode == GameMode.PveStory)
         {
             Game.isPveGame = true;
+            LevelsManagerSingle.currentIndex = Index;
         }
         else
         {
             Game.isPveGame = false;
+            LevelsManager.currentIndex = Index;
         }
         Game.Matching.BattleTraining();
         UnityEngine.Application.LoadLevel(Id);

@@ -12,6 +12,7 @@ public class WindowLocalMatchingArg : IWindowMatchingArg
         _mainScreen = mainScreen;
         _mainScreen.ShowMenu(false);
 		ZBGameController.Mode = GameMode.Single;
+        Bet = new Bet();
     }
 
     public void EnterMatching()
