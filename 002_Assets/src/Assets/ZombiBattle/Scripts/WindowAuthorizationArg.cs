@@ -52,6 +52,7 @@ public class WindowAuthorizationArg : IWindowAuthorizationArg, IParameter
 		PlayerPrefs.Save();
 			
 		Game.Account.OnAuthorized -= OnAuthorizedHandler;
+		Game.Account.OnAuthorizedFaild -= OnAuthorizedFaildHandler;
         
 		Game.SetServerTime();
 		CommonAnalyticsHelper.SendLogInEvent();
@@ -76,6 +77,8 @@ public class WindowAuthorizationArg : IWindowAuthorizationArg, IParameter
     
     void OnAuthorizedFaildHandler(string error)
     {
+        Game.Account.OnAuthorized -= OnAuthorizedHandler;
+        Game.Account.OnAuthorizedFaild -= OnAuthorizedFaildHandler;
         _errorCallback.Invoke();
         DialogManager.ShowDialog(new WindowMessageArg(error));
     }

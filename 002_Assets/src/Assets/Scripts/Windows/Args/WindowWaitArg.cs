@@ -1,0 +1,6 @@
+/// <summary>
+/// Аргумент окна ожидания.
+/// </summary>
+public class WindowWaitArg : IParameter
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Окно ожидания, пока загружаются данные игрока.
+/// </summary>
+public class WindowWait : NGUIWindow
+{
+}

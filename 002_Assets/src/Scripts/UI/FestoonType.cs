@@ -1,0 +1,9 @@
+/// <summary>
+/// Режим мигания гирлянды главного меню.
+/// </summary>
+public enum FestoonType
+{
+    LigthOnOff,
+    RuningLight,
+    DualLight
+}
