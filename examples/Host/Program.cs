@@ -1,6 +1,6 @@
 // The host: plays Unity's part for Zombie Battle. It registers the scenes it can build, loads scene 0
 // and runs the frame loop until the game quits.
-//   client:  dotnet run --project examples/Host -- client
+//   client:  dotnet run --project examples/Host -- client [--prefs=<file>]   (console: ClientConsole.cs)
 //   server:  dotnet run --project examples/Host -- server --battleId=... --port=27003 --matcherUri=http://127.0.0.1:8080/
 using System;
 using System.Diagnostics;
@@ -17,6 +17,7 @@ internal static class Program
         {
             case "client":
                 ClientScenes.Register(args);
+                ClientConsole.Open();
                 break;
             case "server":
                 ServerScenes.Register(args);

@@ -1,0 +1,107 @@
+// The client's console, in place of the touch screen: a line on stdin acts as the player would, and what the screen
+// shows is printed whenever it changes (the scene, then each active window or screen: labels, inputs, handlers).
+//   click <Type>.<Method> [args]   calls the handler a button calls on the active object of that type
+//   type <Type>.<Field> <text>     sets the text of that UIInput field
+//   key <KeyCode>                  presses a key (e.g. Escape) for one frame
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+internal sealed class ClientConsole : MonoBehaviour
+{
+    // What is printed: windows and the screens of the scenes; later scenes add theirs.
+    public static readonly Type[] Shown = { typeof(NGUIWindow), typeof(MainScreen), typeof(Logos) };
+
+    private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+    private static readonly string[] Messages = { "Awake", "Start", "Update", "LateUpdate", "OnEnable", "OnDisable", "OnDestroy", "OnGUI" };
+    private static readonly ConcurrentQueue<string> Lines = new ConcurrentQueue<string>();
+    private string _shown;
+
+    public static void Open()
+    {
+        var console = new GameObject("ClientConsole");
+        DontDestroyOnLoad(console);
+        console.AddComponent<ClientConsole>();
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                Lines.Enqueue(line);
+            }
+        }) { IsBackground = true }.Start();
+    }
+
+    private void Update()
+    {
+        while (Lines.TryDequeue(out var line))
+        {
+            try
+            {
+                Run(line.Trim().Split(' ', 3));
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("! " + (e is TargetInvocationException ? e.InnerException : e).Message);
+            }
+        }
+    }
+
+    private void LateUpdate()
+    {
+        var screen = "=== " + Application.loadedLevelName + string.Concat(FindObjectsOfType<MonoBehaviour>()
+            .Where(m => Shown.Any(t => t.IsInstanceOfType(m))).Select(Describe));
+        var sound = FindObjectsOfType<AudioSource>().Select(a => a.lastPlayed).LastOrDefault(c => c != null);
+        screen += sound != null ? "\n  sound " + sound.name : string.Empty;
+        if (screen != _shown && Application.loadedLevelName != null)
+        {
+            Console.WriteLine(_shown = screen);
+        }
+    }
+
+    private static void Run(string[] words)
+    {
+        switch (words[0])
+        {
+            case "click":
+                var method = words[1].Split('.');
+                var target = Find(method[0]);
+                var call = target.GetType().GetMethods().First(m => m.Name == method[1]);
+                var args = words.Length > 2 ? words[2].Split(' ') : new string[0];
+                call.Invoke(target, call.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType)).ToArray());
+                break;
+            case "type":
+                var field = words[1].Split('.');
+                var input = Find(field[0]);
+                ((UIInput)input.GetType().GetField(field[1], Fields).GetValue(input)).value = words.Length > 2 ? words[2] : string.Empty;
+                break;
+            case "":
+                break;
+            case "key":
+                Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+                break;
+            default:
+                Console.WriteLine("! click <Type>.<Method> [args] | type <Type>.<Field> <text> | key <KeyCode>");
+                break;
+        }
+    }
+
+    private static MonoBehaviour Find(string type) =>
+        FindObjectsOfType<MonoBehaviour>().LastOrDefault(m => m.GetType().Name == type) ?? throw new ArgumentException(type + " is not on the screen");
+
+    private static string Describe(MonoBehaviour m)
+    {
+        var values = m.GetType().GetFields(Fields).Select(f => (f.Name, Value: f.GetValue(m) as Component))
+            .Where(f => f.Value && f.Value.gameObject.activeInHierarchy)
+            .Select(f => f.Value is UILabel l ? f.Name + "=\"" + l.text + "\""
+                : f.Value is UIInput i ? f.Name + "=\"" + i.value + "\""
+                : f.Value is UITexture t && t.mainTexture ? f.Name + "=" + t.mainTexture.name : null)
+            .Where(s => s != null);
+        var handlers = m.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)
+            .Where(h => h.ReturnType == typeof(void) && !h.IsSpecialName && !Messages.Contains(h.Name)).Select(h => h.Name);
+        return "\n  " + m.GetType().Name + " " + string.Join(" ", values) + " | " + string.Join(" ", handlers.Distinct());
+    }
+}
