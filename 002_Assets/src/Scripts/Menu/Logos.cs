@@ -57,8 +57,7 @@ public class Logos : MonoBehaviour
 
         if (IsRelease)
         {
-            _webPing = gameObject.AddComponent<WebPing>();
-            _webPing.Init();
+            _webPing = Game.WebPingHelper;
         }
         else
         {
