@@ -5,6 +5,7 @@
 //   key <KeyCode>                  presses a key (e.g. Escape) for one frame
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -12,8 +13,8 @@ using UnityEngine;
 
 internal sealed class ClientConsole : MonoBehaviour
 {
-    // What is printed: windows and the screens of the scenes; later scenes add theirs.
-    public static readonly Type[] Shown = { typeof(NGUIWindow), typeof(MainScreen), typeof(Logos) };
+    // What is printed: windows and the screens of the scenes; other scene builders add theirs.
+    public static readonly List<Type> Shown = new List<Type> { typeof(NGUIWindow), typeof(MainScreen), typeof(Logos) };
 
     private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     private static readonly string[] Messages = { "Awake", "Start", "Update", "LateUpdate", "OnEnable", "OnDisable", "OnDestroy", "OnGUI" };
