@@ -1,8 +1,10 @@
 // The client's console, in place of the touch screen: a line on stdin acts as the player would, and what the screen
 // shows is printed whenever it changes (the scene, then each active window or screen: labels, inputs, handlers).
 //   click <Type>.<Method> [args]   calls the handler a button calls on the active object of that type
+//                                  (<Type>#<n>: the n-th of them, e.g. MapWidget#2)
 //   type <Type>.<Field> <text>     sets the text of that UIInput field
 //   key <KeyCode>                  presses a key (e.g. Escape) for one frame
+//   aim <dx> <dy>                  a throw: the finger down on the aim handle, dragged by (dx, dy) world units, up
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -57,6 +59,8 @@ internal sealed class ClientConsole : MonoBehaviour
             .Where(m => Shown.Any(t => t.IsInstanceOfType(m))).Select(Describe));
         var sound = FindObjectsOfType<AudioSource>().Select(a => a.lastPlayed).LastOrDefault(c => c != null);
         screen += sound != null ? "\n  sound " + sound.name : string.Empty;
+        screen += string.Concat(FindObjectsOfType<ZombiView>().Where(z => z.Parameter != null).Select(z => string.Format(
+            "\n  zombie {0} at x={1:0.#}, hand at ({2:0.#}, {3:0.#})", z.Parameter.GetZombData().Name, z.transform.position.x, z.BarrelPoint.position.x, z.BarrelPoint.position.y)));
         if (screen != _shown && Application.loadedLevelName != null)
         {
             Console.WriteLine(_shown = screen);
@@ -84,14 +88,32 @@ internal sealed class ClientConsole : MonoBehaviour
             case "key":
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 break;
+            case "aim":
+                Aim(float.Parse(words[1]), float.Parse(words[2]));
+                break;
             default:
-                Console.WriteLine("! click <Type>.<Method> [args] | type <Type>.<Field> <text> | key <KeyCode>");
+                Console.WriteLine("! click <Type>.<Method> [args] | type <Type>.<Field> <text> | key <KeyCode> | aim <dx> <dy>");
                 break;
         }
     }
 
-    private static MonoBehaviour Find(string type) =>
-        FindObjectsOfType<MonoBehaviour>().LastOrDefault(m => m.GetType().Name == type) ?? throw new ArgumentException(type + " is not on the screen");
+    private static MonoBehaviour Find(string type)
+    {
+        var name = type.Split('#');
+        var found = FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Name == name[0]);
+        return (name.Length > 1 ? found.ElementAtOrDefault(int.Parse(name[1]) - 1) : found.LastOrDefault()) ?? throw new ArgumentException(type + " is not on the screen");
+    }
+
+    // The touches EasyTouch reports for a drag on the aim handle, at the screen points of the handle and of the drag's end.
+    private static void Aim(float dx, float dy)
+    {
+        var handle = (AimController)Find(nameof(AimController));
+        Vector2 from = Camera.main.WorldToScreenPoint(handle.transform.position);
+        Vector2 to = Camera.main.WorldToScreenPoint(handle.transform.position + new Vector3(dx, dy, 0f));
+        EasyTouch.RaiseTouchDown(new Gesture { position = from, startPosition = from, pickObject = handle.gameObject });
+        EasyTouch.RaiseDrag(new Gesture { position = to, startPosition = from, pickObject = handle.gameObject });
+        EasyTouch.RaiseTouchUp(new Gesture { position = to, startPosition = from, pickObject = handle.gameObject });
+    }
 
     private static string Describe(MonoBehaviour m)
     {

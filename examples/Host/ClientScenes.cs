@@ -16,6 +16,7 @@ internal static class ClientScenes
         Engine.RegisterScene("SelectServer", SelectServer);
         Engine.RegisterScene("Authorization", Authorization);
         Engine.RegisterScene("Main", Menu);
+        ClientBattleScenes.Register();
     }
 
     // Scene 0: the splash on the release path (ping, then "Authorization") and Game, kept across loads.
@@ -56,6 +57,7 @@ internal static class ClientScenes
         MainScreen(root);
         BattleScenes.Factory();
         Sound(false);
+        ClientBattleScenes.MenuWindows(root);
         Dialogs(root);
     }
 

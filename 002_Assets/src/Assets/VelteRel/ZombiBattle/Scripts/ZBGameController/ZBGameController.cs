@@ -108,6 +108,7 @@ public class ZBGameController : HasParameter
     public void CloseMap()
     {
         Parameter.Stop();
+        SessionData.GetInstance.DeleteSessionData();
         Application.LoadLevel("Main");
     }
 }

@@ -46,7 +46,7 @@ public class InitZombiViewModelStep : GameStep
                     }
                     else if (ZBGameController.Mode == GameMode.Multiplayer)
                     {
-                        if (j == 0)
+                        if (!TeleportManager.I.StartTeleportRight.Zombi)
                         {
                             TeleportManager.I.StartTeleportRight.Init(zombie);
                         }
