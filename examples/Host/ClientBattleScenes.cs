@@ -14,7 +14,7 @@ internal static class ClientBattleScenes
     public static void Register()
     {
         Engine.SceneResolver = Resolve;
-        ClientConsole.Shown.AddRange(new[] { typeof(FightWidget), typeof(ZBLifeBar), typeof(ZBTimeOut), typeof(WaitEnemy), typeof(PlayerWidget) }.Except(ClientConsole.Shown).ToList());
+        ClientConsole.Shown.AddRange(new[] { typeof(FightWidget), typeof(ZBLifeBar), typeof(ZBTimeOut), typeof(WaitEnemy), typeof(PlayerWidget), typeof(StarsController) }.Except(ClientConsole.Shown).ToList());
     }
 
     private static Action Resolve(string name)
@@ -50,25 +50,26 @@ internal static class ClientBattleScenes
             hands.transform.parent = zombie.transform;
             hands.AddComponent<HandsPosition>();
         }
-        BattleCamera(Map());
+        var story = name.StartsWith("story");
+        BattleCamera(Map(story ? 64f : 44f));
         var root = new GameObject("UI Root").transform;
         Hud(root);
         Aim();
         Results(root);
         Window<WindowTutorial>(root);
         Dialogs(root);
-        if (name.StartsWith("story"))
+        if (story)
         {
             Bot(int.Parse(name.Substring(5)));
         }
     }
 
-    // The map 44 wide and 40 high around the battlefield, its borders stopping what flies off.
-    private static ZBMap Map()
+    // The map 40 high around the battlefield, its borders stopping what flies off.
+    private static ZBMap Map(float width)
     {
         var map = new GameObject("Map").AddComponent<ZBMap>();
         map.transform.position = new Vector3(0f, 10f, 0f);
-        map.Width = 44f;
+        map.Width = width;
         map.Height = 40f;
         map.SizeNumberOfScreenByHorizontal = 1f;
         map.GetComponent<BoxCollider2D>().isTrigger = true;
@@ -152,9 +153,15 @@ internal static class ClientBattleScenes
         return player;
     }).ToList();
 
-    // Story level n: one bot, of a zombie kind by the level, stronger and better armed chapter by chapter.
+    // Story level n: the sides 10 further apart (within reach of the bot's throws), one bot, of a zombie kind by the
+    // level, stronger and better armed chapter by chapter.
     private static void Bot(int level)
     {
+        foreach (var teleport in UnityEngine.Object.FindObjectsOfType<TeleportView>())
+        {
+            var x = teleport.transform.position.x;
+            teleport.transform.position = new Vector3(x + Mathf.Sign(x) * 10f, 0f, 0f);
+        }
         var config = new GameObject("PveZombieConfig").AddComponent<PveZombieConfig>();
         config.SilverAward = 80 + 20 * level;
         config.SilverAwardLoop = config.SilverAward / 2;

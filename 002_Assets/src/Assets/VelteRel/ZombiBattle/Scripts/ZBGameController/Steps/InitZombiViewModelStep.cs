@@ -34,7 +34,7 @@ public class InitZombiViewModelStep : GameStep
                 ZombiView zombie = ZombiesFactory.I.CreateZombie(zombis[i].CharacterType, zombis[i].ActiveItems, zombis[i].HP, zombis[i].isBot);
                 if (zombie)
                 {
-                    if (ZBGameController.Mode == GameMode.Multiplayer)
+                    if (ZBGameController.Mode == GameMode.Multiplayer || ZBGameController.Mode == GameMode.PveStory)
                     {
                         zombis[i].SetZombieView(zombie);
                     }
