@@ -129,8 +129,8 @@ public class WindowBattleResult : UiWindow
         PlayerWidgets[1].Parameter = Parameter.PlayerRightArg;
 
 
-        AddFriendLeft.SetActive(false);
-        AddFriendRight.SetActive(false);
+        AddFriendLeft.SetActive(ZBGameController.Mode == GameMode.Multiplayer && Parameter.YourDirection != ZBZombiDirection.Left && !Game.Friends.Data.Has(_playerLeftId));
+        AddFriendRight.SetActive(ZBGameController.Mode == GameMode.Multiplayer && Parameter.YourDirection != ZBZombiDirection.Right && !Game.Friends.Data.Has(_playerRightId));
 
 		if(LeftStarWinSprite.activeInHierarchy)
 		{
