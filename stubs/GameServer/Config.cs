@@ -25,8 +25,8 @@ namespace ZombiBattle.WebApi
 
         public static readonly Bet[] DuelBets =
         {
-            new("1", "Silver duel", "silver", 100), new("2", "Big silver duel", "silver", 300),
-            new("3", "Gold duel", "gold", 5), new("4", "Big gold duel", "gold", 10)
+            new("1", "Small duel", "gold", 2), new("2", "Duel", "gold", 5),
+            new("3", "Big duel", "gold", 10), new("4", "Huge duel", "gold", 20)
         };
 
         public static readonly ArenaBet[] ArenaBets = new[] { "silver", "gold", "caps" }

@@ -269,7 +269,7 @@ namespace ZombiBattle.WebApi
             }
 
             var at = DateTime.Today + time.TimeOfDay;
-            if (at <= DateTime.Now)
+            if (at.AddMinutes(Config.DuelPeriod) <= DateTime.Now)
             {
                 throw new ApiError("duels.pastTime", "d2");
             }
@@ -327,12 +327,12 @@ namespace ZombiBattle.WebApi
             return new { duelId = duel.Id, message = "" };
         }
 
-        // Open requests expire at their time; accepted duels call both players then and are dropped at validTill.
+        // Open requests expire at validTill; accepted duels call both players at their time and are dropped at validTill.
         private void TickDuels()
         {
             foreach (var d in _duels.Values.ToList())
             {
-                if (d.Acceptor == null && DateTime.Now >= d.At)
+                if (d.Acceptor == null && DateTime.Now >= d.Till)
                 {
                     _duels.Remove(d.Id);
                     Push(d.Owner, "duelRequestExpired", new { duelId = d.Id });

@@ -31,6 +31,7 @@ namespace com.VelteRel.Duels.DataSourceReaders
 						duels.Duels[i].BetId,
 						duels.Duels[i].ScheduledAt,
 						duels.Duels[i].ValidTill);
+					duel.State = duels.Duels[i].State;
 
 					(data as DuelList).AddAccepted(duel); 
 				}

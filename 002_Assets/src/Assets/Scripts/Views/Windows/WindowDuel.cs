@@ -153,9 +153,9 @@ public class WindowDuel : NGUIWindow
 		CreateWidgets(DuelState.approved, DuelApprovedWidgetPref, DuelsGrid,
 			delegate(Duel duel) { return new WindowDuelApprovedWidgetArg(duel, Parameter.MainScreen, Play, RemoveFromDuels); }
 			);
-		CreateWidgets(DuelState.approved, DuelRequestWidgetPref, RequestGrid,
+		CreateWidgets(DuelState.waiting, DuelRequestWidgetPref, RequestGrid,
 		              delegate(Duel duel) { return new WindowDuelRequestWidgetArg(duel, Parameter.MainScreen, Accept, OpenDuelListTab); });
-		CreateWidgets(DuelState.approved, DuelPendingWidgetPref, RequestGrid,
+		CreateWidgets(DuelState.pending, DuelPendingWidgetPref, RequestGrid,
 		              delegate(Duel duel) { return new WindowPendingDuelWidgetArg(duel, Parameter.MainScreen, RemoveFromRequest); });
 		UpdateScrollView();
 	}

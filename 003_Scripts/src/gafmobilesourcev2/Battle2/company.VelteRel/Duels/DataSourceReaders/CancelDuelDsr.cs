@@ -18,6 +18,7 @@ namespace com.VelteRel.Duels.DataSourceReaders
 
 			if(dl != null && cd != null && callback != null)
 			{
+				dl.RemoveAccepted(cd.DuelId);
 				callback.Invoke(dl.Remove(cd.DuelId));
 			}
 		}

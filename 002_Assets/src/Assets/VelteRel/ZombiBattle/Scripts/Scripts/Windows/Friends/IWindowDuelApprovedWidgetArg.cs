@@ -7,4 +7,7 @@ public interface IWindowDuelApprovedWidgetArg : IWindowDuelWidgetArg
     string ScheduleAt { get; }
     string ValidTill { get; }
     DuelAvailabilityStatus AvailabilityStatus { get; }
+
+    void Play();
+    void Remove();
 }

@@ -38,13 +38,12 @@ public class WindowDuelApprovedWidget : NGUIWindowWidget
 	
 	public void Play()
 	{
-
-	    
+		Parameter.Play();
 	}
 
 	public void Remove()
 	{
-
+		Parameter.Remove();
     }
 	
 	void Start () 
@@ -73,6 +72,7 @@ public class WindowDuelApprovedWidgetArg : IWindowDuelApprovedWidgetArg
     {
         _duel = duel;
         _mainScreen = mainScreen;
+        _playCallback = playCallback;
         _removeCallback = removeCallback;
     }
 
@@ -150,10 +150,14 @@ public class WindowDuelApprovedWidgetArg : IWindowDuelApprovedWidgetArg
     public void Play()
     {
         Debug.Log("Play");
+        if (_playCallback != null)
+            _playCallback(_duel);
     }
 
     public void Remove()
     {
         Debug.Log("Remove");
+        Game.Duels.CancelDuel(_duel.Id);
+        RemoveFromDuels();
     }
 }
