@@ -168,6 +168,7 @@ namespace ZombiBattle.WebApi
             if (a.Identity != null)
             {
                 _sessions.Remove(a.Identity);
+                a.Signal.TrySetResult();
             }
 
             a.Identity = Guid.NewGuid().ToString("N");

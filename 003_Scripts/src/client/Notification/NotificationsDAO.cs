@@ -60,6 +60,8 @@ namespace com.VelteRel.Notification
                 else
                 {
                     Data.Clear();
+                    // Notifications reports a lost session itself (OnAuthenticationFailure).
+                    _request.Response.Error.IsProcessed = _request.Response.Error.Name == "api.authenticationFailure";
                 }
                 
                 var request = _request;

@@ -70,6 +70,8 @@ public class Game : MonoBehaviour
         Purchase = new PurchaseModel(new AndroidPurchasePrime(), new BufferingTransactions(),
             new PurchaseDAO(UnityWebController.WebController), "google");
         Rating = new com.VelteRel.Rating.Rating(UnityWebController.WebController);
+        new NotificationDispatcher(Notifications, Matching.Data.BiddingState);
+        Notifications.OnAuthenticationFailure += OnAuthenticationFailureHandler;
         WebPingHelper = gameObject.AddComponent<WebPing>();
         WebPingHelper.Init();
 
