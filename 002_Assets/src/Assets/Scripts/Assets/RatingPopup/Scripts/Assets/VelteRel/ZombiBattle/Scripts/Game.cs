@@ -71,7 +71,6 @@ public class Game : MonoBehaviour
             new PurchaseDAO(UnityWebController.WebController), "google");
         Rating = new com.VelteRel.Rating.Rating(UnityWebController.WebController);
         new NotificationDispatcher(Notifications, Matching.Data.BiddingState);
-        Notifications.OnAuthenticationFailure += OnAuthenticationFailureHandler;
         WebPingHelper = gameObject.AddComponent<WebPing>();
         WebPingHelper.Init();
 
@@ -544,6 +543,7 @@ public class Game : MonoBehaviour
     private static void OnProductListReceived()
     {
         Purchase.OnProductListReceived -= OnProductListReceived;
+        Notifications.OnAuthenticationFailure += Instance.OnAuthenticationFailureHandler;
         Notifications.Send();
         if (_onCompleteLoadAccount != null)
         {
