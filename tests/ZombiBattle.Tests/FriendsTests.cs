@@ -41,6 +41,7 @@ namespace ZombiBattle.Tests
         {
             host.Post("/api/v1/friends", "createFriendship", new { identity = other.Identity, friendId = Game.Account.Data.Id });
             host.Post("/api/v1/friends", "approveFriendship", new { identity = DAOBase.IDENTITY, friendId = other.Id });
+            Assert.True(TestHost.Frames(() => Game.Friends.Data.Has(other.Id)));
         }
 
         // Opens the friend list and waits for the server's list, as the player sees it before acting.

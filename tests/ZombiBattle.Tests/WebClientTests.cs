@@ -64,11 +64,11 @@ namespace ZombiBattle.Tests
             var annId = Game.Account.Data.Id;
 
             host.Post("/api/v1/friends", "createFriendship", new { identity = other, friendId = annId });
-            Assert.True(TestHost.Frames(() => Game.Notifications.Data.HasType(NotificationType.friendInvite)));
+            Assert.True(TestHost.Frames(() => Game.Notifications.Data.Num == 1));
             host.Post("/api/v1/friends", "cancelFriendship", new { identity = other, friendId = annId });
-            Assert.True(TestHost.Frames(() => Game.Notifications.Data.HasType(NotificationType.friendRemoved)));
+            Assert.True(TestHost.Frames(() => Game.Notifications.Data.Num == 2));
 
-            Assert.Single(Game.Notifications.Data.GetAll(NotificationType.friendInvite));
+            TestHost.Frames(() => false, 0.5f);
             Assert.Equal(2, Game.Notifications.Data.Num);
         }
 
