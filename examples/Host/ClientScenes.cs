@@ -56,6 +56,7 @@ internal static class ClientScenes
         MainScreen(root);
         BattleScenes.Factory();
         Sound(false);
+        SocialScenes.Windows(root);
         Dialogs(root);
     }
 

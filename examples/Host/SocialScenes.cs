@@ -1,9 +1,19 @@
 // The main menu's windows for friends, duels and friend battles, with the fields their prefabs set.
 using System.Collections.Generic;
 using UnityEngine;
+using static ClientScenes;
 
 internal static class SocialScenes
 {
+    static SocialScenes()
+    {
+        ClientConsole.Shown.AddRange(new[]
+        {
+            typeof(WindowFriendWidget), typeof(WindowDuelRequestWidget), typeof(WindowPendingDuelWidget), typeof(WindowDuelApprovedWidget),
+            typeof(PlayerWidget), typeof(WindowsPlayerBetWidget), typeof(FriendRequestCountWidget), typeof(DuelRequestCountWidget)
+        });
+    }
+
     public static void Windows(Transform root)
     {
         Window<WindowFriends>(root).FriendWidgetPref = Prefab<WindowFriendWidget>();
@@ -24,17 +34,22 @@ internal static class SocialScenes
             Add<UILabel>(duel.betsButton[i].transform);
         }
         var friendOut = Window<WindowMatchingFriendOut>(root);
-        friendOut.Players = new List<PlayerWidget> { Add<PlayerWidget>(friendOut.transform), Add<PlayerWidget>(friendOut.transform) };
+        friendOut.Players = Players(friendOut);
         friendOut.AutoCloseWindowByTimeOutWidgetWidget = Add<AutoCloseWindowByTimeOutWidgetWidget>(friendOut.transform);
         var friendIn = Window<WindowMatchingFriendIn>(root);
-        friendIn.Players = new List<PlayerWidget> { Add<PlayerWidget>(friendIn.transform), Add<PlayerWidget>(friendIn.transform) };
+        friendIn.Players = Players(friendIn);
         var bet = Window<WindowMatchingBet>(root);
         bet.Players = new List<WindowsPlayerBetWidget> { BetPlayer(bet.transform), BetPlayer(bet.transform) };
         bet.AutoCloseWindowByTimeOutWidgetWidget = Add<AutoCloseWindowByTimeOutWidgetWidget>(bet.transform);
         bet.AutoCloseWindowByTimeOutWidgetWidget.TimeOut = 60;
         var duelTime = Window<WindowMatchingDuel>(root);
-        duelTime.Players = new List<PlayerWidget> { Add<PlayerWidget>(duelTime.transform), Add<PlayerWidget>(duelTime.transform) };
+        duelTime.Players = Players(duelTime);
         duelTime.timerWidget = Add<TimerWidget>(duelTime.transform);
+    }
+
+    private static List<PlayerWidget> Players(Component window)
+    {
+        return new List<PlayerWidget> { Add<PlayerWidget>(window.transform), Add<PlayerWidget>(window.transform) };
     }
 
     private static WindowsPlayerBetWidget BetPlayer(Transform parent)
@@ -48,21 +63,5 @@ internal static class SocialScenes
     private static T Prefab<T>() where T : Component
     {
         return Engine.CreatePrefab(typeof(T).Name).AddComponent<T>();
-    }
-
-    private static T Window<T>(Transform root) where T : NGUIWindow
-    {
-        var window = new GameObject(typeof(T).Name);
-        window.SetActive(false);
-        window.transform.parent = root;
-        window.AddComponent<UIPanel>();
-        return window.AddComponent<T>();
-    }
-
-    private static T Add<T>(Transform parent) where T : Component
-    {
-        var child = new GameObject(typeof(T).Name);
-        child.transform.parent = parent;
-        return child.AddComponent<T>();
     }
 }

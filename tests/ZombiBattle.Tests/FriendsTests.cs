@@ -6,25 +6,19 @@ using Object = UnityEngine.Object;
 
 namespace ZombiBattle.Tests
 {
-    // The player under test signs in, loads the profile and enters the main menu with its windows as the host builds
-    // them; another player is plain web calls.
+    // The player under test signs in as the login window does and enters the main menu the host builds; another player
+    // is plain web calls.
     internal static class Social
     {
         public static MainScreen EnterMain(string email)
         {
             TestHost.StartGame();
+            ClientScenes.Register(new[] { "client", "--prefs=" + Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json") });
             Game.Account.Authorize("android", email, "", "secret1", "", null, null);
             Assert.True(TestHost.Frames(() => DAOBase.IDENTITY != ""));
-            var loaded = false;
-            Game.LoadAccountData(() => loaded = true);
-            Assert.True(TestHost.Frames(() => loaded));
-            var main = new GameObject("MainScreen").AddComponent<MainScreen>();
-            main.nextDuelTimeUpdater = new GameObject("NextDuel").AddComponent<NextDuelTimeUpdater>();
-            main.FriendRequestCountWidget = new GameObject("Friends").AddComponent<FriendRequestCountWidget>();
-            main.DuelRequestCountWidget = new GameObject("Duels").AddComponent<DuelRequestCountWidget>();
-            SocialScenes.Windows(new GameObject("UI Root").transform);
-            TestHost.Frames(() => true);
-            return main;
+            Game.LoadAccountData(() => Application.LoadLevel("Main"));
+            Assert.True(TestHost.Frames(() => Shown<MainScreen>() && Game.Matching.Data.NextDuelStartsIn != null));
+            return Shown<MainScreen>();
         }
 
         // Another player: its identity and account id.
