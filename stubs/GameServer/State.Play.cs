@@ -29,8 +29,7 @@ namespace ZombiBattle.WebApi
     internal class Invite
     {
         public string Code;
-        public int Bid;
-        public bool Bidding;
+        public int Bid, Bidder;
         public Account[] Players;
         public readonly bool[] Ready = new bool[2];
     }
@@ -77,9 +76,9 @@ namespace ZombiBattle.WebApi
             Open("/battle", "serverStarted", ServerStarted);
             Open("/battle", "battleFinished", BattleFinished);
             On("/api/v1/matcher/inviteSync", "inviteFriend", InviteFriend);
-            On("/api/v1/matcher/inviteSync", "accept", (a, p) => Bidding(a, p, (inv, me) => Rebid(inv, inv.Bid)));
-            On("/api/v1/matcher/inviteSync", "bid", (a, p) => Bidding(a, p, (inv, me) => inv.Bid = Rebid(inv, I(p, "bid"))));
-            On("/api/v1/matcher/inviteSync", "offerBid", (a, p) => Bidding(a, p, (inv, me) => Rebid(inv, inv.Bid)));
+            On("/api/v1/matcher/inviteSync", "accept", (a, p) => Bidding(a, p, (inv, me) => Rebid(inv, 0, inv.Bid)));
+            On("/api/v1/matcher/inviteSync", "bid", (a, p) => Bidding(a, p, (inv, me) => inv.Bid = Rebid(inv, me, I(p, "bid"))));
+            On("/api/v1/matcher/inviteSync", "offerBid", (a, p) => Bidding(a, p, (inv, me) => Rebid(inv, me, inv.Bid)));
             On("/api/v1/matcher/inviteSync", "approve", (a, p) => Bidding(a, p, (inv, me) => Approve(inv, me, I(p, "bid"), true)));
             On("/api/v1/matcher/inviteSync", "disprove", (a, p) => Bidding(a, p, (inv, me) => Approve(inv, me, I(p, "bid"), false)));
             On("/api/v1/matcher/inviteSync", "decline", Decline);
@@ -191,11 +190,12 @@ namespace ZombiBattle.WebApi
         }
 
         private static object BidState(Invite invite, int side) =>
-            new { bidding = invite.Bidding, ready = invite.Ready[side], bid = invite.Bid, oppReady = invite.Ready[1 - side] };
+            new { bidding = invite.Bidder == side, ready = invite.Ready[side], bid = invite.Bid, oppReady = invite.Ready[1 - side] };
 
-        private static int Rebid(Invite invite, int bid)
+        // The bidder sets the bid and approves it; the other approves it too or offers to bid instead.
+        private static int Rebid(Invite invite, int bidder, int bid)
         {
-            invite.Bidding = true;
+            invite.Bidder = bidder;
             invite.Ready[0] = invite.Ready[1] = false;
             return bid;
         }
@@ -208,7 +208,6 @@ namespace ZombiBattle.WebApi
             }
 
             invite.Ready[side] = ready;
-            invite.Bidding = !invite.Ready.All(r => r);
         }
 
         // Applies one side's move to the invitation's bidding and tells the other side the new state.
