@@ -1,11 +1,14 @@
 // The client's console, in place of the touch screen: a line on stdin acts as the player would, and what the screen
 // shows is printed whenever it changes (the scene, then each active window or screen: labels, inputs, handlers).
-//   click <Type>.<Method> [args]   calls the handler a button calls on the active object of that type
-//   type <Type>.<Field> <text>     sets the text of that UIInput field
+//   click <Type>.<Method> [args]   calls the handler a button calls on the active object of that type (Type#i: the
+//                                  i-th of them as printed)
+//   type <Type>.<Field>[.<i>] <v>  sets that field (or array item): an input's or label's text, a slider's value,
+//                                  a toggle (on the field's object) to true/false
 //   key <KeyCode>                  presses a key (e.g. Escape) for one frame
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -77,7 +80,23 @@ internal sealed class ClientConsole : MonoBehaviour
             case "type":
                 var field = words[1].Split('.');
                 var input = Find(field[0]);
-                ((UIInput)input.GetType().GetField(field[1], Fields).GetValue(input)).value = words.Length > 2 ? words[2] : string.Empty;
+                var widget = input.GetType().GetField(field[1], Fields).GetValue(input);
+                var text = words.Length > 2 ? words[2] : string.Empty;
+                switch (widget is Array array ? array.GetValue(int.Parse(field[2])) : widget)
+                {
+                    case UIInput i:
+                        i.value = text;
+                        break;
+                    case UILabel l:
+                        l.text = text;
+                        break;
+                    case UIProgressBar bar:
+                        bar.value = float.Parse(text, CultureInfo.InvariantCulture);
+                        break;
+                    case Component c:
+                        c.GetComponent<UIToggle>().value = bool.Parse(text);
+                        break;
+                }
                 break;
             case "":
                 break;
@@ -85,13 +104,18 @@ internal sealed class ClientConsole : MonoBehaviour
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 break;
             default:
-                Console.WriteLine("! click <Type>.<Method> [args] | type <Type>.<Field> <text> | key <KeyCode>");
+                Console.WriteLine("! click <Type>.<Method> [args] | type <Type>.<Field>[.<i>] <value> | key <KeyCode>");
                 break;
         }
     }
 
-    private static MonoBehaviour Find(string type) =>
-        FindObjectsOfType<MonoBehaviour>().LastOrDefault(m => m.GetType().Name == type) ?? throw new ArgumentException(type + " is not on the screen");
+    // "Type" is the last of that type on the screen, "Type#i" the i-th as printed.
+    private static MonoBehaviour Find(string type)
+    {
+        var name = type.Split('#');
+        var shown = FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Name == name[0]);
+        return (name.Length > 1 ? shown.ElementAtOrDefault(int.Parse(name[1])) : shown.LastOrDefault()) ?? throw new ArgumentException(type + " is not on the screen");
+    }
 
     private static string Describe(MonoBehaviour m)
     {
