@@ -73,21 +73,27 @@ namespace ZombiBattle.Tests
         }
 
         [Fact]
-        public void TheInvitedFriendGetsTheInvitationAndAccepts()
+        public void TheInvitedFriendAcceptsSeesTheBidAndOffersAnother()
         {
             using var host = new TestHost();
             var bob = Social.Register(host, "bob@test.com");
             Social.EnterMain("ann@test.com");
             Social.Befriend(host, bob);
 
-            host.Post(InviteSync, "inviteFriend", new { identity = bob.Identity, friendId = Game.Account.Data.Id, betId = "1", betValue = 50, gameId = Game.GameId });
+            var code = (string)host.Post(InviteSync, "inviteFriend", new { identity = bob.Identity, friendId = Game.Account.Data.Id, betId = "1", betValue = 50, gameId = Game.GameId })["code"];
             Assert.True(TestHost.Frames(() => Social.Shown<WindowMatchingFriendIn>()));
             Assert.Equal("bob", Social.Shown<WindowMatchingFriendIn>().Players[0].UserName.text);
             Social.Shown<WindowMatchingFriendIn>().Accept();
-
             Assert.True(TestHost.Frames(() => Social.Shown<WindowMatchingBet>()));
-            Assert.Equal("bob", Social.Shown<WindowMatchingBet>().Players[0].UserName.text);
             Assert.True((bool)Event(host, bob.Identity, "friendBattleEvent")["state"]["bidding"]);
+            host.Post(InviteSync, "bid", new { identity = bob.Identity, code, bid = 12 });
+            host.Post(InviteSync, "approve", new { identity = bob.Identity, code, bid = 12 });
+
+            var window = Social.Shown<WindowMatchingBet>();
+            Assert.True(TestHost.Frames(() => window.BetValueLabel.text == "12" && window.OfferButton.gameObject.activeSelf));
+            Assert.Equal("bob", window.Players[0].UserName.text);
+            window.OfferOtherBet();
+            Assert.True(TestHost.Frames(() => Game.Matching.Data.BiddingState.Bid == 13 && Game.Matching.Data.BiddingState.Bidding));
         }
 
         [Fact]
