@@ -49,7 +49,7 @@ namespace ZombiBattle.WebApi
         public static readonly Dictionary<string, int[]> ShopItems =
             new[] { "Hat1", "HatPropeller", "HatRednesk", "HatSanta", "HatUshanka", "Glasses1", "GlassesAviator", "GlassesRayBan", "GlassesRound", "GlassesStars" }
                 .Select(i => (i, new[] { 100, 500, 5, 20 }))
-                .Concat(Enumerable.Range(2, 9).Select(n => ("ZombieModel" + n, new[] { 300, 1500, 15, 60 })))
+                .Concat(Enumerable.Range(1, 10).Select(n => ("ZombieModel" + n, new[] { 300, 1500, 15, 60 })))
                 .Concat(Enumerable.Range(1, 4).Select(n => ("ZombieModel" + n + "Skin2", new[] { 200, 1000, 10, 40 })))
                 .ToDictionary(x => x.Item1, x => x.Item2);
 

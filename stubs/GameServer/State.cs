@@ -71,7 +71,7 @@ namespace ZombiBattle.WebApi
             On("/api/v1/items", "changeWeapon", ChangeWeapon);
             On("/api/v1/exchanges", "getExchangeRate", (a, p) => new { rate = (float)Config.ExchangeRate });
             On("/api/v1/exchanges", "exchange", Exchange);
-            On("/api/v1/ad_check", "check", (a, p) => throw new ApiError("ads.noOffer", "No ad offer is available on " + S(p, "platform")));
+            On("/api/v1/ad_check", "check", (a, p) => throw new ApiError("ads.noOffer", "No ad offer is available on " + S(p, "platform"), "ads.noOffer"));
             On("/api/v1/singleplay", "notify", Notify);
             On("/api/v1/bets", "getBetConfiguration", (a, p) => new { bets = Config.Bets.Select(b => new { betId = b.Id, betName = b.Name, betDescription = b.Name, betCustom = b.Custom, betValue = b.Value, betMoneyType = b.Currency }) });
             On("/api/v1/games", "getGamesList", (a, p) => new { games = new[] { new { gameId = Config.GameId, gameName = "Zombie Battle" } } });
@@ -85,7 +85,7 @@ namespace ZombiBattle.WebApi
             On("/api/v1/friends", "searchFriendship", SearchFriendship);
             On("/api/v1/purchase", "getCatalogue", (a, p) => new { prods = Config.Products.Select(x => new { id = x.Id, extId = x.ExtId, name = x.Name, price = x.Price, amount = x.Amount, currencycode = "USD" }) });
             On("/api/v1/purchase", "initPurchase", InitPurchase);
-            On("/api/v1/purchase", "validate", (a, p) => Reject(Order(a, p), S(p, "platf")));
+            On("/api/v1/purchase", "validate", Validate);
             On("/api/v1/purchase", "enrollPurchase", (a, p) => Reject(Order(a, p), S(p, "platf")));
             On("/api/v1/purchase", "cancel", (a, p) => OrderJson(Close(Order(a, p), "canceled")));
             On("/api/v1/purchase", "getOrders", (a, p) => new { ords = _orders.Where(o => o.Owner == a).Select(OrderJson) });
@@ -375,6 +375,7 @@ namespace ZombiBattle.WebApi
             return new { itemId = id };
         }
 
+        // Weapon ids among the items choose the weapon; the other items, if any, are what the zombie wears.
         private object ChangeItem(Account a, JObject p)
         {
             var items = p["items"]?.ToObject<string[]>() ?? Array.Empty<string>();
@@ -383,7 +384,8 @@ namespace ZombiBattle.WebApi
                 throw new ApiError("items.notOwned", "Only owned items can be equipped");
             }
 
-            a.ActiveItems = items;
+            a.ActiveWeapon = items.LastOrDefault(a.Weapons.ContainsKey) ?? a.ActiveWeapon;
+            a.ActiveItems = items.Any(a.Items.ContainsKey) ? items.Where(a.Items.ContainsKey).ToArray() : a.ActiveItems;
             return new { items };
         }
 
@@ -537,6 +539,12 @@ namespace ZombiBattle.WebApi
         {
             order.State = state;
             return order;
+        }
+
+        private object Validate(Account a, JObject p)
+        {
+            var order = Order(a, p);
+            return S(p["attrs"], "receipt") == "" ? throw new ApiError(S(p, "platf") + ".invalid", "The order has no store receipt") : Reject(order, S(p, "platf"));
         }
 
         // Gold is credited only for a store receipt the server accepts; the store (billing stand-in) never pays, so none is.
