@@ -41,7 +41,7 @@ internal static class BattleScenes
         manager.StartTeleportRight = manager.Teleports[2];
     }
 
-    private static void Factory()
+    internal static void Factory()
     {
         var bullets = Enumerable.Range(0, 9).Select(Bullet).ToArray();
         var items = Enum.GetValues(typeof(ShopItemInfo.CustomizationItemId)).Cast<ShopItemInfo.CustomizationItemId>().ToList();
