@@ -106,6 +106,8 @@ internal static class ShopScenes
         window.weaponBtn = Enumerable.Range(0, 3).Select(i => Add<UISprite>(window.newWindow.transform)).ToArray();
         window.topBtn = Enumerable.Range(0, 2).Select(i => Add<UISprite>(window.transform)).ToArray();
         window.listGrid.gameObject.AddComponent<UIScrollView>();
+        window.waitGo.SetActive(false);
+        window.itemsGo.SetActive(false);
         window.pref = Engine.CreatePrefab("ArenaSlot").AddComponent<ArenaSlotWidget>();
         window.wpnPref = Engine.CreatePrefab("WeaponNode").AddComponent<WeaponNodeWidget>();
     }

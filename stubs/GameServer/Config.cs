@@ -13,7 +13,7 @@ namespace ZombiBattle.WebApi
     internal static class Config
     {
         public const string GameId = "666";
-        public const int StartSilver = 1000, StartGold = 20, ExchangeRate = 100, DuelPeriod = 5, ArenaTimer = 30,
+        public const int StartSilver = 1000, StartGold = 20, ExchangeRate = 100, DuelPeriod = 5,
             WeaponRounds = 5, BattleHp = 100;
 
         public static readonly Bet[] Bets =

@@ -360,9 +360,10 @@ namespace ZombiBattle.WebApi
 
         #region Arena
 
+        // An owner's window sends no arena id (0 or -1): its call is for the arena the player may act on.
         private Arena FindArena(Account a, JObject p, Func<Arena, bool> allowed)
         {
-            var arena = _arenas.GetValueOrDefault(I(p, "arenaId"));
+            var arena = I(p, "arenaId") > 0 ? _arenas.GetValueOrDefault(I(p, "arenaId")) : _arenas.Values.FirstOrDefault(allowed);
             return arena != null && allowed(arena) ? arena : throw new ApiError("arena.notAvailable", "The arena is not available", "arena.notAvailable");
         }
 
@@ -391,7 +392,7 @@ namespace ZombiBattle.WebApi
             arena.Guest = a;
             foreach (var x in new[] { arena.Owner, a })
             {
-                Push(x, "startArenaBattle", new { arenaId = arena.Id, weaponGroupId = arena.WeaponGroupId, num = Config.ArenaTimer });
+                Push(x, "startArenaBattle", new { arenaId = arena.Id, weaponGroupId = arena.WeaponGroupId, num = 0 });
             }
 
             return new { arenaId = arena.Id };
