@@ -1,5 +1,5 @@
 // The "Main" scene's shop, customization, rating and arena windows with the children and prefabs their fields
-// point at, as the Unity scene and its prefabs held them; and the zombie factory the menu's zombies come from.
+// point at, as the Unity scene and its prefabs held them.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -8,7 +8,6 @@ internal static class ShopScenes
 {
     public static void Build(MainScreen screen, Transform root)
     {
-        BattleScenes.Factory();
         var customization = Customization(root);
         Window<WindowShopItemBuyingDialog>(root);
         var models = Window<WindowShopModelBuyingDialog>(root);

@@ -57,6 +57,7 @@ namespace ZombiBattle.Tests
                 screen.transform.parent = root;
                 screen.nextDuelTimeUpdater = new GameObject("Timer").AddComponent<NextDuelTimeUpdater>();
                 new GameObject("Zombie").AddComponent<SelectedZombieMainScreen>();
+                BattleScenes.Factory();
                 ShopScenes.Build(screen, root);
                 Dialog<WindowMessage>(root);
                 Dialog<WindowDialog>(root);
