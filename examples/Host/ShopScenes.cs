@@ -6,7 +6,7 @@ using UnityEngine;
 
 internal static class ShopScenes
 {
-    public static void Build(MainScreen screen, Transform root)
+    public static void Build(Transform root)
     {
         var customization = Customization(root);
         Window<WindowShopItemBuyingDialog>(root);
@@ -18,7 +18,7 @@ internal static class ShopScenes
         Array.ForEach(shop.CoinsWidgets, w => w.ProductName = "Coin.gold");
         Window<WindowBuyGoldOrEarnCaps>(root);
         Window<WindowCapsEarningOffers>(root);
-        screen.exGuide = Window<WindowExchangeGuide>(root);
+        root.GetComponentInChildren<MainScreen>().exGuide = Window<WindowExchangeGuide>(root);
         Rating(root);
         Arena(root);
     }

@@ -58,7 +58,7 @@ namespace ZombiBattle.Tests
                 screen.nextDuelTimeUpdater = new GameObject("Timer").AddComponent<NextDuelTimeUpdater>();
                 new GameObject("Zombie").AddComponent<SelectedZombieMainScreen>();
                 BattleScenes.Factory();
-                ShopScenes.Build(screen, root);
+                ShopScenes.Build(root);
                 Dialog<WindowMessage>(root);
                 Dialog<WindowDialog>(root);
             });
