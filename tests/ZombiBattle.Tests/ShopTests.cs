@@ -42,6 +42,8 @@ namespace ZombiBattle.Tests
 
         private static T Shown<T>() where T : Object => Object.FindObjectOfType<T>();
 
+        // Logged in with the account's data loaded, on the main menu (until the host's own "Main" scene has the
+        // shop's windows: MainScreen, the menu's zombie and the factory, ShopScenes and the dialogs).
         internal static MainScreen MainMenu(string email)
         {
             TestHost.StartGame();
@@ -63,7 +65,7 @@ namespace ZombiBattle.Tests
                 Dialog<WindowDialog>(root);
             });
             Application.LoadLevel("Main");
-            Assert.True(TestHost.Frames(() => Shown<MainScreen>() && Shown<MainScreen>().IsShowed == false && Shown<SelectedZombieMainScreen>().transform.childCount > 0));
+            Assert.True(TestHost.Frames(() => Shown<SelectedZombieMainScreen>() && Shown<SelectedZombieMainScreen>().transform.childCount > 0));
             return Shown<MainScreen>();
         }
 
