@@ -1,6 +1,6 @@
 // The client's console, in place of the touch screen: a line on stdin acts as the player would, and what the screen
 // shows is printed whenever it changes (the scene, then each active window or screen: labels, inputs, handlers).
-//   click <Type>.<Method> [args]   calls the handler a button calls on the active object of that type
+//   click <Type>[#n].<Method> [args]   calls the handler a button calls on the active object of that type (the n-th)
 //   type <Type>.<Field> <text>     sets the text of that UIInput field
 //   key <KeyCode>                  presses a key (e.g. Escape) for one frame
 using System;
@@ -70,7 +70,7 @@ internal sealed class ClientConsole : MonoBehaviour
             case "click":
                 var method = words[1].Split('.');
                 var target = Find(method[0]);
-                var call = target.GetType().GetMethods().First(m => m.Name == method[1]);
+                var call = target.GetType().GetMethods(Fields).First(m => m.Name == method[1]);
                 var args = words.Length > 2 ? words[2].Split(' ') : new string[0];
                 call.Invoke(target, call.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType)).ToArray());
                 break;
@@ -90,8 +90,13 @@ internal sealed class ClientConsole : MonoBehaviour
         }
     }
 
-    private static MonoBehaviour Find(string type) =>
-        FindObjectsOfType<MonoBehaviour>().LastOrDefault(m => m.GetType().Name == type) ?? throw new ArgumentException(type + " is not on the screen");
+    // <Type> is the last one shown, <Type>#<n> the n-th (from 0) of those on the screen.
+    private static MonoBehaviour Find(string type)
+    {
+        var name = type.Split('#');
+        var shown = FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Name == name[0]).ToArray();
+        return (name.Length > 1 ? shown.ElementAtOrDefault(int.Parse(name[1])) : shown.LastOrDefault()) ?? throw new ArgumentException(type + " is not on the screen");
+    }
 
     private static string Describe(MonoBehaviour m)
     {

@@ -54,6 +54,7 @@ internal static class ClientScenes
     {
         var root = Root();
         MainScreen(root);
+        ShopScenes.Build(root);
         BattleScenes.Factory();
         Sound(false);
         Dialogs(root);

@@ -3,9 +3,12 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using static ClientScenes;
 
 internal static class ShopScenes
 {
+    static ShopScenes() => ClientConsole.Shown.AddRange(new[] { typeof(ItemSlotWidget), typeof(ArenaSlotWidget), typeof(WeaponNodeWidget), typeof(WindowRatingItemWidget) });
+
     public static void Build(Transform root)
     {
         var customization = Customization(root);
@@ -109,21 +112,5 @@ internal static class ShopScenes
         window.itemsGo.SetActive(false);
         window.pref = Engine.CreatePrefab("ArenaSlot").AddComponent<ArenaSlotWidget>();
         window.wpnPref = Engine.CreatePrefab("WeaponNode").AddComponent<WeaponNodeWidget>();
-    }
-
-    private static T Window<T>(Transform root) where T : NGUIWindow
-    {
-        var window = new GameObject(typeof(T).Name);
-        window.SetActive(false);
-        window.transform.parent = root;
-        window.AddComponent<UIPanel>();
-        return window.AddComponent<T>();
-    }
-
-    private static T Add<T>(Transform parent) where T : Component
-    {
-        var child = new GameObject(typeof(T).Name);
-        child.transform.parent = parent;
-        return child.AddComponent<T>();
     }
 }

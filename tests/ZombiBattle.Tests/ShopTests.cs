@@ -42,40 +42,21 @@ namespace ZombiBattle.Tests
 
         private static T Shown<T>() where T : Object => Object.FindObjectOfType<T>();
 
-        // Logged in with the account's data loaded, on the main menu (until the host's own "Main" scene has the
-        // shop's windows: MainScreen, the menu's zombie and the factory, ShopScenes and the dialogs).
+        // Started through the host's scenes and logged in by e-mail on WindowAuthorization, on the main menu.
         internal static MainScreen MainMenu(string email)
         {
-            TestHost.StartGame();
-            var loaded = false;
-            Game.Account.Authorize("android", email, "", "secret1", "", null, null);
-            Assert.True(TestHost.Frames(() => DAOBase.IDENTITY != ""));
-            Game.LoadAccountData(() => loaded = true);
-            Assert.True(TestHost.Frames(() => loaded));
-            Engine.RegisterScene("Main", () =>
-            {
-                var root = new GameObject("UI Root").transform;
-                var screen = new GameObject("MainScreen").AddComponent<MainScreen>();
-                screen.transform.parent = root;
-                screen.nextDuelTimeUpdater = new GameObject("Timer").AddComponent<NextDuelTimeUpdater>();
-                new GameObject("Zombie").AddComponent<SelectedZombieMainScreen>();
-                BattleScenes.Factory();
-                ShopScenes.Build(root);
-                Dialog<WindowMessage>(root);
-                Dialog<WindowDialog>(root);
-            });
-            Application.LoadLevel("Main");
+            var prefs = Path.Combine(Path.GetTempPath(), "zb-shop-tests.json");
+            File.Delete(prefs);
+            ClientScenes.Register(new[] { "client", "--prefs=" + prefs });
+            Application.LoadLevel(0);
+            Assert.True(TestHost.Frames(() => { Thread.Sleep(30); return Shown<WindowSelectAutoLogin>(); }, 20));
+            Shown<WindowSelectAutoLogin>().OpenWindowAuthorization();
+            var window = Shown<WindowAuthorization>();
+            window.Email.value = email;
+            window.Password.value = "secret1";
+            window.Authorize();
             Assert.True(TestHost.Frames(() => Shown<SelectedZombieMainScreen>() && Shown<SelectedZombieMainScreen>().transform.childCount > 0));
             return Shown<MainScreen>();
-        }
-
-        private static void Dialog<T>(Transform root) where T : NGUIWindow
-        {
-            var w = new GameObject(typeof(T).Name);
-            w.SetActive(false);
-            w.transform.parent = root;
-            w.AddComponent<UIPanel>();
-            w.AddComponent<T>();
         }
 
         private static string[] Worn(Transform zombie) =>
