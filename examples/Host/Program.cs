@@ -4,6 +4,7 @@
 //   server:  dotnet run --project examples/Host -- server --battleId=... --port=27003 --matcherUri=http://127.0.0.1:8080/
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Threading;
 using UnityEngine;
 
@@ -13,6 +14,8 @@ internal static class Program
 
     private static int Main(string[] args)
     {
+        // Unity's Mono parses and formats numbers with the invariant culture; the system language comes from the UI culture.
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         switch (args.Length > 0 ? args[0] : string.Empty)
         {
             case "client":
