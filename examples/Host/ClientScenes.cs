@@ -54,9 +54,10 @@ internal static class ClientScenes
     {
         var root = Root();
         MainScreen(root);
+        ShopScenes.Build(root);
+        SocialScenes.Windows(root);
         BattleScenes.Factory();
         Sound(false);
-        SocialScenes.Windows(root);
         Dialogs(root);
     }
 
