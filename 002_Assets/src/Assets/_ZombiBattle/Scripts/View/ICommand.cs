@@ -1,0 +1,7 @@
+namespace VelteRel.ZombiBattle.Scripts.View
+{
+    internal interface ICommand
+    {
+        void Execute();
+    }
+}

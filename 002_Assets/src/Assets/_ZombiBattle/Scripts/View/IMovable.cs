@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace VelteRel.ZombiBattle.Scripts.View
+{
+    internal interface IMovable
+    {
+        void Move(Vector3 position);
+    }
+}
