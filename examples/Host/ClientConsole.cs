@@ -1,13 +1,14 @@
 // The client's console, in place of the touch screen: a line on stdin acts as the player would, and what the screen
 // shows is printed whenever it changes (the scene, then each active window or screen: labels, inputs, handlers).
-//   click <Type>.<Method> [args]   calls the handler a button calls on the active object of that type
-//                                  (<Type>#<n>: the n-th of them, e.g. MapWidget#2)
-//   type <Type>.<Field> <text>     sets the text of that UIInput field
+//   click <Type>[#n].<Method> [args]   calls the handler a button calls on the active object of that type (the n-th)
+//   type <Type>.<Field>[.<i>] <v>  sets that field (or array item): an input's or label's text, a slider's value,
+//                                  a toggle (on the field's object) to true/false
 //   key <KeyCode>                  presses a key (e.g. Escape) for one frame
 //   aim <dx> <dy>                  a throw: the finger down on the aim handle, dragged by (dx, dy) world units, up
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -74,14 +75,30 @@ internal sealed class ClientConsole : MonoBehaviour
             case "click":
                 var method = words[1].Split('.');
                 var target = Find(method[0]);
-                var call = target.GetType().GetMethods().First(m => m.Name == method[1]);
+                var call = target.GetType().GetMethods(Fields).First(m => m.Name == method[1]);
                 var args = words.Length > 2 ? words[2].Split(' ') : new string[0];
                 call.Invoke(target, call.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType)).ToArray());
                 break;
             case "type":
                 var field = words[1].Split('.');
                 var input = Find(field[0]);
-                ((UIInput)input.GetType().GetField(field[1], Fields).GetValue(input)).value = words.Length > 2 ? words[2] : string.Empty;
+                var widget = input.GetType().GetField(field[1], Fields).GetValue(input);
+                var text = words.Length > 2 ? words[2] : string.Empty;
+                switch (widget is Array array ? array.GetValue(int.Parse(field[2])) : widget)
+                {
+                    case UIInput i:
+                        i.value = text;
+                        break;
+                    case UILabel l:
+                        l.text = text;
+                        break;
+                    case UIProgressBar bar:
+                        bar.value = float.Parse(text, CultureInfo.InvariantCulture);
+                        break;
+                    case Component c:
+                        c.GetComponent<UIToggle>().value = bool.Parse(text);
+                        break;
+                }
                 break;
             case "":
                 break;
@@ -89,19 +106,20 @@ internal sealed class ClientConsole : MonoBehaviour
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 break;
             case "aim":
-                Aim(float.Parse(words[1]), float.Parse(words[2]));
+                Aim(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
                 break;
             default:
-                Console.WriteLine("! click <Type>.<Method> [args] | type <Type>.<Field> <text> | key <KeyCode> | aim <dx> <dy>");
+                Console.WriteLine("! click <Type>.<Method> [args] | type <Type>.<Field>[.<i>] <value> | key <KeyCode> | aim <dx> <dy>");
                 break;
         }
     }
 
+    // <Type> is the last one shown, <Type>#<n> the n-th (from 0) of those on the screen.
     private static MonoBehaviour Find(string type)
     {
         var name = type.Split('#');
-        var found = FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Name == name[0]);
-        return (name.Length > 1 ? found.ElementAtOrDefault(int.Parse(name[1]) - 1) : found.LastOrDefault()) ?? throw new ArgumentException(type + " is not on the screen");
+        var shown = FindObjectsOfType<MonoBehaviour>().Where(m => m.GetType().Name == name[0]).ToArray();
+        return (name.Length > 1 ? shown.ElementAtOrDefault(int.Parse(name[1])) : shown.LastOrDefault()) ?? throw new ArgumentException(type + " is not on the screen");
     }
 
     // The touches EasyTouch reports for a drag on the aim handle, at the screen points of the handle and of the drag's end.

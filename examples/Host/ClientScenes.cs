@@ -55,6 +55,8 @@ internal static class ClientScenes
     {
         var root = Root();
         MainScreen(root);
+        ShopScenes.Build(root);
+        SocialScenes.Windows(root);
         BattleScenes.Factory();
         Sound(false);
         ClientBattleScenes.MenuWindows(root);

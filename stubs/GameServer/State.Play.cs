@@ -29,8 +29,7 @@ namespace ZombiBattle.WebApi
     internal class Invite
     {
         public string Code;
-        public int Bid;
-        public bool Bidding;
+        public int Bid, Bidder;
         public Account[] Players;
         public readonly bool[] Ready = new bool[2];
     }
@@ -77,9 +76,9 @@ namespace ZombiBattle.WebApi
             Open("/battle", "serverStarted", ServerStarted);
             Open("/battle", "battleFinished", BattleFinished);
             On("/api/v1/matcher/inviteSync", "inviteFriend", InviteFriend);
-            On("/api/v1/matcher/inviteSync", "accept", (a, p) => Bidding(a, p, (inv, me) => Rebid(inv, inv.Bid)));
-            On("/api/v1/matcher/inviteSync", "bid", (a, p) => Bidding(a, p, (inv, me) => inv.Bid = Rebid(inv, I(p, "bid"))));
-            On("/api/v1/matcher/inviteSync", "offerBid", (a, p) => Bidding(a, p, (inv, me) => Rebid(inv, inv.Bid)));
+            On("/api/v1/matcher/inviteSync", "accept", (a, p) => Bidding(a, p, (inv, me) => Rebid(inv, 0, inv.Bid)));
+            On("/api/v1/matcher/inviteSync", "bid", (a, p) => Bidding(a, p, (inv, me) => inv.Bid = Rebid(inv, me, I(p, "bid"))));
+            On("/api/v1/matcher/inviteSync", "offerBid", (a, p) => Bidding(a, p, (inv, me) => Rebid(inv, me, inv.Bid)));
             On("/api/v1/matcher/inviteSync", "approve", (a, p) => Bidding(a, p, (inv, me) => Approve(inv, me, I(p, "bid"), true)));
             On("/api/v1/matcher/inviteSync", "disprove", (a, p) => Bidding(a, p, (inv, me) => Approve(inv, me, I(p, "bid"), false)));
             On("/api/v1/matcher/inviteSync", "decline", Decline);
@@ -191,11 +190,12 @@ namespace ZombiBattle.WebApi
         }
 
         private static object BidState(Invite invite, int side) =>
-            new { bidding = invite.Bidding, ready = invite.Ready[side], bid = invite.Bid, oppReady = invite.Ready[1 - side] };
+            new { bidding = invite.Bidder == side, ready = invite.Ready[side], bid = invite.Bid, oppReady = invite.Ready[1 - side] };
 
-        private static int Rebid(Invite invite, int bid)
+        // The bidder sets the bid and approves it; the other approves it too or offers to bid instead.
+        private static int Rebid(Invite invite, int bidder, int bid)
         {
-            invite.Bidding = true;
+            invite.Bidder = bidder;
             invite.Ready[0] = invite.Ready[1] = false;
             return bid;
         }
@@ -208,7 +208,6 @@ namespace ZombiBattle.WebApi
             }
 
             invite.Ready[side] = ready;
-            invite.Bidding = !invite.Ready.All(r => r);
         }
 
         // Applies one side's move to the invitation's bidding and tells the other side the new state.
@@ -270,7 +269,7 @@ namespace ZombiBattle.WebApi
             }
 
             var at = DateTime.Today + time.TimeOfDay;
-            if (at <= DateTime.Now)
+            if (at.AddMinutes(Config.DuelPeriod) <= DateTime.Now)
             {
                 throw new ApiError("duels.pastTime", "d2");
             }
@@ -328,12 +327,12 @@ namespace ZombiBattle.WebApi
             return new { duelId = duel.Id, message = "" };
         }
 
-        // Open requests expire at their time; accepted duels call both players then and are dropped at validTill.
+        // Open requests expire at validTill; accepted duels call both players at their time and are dropped at validTill.
         private void TickDuels()
         {
             foreach (var d in _duels.Values.ToList())
             {
-                if (d.Acceptor == null && DateTime.Now >= d.At)
+                if (d.Acceptor == null && DateTime.Now >= d.Till)
                 {
                     _duels.Remove(d.Id);
                     Push(d.Owner, "duelRequestExpired", new { duelId = d.Id });
@@ -361,9 +360,10 @@ namespace ZombiBattle.WebApi
 
         #region Arena
 
+        // An owner's window sends no arena id (0 or -1): its call is for the arena the player may act on.
         private Arena FindArena(Account a, JObject p, Func<Arena, bool> allowed)
         {
-            var arena = _arenas.GetValueOrDefault(I(p, "arenaId"));
+            var arena = I(p, "arenaId") > 0 ? _arenas.GetValueOrDefault(I(p, "arenaId")) : _arenas.Values.FirstOrDefault(allowed);
             return arena != null && allowed(arena) ? arena : throw new ApiError("arena.notAvailable", "The arena is not available", "arena.notAvailable");
         }
 
@@ -392,7 +392,7 @@ namespace ZombiBattle.WebApi
             arena.Guest = a;
             foreach (var x in new[] { arena.Owner, a })
             {
-                Push(x, "startArenaBattle", new { arenaId = arena.Id, weaponGroupId = arena.WeaponGroupId, num = Config.ArenaTimer });
+                Push(x, "startArenaBattle", new { arenaId = arena.Id, weaponGroupId = arena.WeaponGroupId, num = 0 });
             }
 
             return new { arenaId = arena.Id };

@@ -70,6 +70,7 @@ public class Game : MonoBehaviour
         Purchase = new PurchaseModel(new AndroidPurchasePrime(), new BufferingTransactions(),
             new PurchaseDAO(UnityWebController.WebController), "google");
         Rating = new com.VelteRel.Rating.Rating(UnityWebController.WebController);
+        new NotificationDispatcher(Notifications, Matching.Data.BiddingState);
         WebPingHelper = gameObject.AddComponent<WebPing>();
         WebPingHelper.Init();
 
@@ -542,6 +543,7 @@ public class Game : MonoBehaviour
     private static void OnProductListReceived()
     {
         Purchase.OnProductListReceived -= OnProductListReceived;
+        Notifications.OnAuthenticationFailure += Instance.OnAuthenticationFailureHandler;
         Notifications.Send();
         if (_onCompleteLoadAccount != null)
         {
