@@ -1,6 +1,7 @@
 // The map scenes ("map1".."map38", "story1".."story24"), one flat battlefield for all: the ground's top at y = 0,
 // two teleports on each side (left x = -10 and -14, right x = 10 and 14) where the zombies stand, 3 high and 1.5 wide,
-// throwing from 2.2 above their feet; the battle's controller, the zombie factory with its prefabs.
+// throwing from 2.2 above their feet; the battle's controller and legacy network module, the zombie factory with
+// its prefabs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +16,7 @@ internal static class BattleScenes
     {
         new GameObject("ZBGameController").AddComponent<ZBGameController>();
         new GameObject("SoundController").AddComponent<SoundController>();
+        new GameObject("UnityNetClientModule").AddComponent<UnityNetClientModule>();
         var ground = new GameObject("Ground").AddComponent<BoxCollider2D>();
         ground.transform.position = new Vector3(0f, -0.5f, 0f);
         ground.size = new Vector2(100f, 1f);

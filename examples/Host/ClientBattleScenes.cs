@@ -60,7 +60,7 @@ internal static class ClientBattleScenes
         Dialogs(root);
         if (story)
         {
-            Bot(int.Parse(name.Substring(5)));
+            Story(int.Parse(name.Substring(5)));
         }
     }
 
@@ -155,7 +155,7 @@ internal static class ClientBattleScenes
 
     // Story level n: the sides 10 further apart (within reach of the bot's throws), one bot, of a zombie kind by the
     // level, stronger and better armed chapter by chapter.
-    private static void Bot(int level)
+    private static void Story(int level)
     {
         foreach (var teleport in UnityEngine.Object.FindObjectsOfType<TeleportView>())
         {
