@@ -1,5 +1,4 @@
 using com.VelteRel;
-using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.Games.ZombiBattle;
 using com.VelteRel.Games.ZombiBattle.Model;
 using com.VelteRel.Matching.Data;
