@@ -71,6 +71,11 @@ public static class WindowsManager
 
     private static void Show(NGUIWindow window, IParameter arg)
     {
+        if (window is UiWindow)
+        {
+            // A result window is on screen while it reads its argument: its animations run as coroutines.
+            window.Show();
+        }
         window.Parameter = arg;
         _shown.Remove(window);
         _shown.Add(window);
