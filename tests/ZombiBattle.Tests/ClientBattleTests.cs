@@ -5,6 +5,7 @@ using com.VelteRel.Matching.Data;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
+using static ZombiBattle.Tests.TestHost;
 
 namespace ZombiBattle.Tests
 {
@@ -20,8 +21,6 @@ namespace ZombiBattle.Tests
             _host.Dispose();
             File.Delete(_prefs);
         }
-
-        private static T Shown<T>() where T : Object => Object.FindObjectOfType<T>();
 
         // Game time in frames of 30 ms (real time passes too, for the web), until the condition or the limit of game time.
         private static bool Play(Func<bool> until, float seconds = 120f)
@@ -40,18 +39,7 @@ namespace ZombiBattle.Tests
         private MainScreen Menu()
         {
             _host.Post("/api/v1/sessions", "createAccount", new { nickname = "Ann", login = "ann@example.com", pass = "secret1", confirmPass = "secret1" });
-            Engine.Reset();
-            ClientScenes.Register(new[] { "client", "--prefs=" + _prefs });
-            Application.LoadLevel(0);
-            Assert.True(TestHost.Frames(() =>
-            {
-                Thread.Sleep(30);
-                return Shown<WindowSelectAutoLogin>();
-            }, 20));
-            Shown<WindowSelectAutoLogin>().OpenWindowAuthorization();
-            Shown<WindowAuthorization>().Email.value = "ann@example.com";
-            Shown<WindowAuthorization>().Password.value = "secret1";
-            Shown<WindowAuthorization>().Authorize();
+            TestHost.LogIn(_prefs, "ann@example.com", "secret1");
             Assert.True(Play(() => Shown<MainScreen>() && Game.Matching.Data.NextDuelStartsIn != null));
             return Shown<MainScreen>();
         }

@@ -2,6 +2,7 @@ using com.VelteRel;
 using com.VelteRel.Duels.Data;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static ZombiBattle.Tests.TestHost;
 
 namespace ZombiBattle.Tests
 {
@@ -15,7 +16,7 @@ namespace ZombiBattle.Tests
         private static WindowDuel OpenDuel(MainScreen main)
         {
             main.OpenDuel();
-            return Social.Shown<WindowDuel>();
+            return Shown<WindowDuel>();
         }
 
         [Fact]
@@ -31,7 +32,7 @@ namespace ZombiBattle.Tests
             window.startMinutes.text = Soon.Substring(3);
             window.CheckActiveSendRequestButton();
             window.CreateRequest();
-            Social.Shown<WindowDialog>().OnYesClicked();
+            Shown<WindowDialog>().OnYesClicked();
 
             Assert.True(TestHost.Frames(() => window.panelInfo.activeSelf));
             Assert.Equal("5", window.panelInfoBet.text);
@@ -53,7 +54,7 @@ namespace ZombiBattle.Tests
             var request = window.RequestGrid.GetComponentInChildren<WindowDuelRequestWidget>();
             Assert.Equal("bob", request.NicknameLabel.text);
             request.Accept();
-            Social.Shown<WindowDialog>().OnYesClicked();
+            Shown<WindowDialog>().OnYesClicked();
 
             Assert.True(TestHost.Frames(() => Game.Duels.Data.GetDuels(DuelState.approved).Length == 1));
             window.OpenDuelListTab();

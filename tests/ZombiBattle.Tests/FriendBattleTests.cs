@@ -3,6 +3,7 @@ using com.VelteRel.BattleServer;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static ZombiBattle.Tests.TestHost;
 
 namespace ZombiBattle.Tests
 {
@@ -40,9 +41,9 @@ namespace ZombiBattle.Tests
             var main = Social.EnterMain("ann@test.com");
             Social.Befriend(host, bob);
             Social.OpenFriends(main);
-            Social.Shown<WindowFriends>().FriendsGrid.GetComponentInChildren<WindowFriendWidget>().Invite();
+            Shown<WindowFriends>().FriendsGrid.GetComponentInChildren<WindowFriendWidget>().Invite();
             Assert.True(TestHost.Frames(() => Game.Matching.Data.Code != null));
-            Assert.True(Social.Shown<WindowMatchingFriendOut>());
+            Assert.True(Shown<WindowMatchingFriendOut>());
             Assert.Equal(Game.Matching.Data.Code, (string)Event(host, bob.Identity, "friendBattleInvitation")["code"]);
             return main;
         }
@@ -57,10 +58,10 @@ namespace ZombiBattle.Tests
             var state = Game.Matching.Data.BiddingState;
 
             host.Post(InviteSync, "accept", new { identity = bob.Identity, code, betId = "1", betValue = 50, gameId = Game.GameId });
-            Assert.True(TestHost.Frames(() => Social.Shown<WindowMatchingBet>() && state.Bid == 10));
+            Assert.True(TestHost.Frames(() => Shown<WindowMatchingBet>() && state.Bid == 10));
             host.Post(InviteSync, "bid", new { identity = bob.Identity, code, bid = 12 });
             Assert.True(TestHost.Frames(() => state.Bid == 12));
-            var window = Social.Shown<WindowMatchingBet>();
+            var window = Shown<WindowMatchingBet>();
             window.BetValueSlider.value = 0.75f;
             window.OnPress();
             Assert.True(TestHost.Frames(() => state.Bid == 15));
@@ -81,15 +82,15 @@ namespace ZombiBattle.Tests
             Social.Befriend(host, bob);
 
             var code = (string)host.Post(InviteSync, "inviteFriend", new { identity = bob.Identity, friendId = Game.Account.Data.Id, betId = "1", betValue = 50, gameId = Game.GameId })["code"];
-            Assert.True(TestHost.Frames(() => Social.Shown<WindowMatchingFriendIn>()));
-            Assert.Equal("bob", Social.Shown<WindowMatchingFriendIn>().Players[0].UserName.text);
-            Social.Shown<WindowMatchingFriendIn>().Accept();
-            Assert.True(TestHost.Frames(() => Social.Shown<WindowMatchingBet>()));
+            Assert.True(TestHost.Frames(() => Shown<WindowMatchingFriendIn>()));
+            Assert.Equal("bob", Shown<WindowMatchingFriendIn>().Players[0].UserName.text);
+            Shown<WindowMatchingFriendIn>().Accept();
+            Assert.True(TestHost.Frames(() => Shown<WindowMatchingBet>()));
             Assert.True((bool)Event(host, bob.Identity, "friendBattleEvent")["state"]["bidding"]);
             host.Post(InviteSync, "bid", new { identity = bob.Identity, code, bid = 12 });
             host.Post(InviteSync, "approve", new { identity = bob.Identity, code, bid = 12 });
 
-            var window = Social.Shown<WindowMatchingBet>();
+            var window = Shown<WindowMatchingBet>();
             Assert.True(TestHost.Frames(() => window.BetValueLabel.text == "12" && window.OfferButton.gameObject.activeSelf));
             Assert.Equal("bob", window.Players[0].UserName.text);
             window.OfferOtherBet();
@@ -105,7 +106,7 @@ namespace ZombiBattle.Tests
 
             host.Post(InviteSync, "decline", new { identity = bob.Identity, code = Game.Matching.Data.Code, betId = "1", betValue = 50, gameId = Game.GameId });
 
-            Assert.True(TestHost.Frames(() => !Social.Shown<WindowMatchingFriendOut>() && main.IsShowed));
+            Assert.True(TestHost.Frames(() => !Shown<WindowMatchingFriendOut>() && main.IsShowed));
         }
 
         [Fact]
@@ -117,8 +118,8 @@ namespace ZombiBattle.Tests
             var duelId = (string)host.Post("/api/v1/duel", "sendDuelRequest", new { identity = bob.Identity, scheduledAt = DateTime.Now.ToString("HH:mm"), betId = 2 })["duelId"];
             host.Post("/api/v1/duel", "acceptDuel", new { identity = DAOBase.IDENTITY, duelId });
 
-            Assert.True(TestHost.Frames(() => Social.Shown<WindowMatchingDuel>()));
-            var window = Social.Shown<WindowMatchingDuel>();
+            Assert.True(TestHost.Frames(() => Shown<WindowMatchingDuel>()));
+            var window = Shown<WindowMatchingDuel>();
             Assert.Equal(new[] { "bob", "10" }, new[] { window.Players[1].UserName.text, window.BetLabel.text });
             Assert.Equal(duelId, (string)Event(host, bob.Identity, "timeForDuel")["duelId"]);
             window.Accept();
@@ -136,9 +137,9 @@ namespace ZombiBattle.Tests
 
             host.Post("/api/v1/sessions", "registerLogin", new { login = "ann@test.com", pass = "secret1", nickname = "", uid = "" });
 
-            Assert.True(TestHost.Frames(() => Social.Shown<WindowMessage>()));
-            Assert.Equal(LocalizationManager.Text("WindowMessage.Label Message.Message.BadPing"), Social.Shown<WindowMessage>().Message.text);
-            Social.Shown<WindowMessage>().OnOkClick();
+            Assert.True(TestHost.Frames(() => Shown<WindowMessage>()));
+            Assert.Equal(LocalizationManager.Text("WindowMessage.Label Message.Message.BadPing"), Shown<WindowMessage>().Message.text);
+            Shown<WindowMessage>().OnOkClick();
             Assert.True(TestHost.Frames(() => Application.loadedLevel == 1));
         }
     }

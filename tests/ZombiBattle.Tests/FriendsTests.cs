@@ -2,7 +2,7 @@ using com.VelteRel;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
+using static ZombiBattle.Tests.TestHost;
 
 namespace ZombiBattle.Tests
 {
@@ -46,13 +46,11 @@ namespace ZombiBattle.Tests
             main.OpenFriends();
             Assert.True(TestHost.Frames(() => got));
         }
-
-        public static T Shown<T>() where T : Object => Object.FindObjectOfType<T>();
     }
 
     public class FriendsTests
     {
-        private static WindowFriendWidget[] Rows() => Social.Shown<WindowFriends>().FriendsGrid.GetComponentsInChildren<WindowFriendWidget>();
+        private static WindowFriendWidget[] Rows() => Shown<WindowFriends>().FriendsGrid.GetComponentsInChildren<WindowFriendWidget>();
 
         [Fact]
         public void SearchAPlayerAndSendAFriendRequest()
@@ -61,14 +59,14 @@ namespace ZombiBattle.Tests
             var bob = Social.Register(host, "bob@test.com");
             Social.OpenFriends(Social.EnterMain("ann@test.com"));
 
-            Social.Shown<WindowFriends>().SearchInput.value = "bob";
-            Social.Shown<WindowFriends>().Search();
-            Assert.True(TestHost.Frames(() => Social.Shown<WindowDialog>()));
-            Assert.Equal("Add bob to your friends?", Social.Shown<WindowDialog>().Message.text);
-            Social.Shown<WindowDialog>().OnYesClicked();
+            Shown<WindowFriends>().SearchInput.value = "bob";
+            Shown<WindowFriends>().Search();
+            Assert.True(TestHost.Frames(() => Shown<WindowDialog>()));
+            Assert.Equal("Add bob to your friends?", Shown<WindowDialog>().Message.text);
+            Shown<WindowDialog>().OnYesClicked();
 
             Assert.True(TestHost.Frames(() => Rows().Length == 1 && Rows()[0].CancelButton.activeSelf));
-            Assert.Equal("A friend request was sent to bob.", Social.Shown<WindowMessage>().Message.text);
+            Assert.Equal("A friend request was sent to bob.", Shown<WindowMessage>().Message.text);
             Assert.Equal("waiting", (string)Social.Friends(host, bob.Identity)[0]["state"]);
         }
 
@@ -129,7 +127,7 @@ namespace ZombiBattle.Tests
             Social.OpenFriends(main);
 
             Rows()[0].Delete();
-            Social.Shown<WindowDeleteFriend>().Delete();
+            Shown<WindowDeleteFriend>().Delete();
 
             Assert.True(TestHost.Frames(() => Rows().Length == 0 && !Game.Friends.Data.Has(bob.Id) && !Social.Friends(host, bob.Identity).HasValues));
         }

@@ -3,7 +3,7 @@ using com.VelteRel.IAP.Data;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
+using static ZombiBattle.Tests.TestHost;
 
 namespace ZombiBattle.Tests
 {
@@ -40,21 +40,12 @@ namespace ZombiBattle.Tests
 
         public void Dispose() => _host.Dispose();
 
-        private static T Shown<T>() where T : Object => Object.FindObjectOfType<T>();
-
         // Started through the host's scenes and logged in by e-mail on WindowAuthorization, on the main menu.
         internal static MainScreen MainMenu(string email)
         {
             var prefs = Path.Combine(Path.GetTempPath(), "zb-shop-tests.json");
             File.Delete(prefs);
-            ClientScenes.Register(new[] { "client", "--prefs=" + prefs });
-            Application.LoadLevel(0);
-            Assert.True(TestHost.Frames(() => { Thread.Sleep(30); return Shown<WindowSelectAutoLogin>(); }, 20));
-            Shown<WindowSelectAutoLogin>().OpenWindowAuthorization();
-            var window = Shown<WindowAuthorization>();
-            window.Email.value = email;
-            window.Password.value = "secret1";
-            window.Authorize();
+            TestHost.LogIn(prefs, email, "secret1");
             Assert.True(TestHost.Frames(() => Shown<SelectedZombieMainScreen>() && Shown<SelectedZombieMainScreen>().transform.childCount > 0));
             return Shown<MainScreen>();
         }

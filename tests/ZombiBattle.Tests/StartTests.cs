@@ -1,6 +1,6 @@
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
+using static ZombiBattle.Tests.TestHost;
 
 namespace ZombiBattle.Tests
 {
@@ -20,8 +20,6 @@ namespace ZombiBattle.Tests
         // Frames of a real game's length: the splash's ping must take at least a millisecond.
         private static bool Frames(Func<bool> until) => TestHost.Frames(() => { Thread.Sleep(30); return until(); }, 20);
 
-        private static T Shown<T>() where T : Object => Object.FindObjectOfType<T>();
-
         private void Start()
         {
             Engine.Reset();
@@ -32,13 +30,8 @@ namespace ZombiBattle.Tests
 
         private WindowAuthorization LogIn(string email, string password)
         {
-            Start();
-            Shown<WindowSelectAutoLogin>().OpenWindowAuthorization();
-            var window = Shown<WindowAuthorization>();
-            window.Email.value = email;
-            window.Password.value = password;
-            window.Authorize();
-            return window;
+            Engine.Reset();
+            return TestHost.LogIn(_prefs, email, password);
         }
 
         private static MainScreen Main(string nickname)

@@ -51,6 +51,26 @@ namespace ZombiBattle.Tests
             return game;
         }
 
+        public static T Shown<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+        // The client started through the host's scenes with this PlayerPrefs file, logging in by e-mail on WindowAuthorization.
+        public static WindowAuthorization LogIn(string prefs, string email, string password)
+        {
+            ClientScenes.Register(new[] { "client", "--prefs=" + prefs });
+            Application.LoadLevel(0);
+            Assert.True(Frames(() =>
+            {
+                Thread.Sleep(30);
+                return Application.loadedLevelName == "Authorization" && Shown<WindowSelectAutoLogin>();
+            }, 20));
+            Shown<WindowSelectAutoLogin>().OpenWindowAuthorization();
+            var window = Shown<WindowAuthorization>();
+            window.Email.value = email;
+            window.Password.value = password;
+            window.Authorize();
+            return window;
+        }
+
         // Pumps frames (with real time passing) until the condition holds; false on time-out.
         public static bool Frames(Func<bool> until, float seconds = 10)
         {
