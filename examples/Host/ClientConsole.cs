@@ -17,7 +17,7 @@ using UnityEngine;
 internal sealed class ClientConsole : MonoBehaviour
 {
     // What is printed: windows and the screens of the scenes; other scene builders add theirs.
-    public static readonly List<Type> Shown = new List<Type> { typeof(NGUIWindow), typeof(MainScreen), typeof(Logos) };
+    public static readonly List<Type> Shown = new List<Type> { typeof(NGUIWindow), typeof(MainScreen), typeof(Logos), typeof(SelectServerScreen) };
 
     private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     private static readonly string[] Messages = { "Awake", "Start", "Update", "LateUpdate", "OnEnable", "OnDisable", "OnDestroy", "OnGUI" };

@@ -131,5 +131,25 @@ namespace ZombiBattle.Tests
 
             Assert.True(TestHost.Frames(() => Rows().Length == 0 && !Game.Friends.Data.Has(bob.Id) && !Social.Friends(host, bob.Identity).HasValues));
         }
+
+        [Fact]
+        public void AFriendListReplyAfterTheMenuIsUnloadedBuildsNoRow()
+        {
+            using var host = new TestHost();
+            var bob = Social.Register(host, "bob@test.com");
+            var main = Social.EnterMain("ann@test.com");
+            Social.Befriend(host, bob);
+            Social.OpenFriends(main);
+            Engine.RegisterScene("map7", () => { });
+            Application.LoadLevel("map7");
+            Assert.True(TestHost.Frames(() => Application.loadedLevelName == "map7" && !Shown<WindowFriends>()));
+
+            var got = false;
+            Game.Friends.OnGotFriendshipList += () => got = true;
+            Game.Friends.GetFriendshipList();
+
+            Assert.True(TestHost.Frames(() => got));
+            Assert.False(Shown<WindowFriendWidget>());
+        }
     }
 }

@@ -32,17 +32,23 @@ public class WindowFriends : NGUIWindow
 
     public override void Hide()
     {
+        OnDestroy();
+        if (Parameter != null)
+        {
+            Parameter.Close();
+        }
+        base.Hide();
+    }
+
+    // The events are dropped when the window is hidden, or destroyed with its scene.
+    private void OnDestroy()
+    {
         Game.Friends.OnGotFriendshipList -= CreateWidgets;
         Game.Friends.OnAddedFriend -= OnFriendHandler;
         Game.Friends.OnChangedFriendState -= OnFriendHandler;
         Game.Friends.OnCanceledFriendship -= OnFriendHandler;
         Game.Friends.OnFoundFriend -= OnFoundFriendHandler;
         Game.Friends.OnCreatedFriendship -= OnCreatedFriendshipHandler;
-        if (Parameter != null)
-        {
-            Parameter.Close();
-        }
-        base.Hide();
     }
 
     public void Search()
