@@ -93,7 +93,7 @@ public class TeleportManager : MonoBehaviour
             var teleports = _teleports[teleportTag];
             if (teleports.Length > 0)
             {
-                int index = UnityEngine.Random.Range(0, teleports.Length - 1);
+                int index = UnityEngine.Random.Range(0, teleports.Length);
 
                 Debug.Log("1.GetRandomTeleportForByTag tag = " + teleportTag + " index = " + index + " _lastIndex.ContainsKey(tag) = " + _lastIndex.ContainsKey(teleportTag));
 
