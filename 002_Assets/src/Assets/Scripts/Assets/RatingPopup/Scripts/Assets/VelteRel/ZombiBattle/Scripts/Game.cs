@@ -259,7 +259,7 @@ public class Game : MonoBehaviour
                         if (checkCaps)
                         {
                             ShowDialog(
-                                mainScreen.BuyGold,
+                                mainScreen ? mainScreen.BuyGold : (Action)null,
                                 null,
                                 mainScreen,
                                 LocalizationManager.Text("WindowDialog.MessageLabel.Message.NotEnoughGold"),
@@ -269,7 +269,7 @@ public class Game : MonoBehaviour
                         else
                         {
                             ShowDialog(
-                                mainScreen.OpenShop,
+                                mainScreen ? mainScreen.OpenShop : (Action)null,
                                 null,
                                 mainScreen,
                                 LocalizationManager.Text("WindowDialog.MessageLabel.Message.NotEnoughGold"),
