@@ -102,7 +102,7 @@ public class WindowMatchingBetArg : IWindowMatchingBetArg
     private void OnOfferBidHandler()
     {
         Game.Matching.OnOfferBid -= OnOfferBidHandler;
-        Game.Matching.SetBid(_code, Bet + 1);
+        SetBid(Bet + 1);
     }
 
     public void SetBid(int betValue)
