@@ -36,7 +36,7 @@ public class ZBDoubleCamera : MonoBehaviour
 	        }
 	        else
 	        {
-                _isShow = IsLeftMain ? false : true;
+                _isShow = Math.Abs(_rightX - CameraRight.Camera.rect.x) > 0.001;
 	            CameraLeft.Camera.rect = new Rect(_leftX, 0, 1, 1);
 	            CameraLeft.gameObject.SetActive(IsLeftMain);
 	        }
@@ -46,7 +46,7 @@ public class ZBDoubleCamera : MonoBehaviour
             }
 	        else
 	        {
-                _isShow = IsLeftMain;
+                _isShow = Math.Abs(_leftX - CameraLeft.Camera.rect.x) > 0.001;
 	            CameraRight.Camera.rect = new Rect(_rightX, 0, 1, 1);
 	            CameraRight.gameObject.SetActive(!IsLeftMain);
 	        }
