@@ -326,16 +326,16 @@ public class WindowBattleResult : UiWindow
 
         yield return new WaitForSeconds(startDelaySec);
         int bonusCash = 0;
-        int awCash = _aw;
+        int awCash = _aw * lb.Count();
         float k = 1f;
         int decrease;
-        if (awCash >= _steps)
+        if (_aw >= _steps)
         {
             decrease = _aw / _steps;
         }
         else
         {
-            k = _steps / _aw;
+            k = (float)_steps / _aw;
             decrease = 1;
         }
         while (awCash != 0)
