@@ -75,6 +75,7 @@ public class WindowRatingItemWidget : NGUIWindowWidget
                 {
                     ActionYes = delegate
                     {
+                        Parameter.AddFriendCallback -= OnFriendAdded;
                         Parameter.AddFriendCallback += OnFriendAdded;
                         Parameter.AddFriend();
                     }

@@ -47,6 +47,11 @@ public class WindowRatingItemWidgetArg : IWindowRatingItemWidgetArg
     private void OnCreatedFriendshipHandler(Friend friend)
     {
         UnityEngine.Debug.Log("OnCreatedFriendshipHandler");
+        if (friend.Id != Data.UserId)
+        {
+            return;
+        }
+
         Game.Friends.OnCreatedFriendship -= OnCreatedFriendshipHandler;
 
         if (_addFriendCallback != null)
