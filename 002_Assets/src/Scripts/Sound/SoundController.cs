@@ -65,7 +65,7 @@ public class SoundController : MonoBehaviour
         if (Time.realtimeSinceStartup > _nextBackgroundTime)
         {
             _nextBackgroundTime = Time.realtimeSinceStartup + UnityEngine.Random.Range(30f, 60f);
-            var selectedBackground = gamesfx.Background_2;
+            var selectedBackground = gamesfx.Background;
             var mode = UnityEngine.Random.Range(0, 3);
             switch (mode)
             {
