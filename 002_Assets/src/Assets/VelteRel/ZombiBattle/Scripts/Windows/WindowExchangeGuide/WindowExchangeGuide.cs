@@ -20,7 +20,11 @@ public class WindowExchangeGuide : NGUIWindow
 
     public void Exchange()
     {
-        Parameter.Exchange(int.Parse(SilverInput.value));
+        int silver;
+        if (int.TryParse(SilverInput.value, out silver))
+        {
+            Parameter.Exchange(silver);
+        }
     }
 
     public void Close()
