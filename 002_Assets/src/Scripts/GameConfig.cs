@@ -108,7 +108,7 @@ public class GameConfig : MonoBehaviour
     /// <returns>Размер награды.</returns>
     public static int GetPveReward(int maxAward, int life, int shootCount)
     {
-        return (int)((maxAward / 2f) * ((life / 100f) + (10f / shootCount)));
+        return (int)((maxAward / 2f) * ((life / 100f) + (shootCount > 0 ? 10f / shootCount : 0f)));
 
     }
 
@@ -121,7 +121,7 @@ public class GameConfig : MonoBehaviour
     /// <returns>Размер награды.</returns>
     public static int GetPveLoopReward(int maxAward, int life, int shootCount)
     {
-        return (int)((maxAward / 2f) * ((life / 100f) + (10f / shootCount)));
+        return (int)((maxAward / 2f) * ((life / 100f) + (shootCount > 0 ? 10f / shootCount : 0f)));
     }
 
     /// <summary>
