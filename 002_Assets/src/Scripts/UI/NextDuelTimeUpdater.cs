@@ -25,6 +25,7 @@ public class NextDuelTimeUpdater : MonoBehaviour
         if (DateTime.Now >= _serverTimeOffset)
         {
             _timerEnable = false;
+            ShowArenaIcon();
             return;
         }
 
