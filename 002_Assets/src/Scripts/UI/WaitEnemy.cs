@@ -4,18 +4,18 @@ using UnityEngine;
 public class WaitEnemy : MonoBehaviour
 {
     public UILabel waitEnemyTimer;
-    private double _timerStart;
+    private DateTime _timerStart;
 
     private void Start()
     {
-        _timerStart = DateTime.Now.TimeOfDay.TotalSeconds;
+        _timerStart = DateTime.Now;
     }
 
     private void Update()
     {
-        if (DateTime.Now.TimeOfDay.TotalSeconds - _timerStart > 30)
+        if ((DateTime.Now - _timerStart).TotalSeconds > 30)
             GameObject.FindObjectOfType<ZBGameController>().CloseMap();
 
-        waitEnemyTimer.text = string.Format("{0:00}", 30 - (DateTime.Now.TimeOfDay.TotalSeconds - _timerStart));
+        waitEnemyTimer.text = string.Format("{0:00}", 30 - (DateTime.Now - _timerStart).TotalSeconds);
     }
 }
