@@ -39,8 +39,6 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Utils
             _instance = this;
             TapJoyHandlersInit();
             UnityAdsInitilize();
-
-            FyberCallback.AdAvailable += OnAdAvailable;
         }
 
         public static void SetUserId(string userId)
@@ -193,6 +191,11 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Utils
                 LabelOk = LocalizationManager.Text("WindowMessage.ButtonOk")
             };
             DialogManager.ShowDialog(window);
+        }
+
+        private void OnEnable()
+        {
+            FyberCallback.AdAvailable += OnAdAvailable;
         }
 
         private void OnDisable()
