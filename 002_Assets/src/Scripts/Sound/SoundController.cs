@@ -179,7 +179,7 @@ public class SoundController : MonoBehaviour
 
         var colName = colliderName;
         if (colName.Contains("Wood"))
-            PlayRandom(gamesfx.Wood_Box_Crack_1, 3);
+            PlayRandom(gamesfx.Wood_Box_Crack_1, 2);
         else if (weapon > 0)
         {
             if(weapon==1 || weapon==3)PlaySfx(gamesfx.wpn_Brick);
@@ -189,7 +189,7 @@ public class SoundController : MonoBehaviour
             else if(weapon==6)PlaySfx(gamesfx.wpn_Other);
         }
         else if (colName.Contains("Barrel_Old"))
-            PlayRandom(gamesfx.Wood_Box_Crack_1, 3);
+            PlayRandom(gamesfx.Wood_Box_Crack_1, 2);
         else if (colName.Contains("Tire"))
             PlaySfx(gamesfx.Hit_Wall);
         else if (colName.Contains("Monitor"))
@@ -201,8 +201,8 @@ public class SoundController : MonoBehaviour
         else if (colName.Contains("Pump_"))
             PlaySfx(gamesfx.Bounce);
         else if (colName.Contains("Metal") || colName.Contains("Barrel_Green") 
-            || colName.Contains("Barrel_Rust") || colName.Contains("Radiactive") 
-            || colName.Contains("Steel_Balk") || colName.Contains("Mailbox"))
+            || colName.Contains("Barrel_Red") || colName.Contains("Barrel_Rust") || colName.Contains("Radiactive") 
+            || colName.Contains("SteelBalk") || colName.Contains("Mailbox"))
             PlayRandom(gamesfx.Hit_Metal_1, 3);
         else
             PlaySfx(gamesfx.Hit_Wall_1);
