@@ -38,6 +38,7 @@ public class WindowMatchingFriendOutArg : IWindowMatchingFriendOutArg
 
     public void Decline()
     {
+        Game.Matching.OnGotInvitationCode -= OnGotInvitationCodeHandler;
         Game.Matching.Decline(_code, "666", Game.Configurations.Data.Bets.Get("1"));
     }
 
