@@ -1,3 +1,4 @@
+using com.VelteRel.Configuration.Data;
 using com.VelteRel.Friends;
 using com.VelteRel.Matching;
 using com.VelteRel.Serializer;
@@ -30,7 +31,7 @@ namespace ZombiBattle.Tests
             }
         }
 
-        private sealed class Transport : ITransportWrapper
+        internal sealed class Transport : ITransportWrapper
         {
             private readonly Queue<string> _results = new Queue<string>();
             private readonly List<Reply> _pending = new List<Reply>();
@@ -62,7 +63,7 @@ namespace ZombiBattle.Tests
             }
         }
 
-        private static WebController Web(Transport transport)
+        internal static WebController Web(Transport transport)
         {
             return new WebController(transport, new Uri("http://127.0.0.1/"), new JsonFxSerializer());
         }
@@ -106,6 +107,43 @@ namespace ZombiBattle.Tests
 
             Assert.Equal(2, transport.Sent);
             Assert.Equal(1, notFound);
+        }
+
+        [Fact]
+        public void MainMenuAndTrainingQueriesWaitWhileEnteringTheQueueIsPending()
+        {
+            var transport = new Transport()
+                .Answer("{\"status\":\"matching\"}")
+                .Answer("{\"nextDuelStartsIn\":\"0\"}")
+                .Answer("{}");
+            var matching = new Matching(Web(transport));
+
+            matching.EnterMatching("666", new Bet { Id = "3", Value = 100 });
+            matching.MainMenu();
+            matching.BattleTraining();
+            transport.Deliver();
+
+            Assert.Equal(1, transport.Sent);
+            Assert.Equal(MatchingStatus.matching, matching.Data.Status);
+        }
+
+        [Fact]
+        public void LeavingWhileEnteringTheQueueIsPendingCancelsAndStopsPolling()
+        {
+            var transport = new Transport()
+                .Answer("{\"status\":\"matching\"}")
+                .Answer("{\"status\":\"none\"}");
+            var matching = new Matching(Web(transport));
+            var canceled = 0;
+            matching.OnCanceled += () => canceled++;
+
+            matching.EnterMatching("666", new Bet { Id = "3", Value = 100 });
+            matching.LeaveMatching();
+            transport.Deliver();
+            matching.UpdateValueExtrapolator(1.5f);
+
+            Assert.Equal(1, canceled);
+            Assert.Equal(2, transport.Sent);
         }
     }
 }

@@ -49,6 +49,17 @@ namespace com.VelteRel.Matching
             }
         }
 
+        new void SendRequest(RequestBase request, Action onCompleted)
+        {
+            base.SendRequest(request, () =>
+            {
+                if (_request == request)
+                {
+                    onCompleted();
+                }
+            });
+        }
+
         public void SendBattleTrainingQuery()
         {
             DebugManager.Log("SendEnterMatchingQuery = " + _request + " Data.Status = " + Data.Status);
@@ -62,9 +73,9 @@ namespace com.VelteRel.Matching
                         Identity = DAOBase.IDENTITY
                     }
                 };
-            }
 
-            SendRequest(_request, OnCompletedBattleTraining);
+                SendRequest(_request, OnCompletedBattleTraining);
+            }
         }
 
         void OnCompletedBattleTraining()
@@ -89,9 +100,9 @@ namespace com.VelteRel.Matching
                         Identity = DAOBase.IDENTITY
                     }
                 };
-            }
 
-            SendRequest(_request, OnCompletedMainMenu);
+                SendRequest(_request, OnCompletedMainMenu);
+            }
         }
 
         void OnCompletedMainMenu()
