@@ -149,5 +149,35 @@ namespace ZombiBattle.Tests
             Assert.True(TestHost.Frames(() => (bool)List(bob)[0]["available"]));
             Assert.False(arena.waitGo.activeSelf);
         }
+
+        [Fact]
+        public void JoiningAnArenaClosedMeanwhileRaisesError()
+        {
+            var bob = Bob();
+            var id = (int)_host.Post("/api/v1/arena", "create", new { identity = bob, weaponGroupId = 0, betId = 1, arenaHp = 100 })["arenaId"];
+            ShopTests.MainMenu("ann@test.com");
+            _host.Post("/api/v1/arena", "close", new { identity = bob, arenaId = id });
+            var failed = false;
+            Game.Arena.Error += () => failed = true;
+
+            Game.Arena.Select(id);
+
+            Assert.True(TestHost.Frames(() => failed));
+        }
+
+        [Fact]
+        public void TheListAskedWhileJoiningIsPendingIsShownWhenBothAnswer()
+        {
+            var transport = new MendedCallsTests.Transport().Answer("{\"arenaId\":1}").Answer("{\"items\":[]}");
+            var arena = new com.VelteRel.Arena.Arena(MendedCallsTests.Web(transport));
+            var listed = false;
+            arena.OnUpdateList += ok => listed = ok;
+
+            arena.Select(1);
+            arena.GetList("silver");
+            transport.Deliver();
+
+            Assert.True(listed);
+        }
     }
 }

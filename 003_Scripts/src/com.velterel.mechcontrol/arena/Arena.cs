@@ -12,6 +12,11 @@ namespace com.VelteRel.Arena
         public Arena(IWebController webController)
                 : base(new ArenaDao(webController))
         {
+            Dao.CallbackFaild = code =>
+            {
+                if (_Error != null)
+                    _Error();
+            };
         }
 
 

@@ -35,10 +35,16 @@ namespace com.VelteRel.Arena
         {
             get { return (ArenaData) base.Data; }
         }
+
+        public Action<string> CallbackFaild
+        {
+            set { _callbackFaild = value; }
+        }
         
         #region Get Parameters
         public void GetParameters()
         {
+            _request = null;
             DebugManager.Log("SendGetParameters = " + _request);
             if (_request == null)
             {
@@ -271,6 +277,15 @@ namespace com.VelteRel.Arena
                 _request = null;
             }
         }
+        private new void SendRequest(RequestBase request, Action onCompleted)
+        {
+            base.SendRequest(request, () =>
+            {
+                _request = request;
+                onCompleted();
+            });
+        }
+
         private void SendFaild(RequestBase _req, string code)
         {
             RequestBase request = _req;
