@@ -57,6 +57,24 @@ namespace ZombiBattle.Tests
         }
 
         [Fact]
+        public void TheWeekTabChosenBeforeTheDayRatingArrivesLeavesBothTabsWorking()
+        {
+            var screen = ShopTests.MainMenu("ann@test.com");
+            Win(Player("bob@test.com"), DAOBase.IDENTITY);
+            var replies = 0;
+            Game.Rating.OnRating += data => replies++;
+            screen.OpenRatingWindow();
+            var window = Object.FindObjectOfType<WindowRating>();
+
+            window.OpenWeekRatingTab();
+            Assert.True(TestHost.Frames(() => replies == 1));
+            window.OpenDayRatingTab();
+            Assert.Equal(new[] { "1 bob 1", "2 ann 0" }, Rows(window));
+            window.OpenWeekRatingTab();
+            Assert.True(TestHost.Frames(() => Rows(window).Length == 2));
+        }
+
+        [Fact]
         public void ARowOffersAddingTheFriend()
         {
             var window = Rating();

@@ -110,7 +110,7 @@ public class WindowRating : NGUIWindow
         RemoveShowedWidgets();
 
         var ratingData = Parameter.GetCurrentRatingData();
-        if (ratingData == null) throw new Exception();
+        if (ratingData == null) return;
         foreach (var ratingElementData in ratingData.PublicRatingList)
         {
             var widget = (WindowRatingItemWidget)Instantiate(RatingWidgetPref);
