@@ -99,6 +99,20 @@ namespace ZombiBattle.Tests
         }
 
         [Fact]
+        public void TheGoldToggleListsTheGoldArenas()
+        {
+            var bob = Bob();
+            _host.Post("/api/v1/arena", "create", new { identity = bob, weaponGroupId = 0, betId = 5, arenaHp = 100 });
+            var arena = OpenArena(ShopTests.MainMenu("ann@test.com"));
+
+            arena.toggle.value = true;
+            arena.ToggleUpdate();
+            arena.OpenListWindow();
+
+            Assert.True(TestHost.Frames(() => arena.listGrid.GetComponentsInChildren<ArenaSlotWidget>().Any(s => s.arenaOwner.text == "bob")));
+        }
+
+        [Fact]
         public void BothChooseAWeaponAndAreReadyThenTheBattleStarts()
         {
             ShopTests.Own(_host, "ann@test.com", ("3", "onceSilver"));

@@ -95,7 +95,7 @@ public class WindowArena : NGUIWindow {
     }
     
     void UpdateListWindow() {
-    	Game.Instance.GetArenaLists("silver");	
+    	Game.Instance.GetArenaLists(toggle.value ? "gold" : "silver");	
     	
     	if(isOpenListWindow)
     	{
