@@ -166,6 +166,23 @@ namespace ZombiBattle.Tests
             Assert.True(TestHost.Frames(() => screen.gold_count.text == (gold + 3).ToString()));
         }
 
+        [Fact]
+        public void TheExchangePageComesBackAfterAPauseOnlyWhileItIsOpen()
+        {
+            var screen = MainMenu("ann@test.com");
+            screen.OpenExchengWeb();
+            screen.gameObject.SendMessage("OnApplicationPause", true);
+            Assert.False(screen.webView.isShown);
+            screen.gameObject.SendMessage("OnApplicationPause", false);
+            Assert.True(TestHost.Frames(() => screen.webView.isShown));
+
+            screen.CloseExchengWeb();
+            screen.gameObject.SendMessage("OnApplicationPause", true);
+            screen.gameObject.SendMessage("OnApplicationPause", false);
+
+            Assert.False(TestHost.Frames(() => screen.webView.isShown, 1));
+        }
+
         // PurchaseModel.ValidateTransaction on each answer the server gives: the transaction is dropped unless the
         // receipt was only invalid; a changed order is dropped without a callback.
         [Theory]

@@ -175,7 +175,7 @@ public class MainScreen : HasParameter
     {
         WWW www = new WWW(url);
         yield return www;
-        if (player_avatar != null)
+        if (player_avatar != null && string.IsNullOrEmpty(www.error))
         {
             player_avatar.gameObject.SetActive(true);
             Game.PlayerLocalDate.avater_l = www.texture;
@@ -416,7 +416,7 @@ public class MainScreen : HasParameter
 
     private void OnApplicationPause(bool pauseStatus)
     {
-        if (webView == null)
+        if (webView == null || !isWebViewShow)
         {
             return;
         }
