@@ -1,5 +1,6 @@
 using com.VelteRel;
 using com.VelteRel.Dialogs;
+using com.VelteRel.Error;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -55,6 +56,17 @@ namespace ZombiBattle.Tests
 
             Assert.True(TestHost.Frames(() => Object.FindObjectOfType<WindowMessage>() != null));
             Assert.Equal(LocalizationManager.Text("ServerError.arena.notAvailable"), Object.FindObjectOfType<WindowMessage>().Message.text);
+        }
+
+        [Fact]
+        public void AnErrorWithNeitherNameNorMessageIsNotTakenForALostConnection()
+        {
+            using var host = new TestHost();
+            TestHost.StartGame();
+
+            ErrorsManager.ErrorHandle(new ErrorData(string.Empty, ErrorType.None, null, null));
+
+            Assert.Null(Object.FindObjectOfType<WindowMessage>());
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.ErrorHandler
 
             if (null != errorData &&
                 (errorData.Name == "api.authenticationFailure" || errorData.Name == "battle.resultNotFound"
-                 || (null == errorData.Name && (errorData.Message == "Recv failure: Connection was reset"
+                 || (null == errorData.Name && null != errorData.Message && (errorData.Message == "Recv failure: Connection was reset"
                                                 || errorData.Message == "couldn't connect to host"
                                                 || errorData.Message.StartsWith("java.net.ConnectException:")))))
             {
