@@ -116,9 +116,9 @@ public class WindowDuel : NGUIWindow
 
 	private void Awake()
 	{
-		HourglassWaitingWidget.RenderQueueModifier.Targets = GetComponentsInChildren<UIWidget>();
 		if(HourglassWaitingWidget)
 		{
+			HourglassWaitingWidget.RenderQueueModifier.Targets = GetComponentsInChildren<UIWidget>();
 			HourglassWaitingWidget.Play();
 		}
 		betsValue = new int[5];

@@ -15,6 +15,7 @@ public class WindowFoundDuelWidgetArg : IWindowDuelWidgetArg, IWindowFoundDuelWi
 	public WindowFoundDuelWidgetArg (Duel duel, MainScreen mainScreen, AddCallback addCallback, RemoveCallback removeCallback)
 	{
 		_duel = duel;
+		_addCallback = addCallback;
 		_removeCallback = removeCallback;
 		_mainScreen = mainScreen;
 	}
