@@ -19,6 +19,7 @@ public class ZBCamera : HasParameter
 	private Vector3 _pos;
 	private float SwipeSpeed = 1;
 	private Action _zoomCompletedCallback;
+	private float _zoomOut = 1;
 	private Transform _target;
 
 	// Use this for initialization
@@ -73,12 +74,14 @@ public class ZBCamera : HasParameter
 
 	public void ZoomOut(int timeOut, float zoomOut = 1, Action zoomCompletedCallback = null)
 	{
+		_zoomOut = zoomOut;
+		_zoomCompletedCallback = zoomCompletedCallback;
 		Invoke("InvokeZoomOut", timeOut);
 	}
 
 	private void InvokeZoomOut()
 	{
-		ZoomOut(1, _zoomCompletedCallback);
+		ZoomOut(_zoomOut, _zoomCompletedCallback);
 	}
 
 	public void ZoomIn(Action zoomCompletedCallback = null)

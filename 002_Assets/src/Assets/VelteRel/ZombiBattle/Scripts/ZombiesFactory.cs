@@ -72,6 +72,7 @@ public class ZombiesFactory : MonoBehaviour
                 zombie.HP = hp;
                 return zombie;
             }
+            return null;
         }
         return CreateZombie(activeItems, Vector3.zero, new Quaternion(), hp);
     }
