@@ -69,12 +69,12 @@ public class InitGameForClientStep : GameStep
             var serverCountDamage = (int)serverZombie["CountDamage"];
             if (zombie.CountDamage != serverCountDamage)
             {
-                for (int j = 0; j < serverCountDamage; j++)
+                for (int j = zombie.CountDamage; j < serverCountDamage; j++)
                 {
                     zombies[i].Damaged(1);
                 }
             }
-            var serverZombi = battleData.YouID == zombie.ID ? battleData.YouZombi : battleData.EnemyZombi[0].Zombie;
+            var serverZombi = battleData.YouID == zombie.ID ? battleData.YouZombi : Array.Find(battleData.EnemyZombi, e => e.EnemyID == zombie.ID).Zombie;
             if (serverZombi != null && serverZombi.CountDamage != serverCountDamage)
             {
                 ZBLifeView.I.UpdateLife(serverZombi, serverCountDamage);
