@@ -142,7 +142,9 @@ public class WindowCustomizationNew : NGUIWindow
     {
 	    foreach (string ownedItem in Game.Account.Data.UserOwnedItems)
 	    {
-			var itemId = (ShopItemInfo.CustomizationItemId) System.Enum.Parse(typeof (ShopItemInfo.CustomizationItemId), ownedItem);
+			ShopItemInfo.CustomizationItemId itemId;
+			if (!EnumHelper.EnumTryParse(ownedItem, out itemId))
+				continue;
 
 	        if (ShopItemInfo.GetItemSlot(itemId) == ShopItemInfo.CustomizationItemSlot.Model ||
 	                                    ShopItemInfo.GetItemSlot(itemId) == ShopItemInfo.CustomizationItemSlot.Skin)
