@@ -67,7 +67,7 @@ public class SocialVK : ISocialFactory
 			mIsLogged = true;
 		}
 		
-		if(OnLogin != null)
+		if(LoginObject != null && OnLogin != null)
 			OnLogin(mCurrentUser.ID,  LoginObject["access_token"]);
 	}
 	
@@ -78,6 +78,8 @@ public class SocialVK : ISocialFactory
 	public void ErrorCallback(string response)
 	{
 		Debug.Log("********************** ErrorCallback " + response);
+		if(OnLoginError != null)
+			OnLoginError(response);
 	}
 	
 	/// 
@@ -94,15 +96,16 @@ public class SocialVK : ISocialFactory
 			{
 				mCurrentUser = new SocialUser();
 			}
-			mCurrentUser.Country = result["country"] != null ? result["country"] : string.Empty;
-			mCurrentUser.Name = result["first_name"] != null ? result["first_name"] : string.Empty;
-			mCurrentUser.ID = result["id"] != null ? result["id"] : string.Empty;
-			mCurrentUser.UrlToPicture = result["photo_200"] != null ? result["photo_200"] : string.Empty;
-			mCurrentUser.Male = result["sex"] == "2";
+			string value;
+			mCurrentUser.Country = result.TryGetValue("country", out value) && value != null ? value : string.Empty;
+			mCurrentUser.Name = result.TryGetValue("first_name", out value) && value != null ? value : string.Empty;
+			mCurrentUser.ID = result.TryGetValue("id", out value) && value != null ? value : string.Empty;
+			mCurrentUser.UrlToPicture = result.TryGetValue("photo_200", out value) && value != null ? value : string.Empty;
+			mCurrentUser.Male = result.TryGetValue("sex", out value) && value == "2";
 			
 			DateTime test;
 			
-			if (DateTime.TryParse(result["bdate"] != null ? result["bdate"] : string.Empty, out test))
+			if (DateTime.TryParse(result.TryGetValue("bdate", out value) && value != null ? value : string.Empty, out test))
 			{
 				DateTime current = DateTime.Now;
 				mCurrentUser.Age =  current.Year - test.Year;
@@ -127,6 +130,7 @@ public class SocialVK : ISocialFactory
 		Dictionary<string,string>[] result = reader.Deserialize<Dictionary<string,string>[]>();
 		if(result != null)
 		{
+			mFriends.Clear();
 			foreach(Dictionary<string,string> a in result)
 			{
 				SocialUser temp = new SocialUser();
