@@ -110,6 +110,18 @@ namespace ZombiBattle.Tests
         }
 
         [Fact]
+        public void MatchingCancelledByThePlayerShowsTheMenuAgain()
+        {
+            using var host = new TestHost();
+            var main = Social.EnterMain("ann@test.com");
+            WindowsManager.ShowWindow<WindowMatching>(new WindowMatchingArg(main, Game.Configurations.Data.Bets.Get("3")));
+
+            Shown<WindowMatching>().Cancel();
+
+            Assert.True(main.IsShowed && !Shown<WindowMatching>());
+        }
+
+        [Fact]
         public void AtTheDuelsTimeBothGetTheReadyWindowAndTheBattleStarts()
         {
             using var host = new TestHost();

@@ -100,6 +100,7 @@ public class WindowMatching : NGUIWindow
         if (Parameter != null)
         {
             Parameter.Cancel();
+            FindObjectOfType<MainScreen>().ShowMenu(true);
             Hide();
         }
     }
