@@ -8,6 +8,7 @@ public class WindowSelectAutoLoginArg : IWindowSelectAutoLoginArg
         if (Application.isMobilePlatform)
         {
             var social = SocialManager.sharedInstance.GetSocialByIndex(SocialIndex.S_Facebook);
+            social.OnLogin -= HandleOnLogin;
             social.OnLogin += HandleOnLogin;
             if (social.IsInit)
             {
