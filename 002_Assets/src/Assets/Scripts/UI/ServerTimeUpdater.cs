@@ -20,6 +20,7 @@ public class ServerTimeUpdater : MonoBehaviour
         if(!_isTimeSet)
             return;
 
+        _uiLabel.enabled = true;
         _uiLabel.text = DateTime.Now.Subtract(_serverTimeOffset).ToString("HH:mm");
     }
 
