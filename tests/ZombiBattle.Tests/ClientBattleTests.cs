@@ -159,6 +159,22 @@ namespace ZombiBattle.Tests
         }
 
         [Fact]
+        public void TheLastTrainingMapWonCountsAsDoneAndTheHandsStayOnTheZombies()
+        {
+            Menu();
+            LevelsManager.LevelsDone = LevelsManager.NumberOfMaps;
+            Shown<MainScreen>().OpenTraning();
+            Object.FindObjectsOfType<MapWidget>()[37].OnClick();
+            Fight();
+            var zombis = new[] { new Zombi("Ann", CharacterType.ZombieBoyTall, ZBZombiDirection.Left, 100), new Zombi("Scarecrow", CharacterType.Scarecrow, ZBZombiDirection.Right, 100) };
+
+            WindowsManager.ShowWindow<WindowBattleResult>(new WindowBattleResultArg(zombis, new BattleResultData { WinnersStatus = true, WinnerName = "Ann", LoserName = "Scarecrow" }, ZBZombiDirection.Left));
+
+            Assert.Equal(("map38", 39), (Application.loadedLevelName, LevelsManager.LevelsDone));
+            Assert.All(Object.FindObjectsOfType<HandsPosition>(), h => Assert.Equal(h.transform.parent.position, h.transform.position));
+        }
+
+        [Fact]
         public void AStoryLevelWonPaysTheAwardOfItsLifeAndThrowsWithStarsAndNextLoadsTheNextLevel()
         {
             Menu().OpenSingle();

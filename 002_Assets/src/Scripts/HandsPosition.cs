@@ -9,24 +9,28 @@ public class HandsPosition : MonoBehaviour {
 
 	public BulletZombi CurrentBulletZ;
 
+	private bool _isDragged;
+
 	private void SnivelLineSet()
 	{
 		snivelLine.SetPosition(0, snivelLine.transform.position);
 	}
     void OnMouseDown()
     {
-
+        _isDragged = true;
 
     }
 
     void Drag()
     {
         Vector3 newPosition = UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.mousePosition);
+        newPosition.z = transform.position.z;
         transform.position = newPosition;
     }
 
     void OnMouseUp()
     {
+        _isDragged = false;
         (this.GetComponentInChildren<SpriteRenderer>() as SpriteRenderer).renderer.enabled = false;
     }
 	
@@ -45,7 +49,8 @@ public class HandsPosition : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		Drag ();
+		if (_isDragged)
+			Drag ();
 	}
 
 	public void SwitchOn()

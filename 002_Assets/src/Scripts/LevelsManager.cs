@@ -28,7 +28,7 @@ public static class LevelsManager
 		}
 		set
 		{
-			_currentIndex = value >= NumberOfMaps ? 1 : value;
+			_currentIndex = value > NumberOfMaps ? 1 : value;
 		}
 	}
 }
