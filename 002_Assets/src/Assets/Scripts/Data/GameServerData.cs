@@ -13,6 +13,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Data
         private List<string> _objectsList = new List<string>();
         private readonly Dictionary<string, CharacterType> _connectedId;
         private int _readyToStart;
+        private readonly List<string> _readyIds = new List<string>();
 		
 		Hashtable data = new Hashtable ();
 
@@ -55,8 +56,9 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.Data
 
         public void ReadyToStart(string playerId)
         {
-            if (_connectedId.ContainsKey(playerId) && _readyToStart < CountOfConnected)
+            if (_connectedId.ContainsKey(playerId) && !_readyIds.Contains(playerId) && _readyToStart < CountOfConnected)
             {
+                _readyIds.Add(playerId);
                 _readyToStart++;
             }
         }
