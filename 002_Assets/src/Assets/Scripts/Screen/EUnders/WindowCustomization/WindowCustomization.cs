@@ -350,7 +350,6 @@ public class WindowCustomization : NGUIWindow
 			timeRotating += Time.deltaTime;
 			AnchorPoint.Rotate(0f, (TimeToRotate - timeRotating) * Smoothing, 0f, Space.World);
 			yield return null;
-			timeRotating += Time.deltaTime;
 		}
 	}
 
