@@ -15,6 +15,7 @@ public class WindowPendingDuelWidgetArg : IWindowDuelWidgetArg, IWindowPendingDu
 	{
 		_duel = duel;
 		_mainScreen = mainScreen;
+		_removeCallback = removeCallback;
 	}
 
 	public string Id
