@@ -144,7 +144,10 @@ public class WebPing : MonoBehaviour
     IEnumerator DoPing()
     {
         _www = new WWW(PingUrl);
-        yield return _www;
+        var www = _www;
+        yield return www;
+        if (www != _www)
+            yield break;
         _endTime = DateTime.Now;
 
         if (_www.error != null)
