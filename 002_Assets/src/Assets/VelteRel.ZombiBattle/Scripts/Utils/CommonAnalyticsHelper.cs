@@ -161,7 +161,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Utils
                 DevToDevSDK.SendBufferedEvents();
 
 
-                switch (_lastMatchType)
+                switch (matchType ?? _lastMatchType)
                 {
                     case "Duel": Fiksu.UploadPurchase(Fiksu.FiksuPurchaseEvent.EVENT1, 0, "USD");
                         break;
