@@ -366,7 +366,6 @@ public class WindowCustomizationNew : NGUIWindow
 
             AnchorPoint.Rotate(0, (TimeToRotate - timeRotating) * Smoothing, 0, Space.World);
             yield return null;
-			timeRotating += Time.deltaTime;
 		}
     }
 
