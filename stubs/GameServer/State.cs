@@ -65,7 +65,7 @@ namespace ZombiBattle.WebApi
             Open("/api/v1/users", "oauthLogin", OauthLogin);
             On("/api/v1/users", "getAccount", (a, p) => AccountJson(a));
             On("/api/v1/users", "updateAccount", (a, p) => SetNickname(a, S(p, "nickname")));
-            On("/api/v1/items", "getShopItems", (a, p) => new JObject { ["items "] = JArray.FromObject(Config.ShopItems.Select(i => new { oneDaySilverPrice = i.Value[0], sevenDaysSilverPrice = i.Value[1], sevenDaysGoldPrice = i.Value[2], foreverGoldPrice = i.Value[3], itemId = i.Key })) });
+            On("/api/v1/items", "getShopItems", (a, p) => new JObject { ["items"] = JArray.FromObject(Config.ShopItems.Select(i => new { oneDaySilverPrice = i.Value[0], sevenDaysSilverPrice = i.Value[1], sevenDaysGoldPrice = i.Value[2], foreverGoldPrice = i.Value[3], itemId = i.Key })) });
             On("/api/v1/items", "buyItem", BuyItem);
             On("/api/v1/items", "changeItem", ChangeItem);
             On("/api/v1/items", "changeWeapon", ChangeWeapon);
@@ -298,7 +298,7 @@ namespace ZombiBattle.WebApi
             return new JObject
             {
                 ["identity"] = a.Identity, ["id"] = a.Id, ["nickname"] = a.Nickname, ["coins"] = a.Silver, ["caps"] = a.Caps, ["real"] = a.Gold,
-                ["items "] = JArray.FromObject(a.Items.Keys), ["activeItems"] = JArray.FromObject(a.ActiveItems),
+                ["items"] = JArray.FromObject(a.Items.Keys), ["activeItems"] = JArray.FromObject(a.ActiveItems),
                 ["weapons"] = Bags(a, a.Weapons.Keys), ["activeWeapons"] = Bags(a, new[] { a.ActiveWeapon })
             };
         }

@@ -1,5 +1,7 @@
 using com.VelteRel;
 using com.VelteRel.Account.Web.Authorization;
+using com.VelteRel.Account.Web.CustomizationShop;
+using com.VelteRel.Account.Web.GetAccount;
 using com.VelteRel.Configuration.Web.GetBetConfiguration;
 using com.VelteRel.Serializer;
 using Newtonsoft.Json.Linq;
@@ -41,6 +43,16 @@ namespace ZombiBattle.Tests
             Assert.Equal(CurrencyType.gold, response.Result.Bets[1].CurrencyType);
             Assert.True(response.Result.Bets[1].IsCustom);
             Assert.Equal(CurrencyType.silver, response.Result.Bets[0].CurrencyType);
+        }
+
+        [Fact]
+        public void OwnedAndShopItemsAreReadUnderTheItemsKey()
+        {
+            var account = (GetAccountResponse)_serializer.Deserialize("{\"ok\":true,\"result\":{\"items\":[\"HatSanta\"]}}", typeof(GetAccountResponse));
+            var shop = (GetShopItemsResponse)_serializer.Deserialize("{\"ok\":true,\"result\":{\"items\":[{\"itemId\":\"HatSanta\",\"oneDaySilverPrice\":100}]}}", typeof(GetShopItemsResponse));
+
+            Assert.Equal(new[] { "HatSanta" }, account.Result.UserOwnedItems);
+            Assert.Equal(100, shop.Result.ShopItems.Single().OneDaySilverPrice);
         }
 
         [Fact]

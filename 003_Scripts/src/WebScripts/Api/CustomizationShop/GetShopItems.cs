@@ -21,7 +21,7 @@ namespace com.VelteRel.Account.Web.CustomizationShop
 
     class GetShopItemsResult : IDataSource
     {
-        [JsonName(Name = "items ")]
+        [JsonName(Name = "items")]
         public ShopItem[] ShopItems;
     }
 

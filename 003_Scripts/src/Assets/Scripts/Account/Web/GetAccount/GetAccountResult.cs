@@ -47,7 +47,7 @@ namespace com.VelteRel.Account.Web.GetAccount
         /// <summary>
         /// Предметы пользователя
         /// </summary>
-        [JsonName(Name = "items ")]
+        [JsonName(Name = "items")]
         public string[] UserOwnedItems;
 
         /// <summary>
