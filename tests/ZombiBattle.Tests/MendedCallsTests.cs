@@ -1,3 +1,4 @@
+using com.VelteRel.Account;
 using com.VelteRel.Friends;
 using com.VelteRel.Matching;
 using com.VelteRel.Serializer;
@@ -84,6 +85,18 @@ namespace ZombiBattle.Tests
 
             Assert.False(friends.Data.Has("f1"));
             Assert.Equal(0, friends.Data.CountRequest);
+        }
+
+        [Fact]
+        public void PvERewardCallsBackWhenTheServerTakesIt()
+        {
+            var transport = new Transport().Answer("{}");
+            var calledBack = false;
+
+            new AccountDAO(Web(transport)).SendPvERewardQuery(100, null, _ => calledBack = true);
+            transport.Deliver();
+
+            Assert.True(calledBack);
         }
 
         [Fact]

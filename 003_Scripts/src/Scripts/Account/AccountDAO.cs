@@ -503,6 +503,11 @@ public class AccountDAO : DAOBase
             Web.SinglePlay.GetRewardResult results = ((Web.SinglePlay.GetRewardResponse)(_request.Response)).Result;
             Read(results);
             _request = null;
+
+            if (_callbackWithString != null)
+            {
+                _callbackWithString(string.Empty);
+            }
         }
         else
         {
