@@ -1,4 +1,5 @@
 using com.VelteRel.Account;
+using com.VelteRel.Duels;
 using com.VelteRel.Friends;
 using com.VelteRel.Matching;
 using com.VelteRel.Serializer;
@@ -97,6 +98,18 @@ namespace ZombiBattle.Tests
             transport.Deliver();
 
             Assert.True(calledBack);
+        }
+
+        [Fact]
+        public void DuelListWithoutAPendingRequestOfOneselfIsRead()
+        {
+            var transport = new Transport().Answer("{\"duels\":[{\"duelId\":\"d1\",\"userName\":\"Bob\",\"betId\":\"2\",\"state\":\"waiting\"}]}");
+            var duels = new Duels(Web(transport));
+
+            duels.GetDuelList();
+            transport.Deliver();
+
+            Assert.Equal(1, duels.Data.CountRequest);
         }
 
         [Fact]

@@ -17,8 +17,8 @@ namespace com.VelteRel.Duels.DataSourceReaders
 			com.VelteRel.Duels.Web.GetDuelList.GetDuelListResult sl =
 				source as com.VelteRel.Duels.Web.GetDuelList.GetDuelListResult;
 			
-			DebugManager.Log("sl.HasDuelRequest.Length=" + sl.HasDuelRequest.Length);
-			if(sl.HasDuelRequest.Length > 0)
+			DebugManager.Log("sl.HasDuelRequest = " + sl.HasDuelRequest);
+			if(sl.HasDuelRequest != null && sl.HasDuelRequest.Length > 0)
 			{
 				list.AddHasDuelRequest(new Duel(
 					sl.HasDuelRequest[0].Id,
