@@ -15,7 +15,7 @@ namespace com.VelteRel.Account.Data
             Nickname = "Guest";
             for (int i = 0; i < 5; i++)
             {
-                Nickname += random.Next(0, 9);
+                Nickname += random.Next(0, 10);
             }
         }
 
