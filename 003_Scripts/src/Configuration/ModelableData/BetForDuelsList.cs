@@ -25,7 +25,7 @@ namespace com.VelteRel.Configuration.Data
 
 		public BetForDuels[] GetActiveBet(bool isActive)
 		{
-			return _betForDuels.FindAll(c => c.IsActive).ToArray();
+			return _betForDuels.FindAll(c => c.IsActive == isActive).ToArray();
 		}
 
 		public BetForDuels Get(string betId)
