@@ -13,6 +13,7 @@ namespace com.VelteRel.Notification.Data.Events
         public DuelResultNotificationEvent(string duelId, string code, bool result, string betId, int winnerValue, bool cancel, string scheduledAt) : base(duelId, NotificationType.duelResult)
         {
             DuelId = duelId;
+            Code = code;
             Result = result;
             BetId = betId;
             WinnerValue = winnerValue;

@@ -11,6 +11,7 @@ namespace com.VelteRel.Notification.Data.Events
         public TimeForDuelNotificationEvent(string duelId, string code, string userName, string timeLeft, string betId) : base(duelId, NotificationType.timeForDuel)
         {
             DuelId = duelId;
+            Code = code;
             UserName = userName;
             TimeLeft = timeLeft;
             BetId = betId;
