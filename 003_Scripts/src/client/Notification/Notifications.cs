@@ -106,6 +106,7 @@ namespace com.VelteRel.Notification
                 case "api.authenticationFailure":
                 {
                     _time.Stop();
+                    _isAuthenticationFailure = true;
                     if (_onAuthenticationFailure != null)
                     {
                         _onAuthenticationFailure();
