@@ -226,6 +226,15 @@ namespace com.VelteRel.Duels.Data
 		
 		public void RemoveAllAccepted()
 		{
+			foreach(var duel in _acceptedDuels)
+			{
+				duel.OnChangedState -= OnChangedStateHandler;
+
+				if(duel.State == DuelState.waiting)
+				{
+					CountRequest--;
+				}
+			}
 			_acceptedDuels = new List<Duel>();
 		}
 		
