@@ -1,4 +1,6 @@
+using com.VelteRel.Account;
 using com.VelteRel.Configuration.Data;
+using com.VelteRel.Duels;
 using com.VelteRel.Friends;
 using com.VelteRel.Matching;
 using com.VelteRel.Serializer;
@@ -85,6 +87,30 @@ namespace ZombiBattle.Tests
 
             Assert.False(friends.Data.Has("f1"));
             Assert.Equal(0, friends.Data.CountRequest);
+        }
+
+        [Fact]
+        public void PvERewardCallsBackWhenTheServerTakesIt()
+        {
+            var transport = new Transport().Answer("{}");
+            var calledBack = false;
+
+            new AccountDAO(Web(transport)).SendPvERewardQuery(100, null, _ => calledBack = true);
+            transport.Deliver();
+
+            Assert.True(calledBack);
+        }
+
+        [Fact]
+        public void DuelListWithoutAPendingRequestOfOneselfIsRead()
+        {
+            var transport = new Transport().Answer("{\"duels\":[{\"duelId\":\"d1\",\"userName\":\"Bob\",\"betId\":\"2\",\"state\":\"waiting\"}]}");
+            var duels = new Duels(Web(transport));
+
+            duels.GetDuelList();
+            transport.Deliver();
+
+            Assert.Equal(1, duels.Data.CountRequest);
         }
 
         [Fact]
