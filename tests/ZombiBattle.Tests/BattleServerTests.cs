@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using Assets.VelteRel.ZombiBattle.Scripts.Server.Data;
 using Assets.VelteRel.ZombiBattle.Scripts.Server.Net;
@@ -117,6 +119,24 @@ namespace ZombiBattle.Tests
             Assert.Null(UnityEngine.Object.FindObjectOfType<ZBGameController>());
         }
 
+        // The battle's net core set again raises a player's connection once.
+        [Fact]
+        public void ACoreSetAgainRaisesAConnectionOnce()
+        {
+            var core = new TcpNetServer();
+            var connected = new List<INetworkPlayer>();
+            NetServer.SetCore(core);
+            NetServer.SetCore(core);
+            NetServer.PlayerConnected += connected.Add;
+            var port = FreePort();
+            NetServer.InitializeServer(2, port);
+            new TcpNetClient().Connect("127.0.0.1", port);
+            Assert.True(TestHost.Frames(() => { NetServer.Sync(); return connected.Count > 0; }));
+            NetServer.PlayerConnected -= connected.Add;
+            NetServer.Disconnect();
+            Assert.Single(connected);
+        }
+
         // Two players are matched, the server starts with the matcher's arguments, reports itself started, and the
         // players connect, get their zombies, are ready and get the start of the battle.
         private (Player left, Player right) Battle()
@@ -168,6 +188,15 @@ namespace ZombiBattle.Tests
             var to = views.Single(v => v.Parameter.ID == target).transform.position + new Vector3(0f, 1.5f, 0f);
             var d = to.x - from.x;
             return Mathf.Sqrt(9.81f * d * d / (d - (to.y - from.y)));
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         private static BSBaseServerInfo Info => (BSBaseServerInfo)BSManager.ServerInfo.GetInfo<BSBaseServerInfo>();

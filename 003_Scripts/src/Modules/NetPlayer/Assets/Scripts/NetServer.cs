@@ -67,6 +67,8 @@ namespace com.VelteRel.Net
             if (_core != null)
             {
                 _core.ResponseRecieved -= OnResponseRecieved;
+                _core.PlayerConnected -= OnPlayerConnected;
+                _core.PlayerDisconnected -= OnPlayerDisconnected;
             }
 
             if (core == null)
