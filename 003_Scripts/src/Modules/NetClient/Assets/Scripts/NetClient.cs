@@ -43,6 +43,8 @@ namespace com.VelteRel.Net
             if (_core != null)
             {
                 _core.ResponseRecieved -= OnResponseRecieved;
+                _core.Disconnected -= OnDisconnected;
+                _core.Connected -= OnConnected;
             }
 
             if (core == null)
