@@ -63,7 +63,7 @@ namespace com.VelteRel.Net
                     onMessage(data);
                 }
             }
-            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is OverflowException || e is OutOfMemoryException)
             {
             }
         }
