@@ -81,7 +81,11 @@ namespace com.VelteRel.Net
                 {
                     player = new TcpNetworkPlayer(await listener.AcceptTcpClientAsync());
                 }
-                catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+                catch (SocketException e) when (e.SocketErrorCode == SocketError.ConnectionReset || e.SocketErrorCode == SocketError.ConnectionAborted)
+                {
+                    continue;
+                }
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
                 {
                     return;
                 }
