@@ -35,9 +35,9 @@ namespace com.VelteRel.Utils
 
         public static void UpdateFreezeTime(float dlTime)
         {
-            foreach (var freezer in _freezers)
+            foreach (var freezer in new List<Freezer>(_freezers.Values))
             {
-                freezer.Value.UpdateFreezeTime(dlTime);
+                freezer.UpdateFreezeTime(dlTime);
             }
         }
     }

@@ -38,9 +38,9 @@ namespace com.VelteRel.Utils
         {
             try
             {
-                foreach (var timer in _timers)
+                foreach (var timer in new List<Timer>(_timers.Values))
                 {
-                    timer.Value.Update(dlTime);
+                    timer.Update(dlTime);
                 }
             }
             catch (Exception)
