@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using Assets.VelteRel.ZombiBattle.Scripts.Server.Data;
 using Assets.VelteRel.ZombiBattle.Scripts.Server.Net;
@@ -128,7 +126,7 @@ namespace ZombiBattle.Tests
             NetServer.SetCore(core);
             NetServer.SetCore(core);
             NetServer.PlayerConnected += connected.Add;
-            var port = FreePort();
+            var port = TestHost.FreePort();
             NetServer.InitializeServer(2, port);
             new TcpNetClient().Connect("127.0.0.1", port);
             Assert.True(TestHost.Frames(() => { NetServer.Sync(); return connected.Count > 0; }));
@@ -188,15 +186,6 @@ namespace ZombiBattle.Tests
             var to = views.Single(v => v.Parameter.ID == target).transform.position + new Vector3(0f, 1.5f, 0f);
             var d = to.x - from.x;
             return Mathf.Sqrt(9.81f * d * d / (d - (to.y - from.y)));
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         private static BSBaseServerInfo Info => (BSBaseServerInfo)BSManager.ServerInfo.GetInfo<BSBaseServerInfo>();

@@ -26,10 +26,7 @@ namespace ZombiBattle.Tests
             Engine.Reset();
             DAOBase.IDENTITY = string.Empty;
             typeof(ErrorsManager).GetField("_onErrorEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var port = FreePort();
             _server = new GameServer(battleServer);
             _server.Start(port);
             Url = "http://127.0.0.1:" + port + "/";
@@ -49,6 +46,15 @@ namespace ZombiBattle.Tests
             var game = new GameObject("Game").AddComponent<Game>();
             Frames(() => Application.loadedLevel == 1);
             return game;
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         public static T Shown<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
