@@ -89,8 +89,7 @@ public class ZombieModelInfo : MonoBehaviour
         if (skinItemId == ZombieModelId)
         {
             lockTransform.SetActive(false);
+            Game.Account.OnBuyShopItems -= OnBuyShopItemsHandler;
         }
-
-        Game.Account.OnBuyShopItems -= OnBuyShopItemsHandler;
     }
 }
