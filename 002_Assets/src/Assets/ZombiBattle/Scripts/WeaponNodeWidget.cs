@@ -47,6 +47,7 @@ public class WeaponNodeWidget : MonoBehaviour {
 	public void Buy(){
 		if (Game.CheckIfEnoughGoldForCustomizationWeapon(weapon.PRICE.value, weapon.PRICE.type))
 	    {
+	        Game.Account.OnBuyShopItems -= OnBuyShopItemsHandler;
 	        Game.Account.OnBuyShopItems += OnBuyShopItemsHandler;
 	        Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.gold ? com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.onceGold : com.VelteRel.Account.Web.CustomizationShop.PurchaseTypeEnum.onceSilver);
 	    }
@@ -54,6 +55,7 @@ public class WeaponNodeWidget : MonoBehaviour {
 	
 	public void OnDestroy(){
 		EventAggregator.updateSelectWeapon.Del(UpdateState);
+		Game.Account.OnBuyShopItems -= OnBuyShopItemsHandler;
 	}
 	
 	public void UpdateState(int id){

@@ -94,6 +94,7 @@ public class ItemSlotWidget : MonoBehaviour
     {
 		if(Game.CheckIfEnoughGoldForCustomization(weapon.PRICE.value, weapon.PRICE.type, false))
 		{
+            Game.Account.OnBuyShopItems -= OnBuyShopItemsHandler;
             Game.Account.OnBuyShopItems += OnBuyShopItemsHandler;
             Game.Account.BuyShopItem(weapon.ID.ToString(), weapon.PRICE.type == com.VelteRel.CurrencyType.gold ? PurchaseTypeEnum.onceGold : PurchaseTypeEnum.onceSilver);
 		}
@@ -109,13 +110,13 @@ public class ItemSlotWidget : MonoBehaviour
 		if (shopItemId == weapon.ID.ToString())
 		{
 			Game.Account.ChangeEquippedItemsRequest(new[] { weapon.ID.ToString() });
-		}
-		EventAggregator.updateSelectWeapon.Publish(weapon.ID);
+			EventAggregator.updateSelectWeapon.Publish(weapon.ID);
 
-        Game.Account.OnBuyShopItems -= OnBuyShopItemsHandler;
-		locked.SetActive(false);
-		rndValue.text = 5 + string.Empty;
-		Game.Instance.GetAccountDataWithDelay(1);
+			Game.Account.OnBuyShopItems -= OnBuyShopItemsHandler;
+			locked.SetActive(false);
+			rndValue.text = 5 + string.Empty;
+			Game.Instance.GetAccountDataWithDelay(1);
+		}
     }
 
 	public void UpdateState(int id)
@@ -144,5 +145,6 @@ public class ItemSlotWidget : MonoBehaviour
     private void OnDestroy()
     {
         EventAggregator.updateSelectWeapon.Del(UpdateState);
+        Game.Account.OnBuyShopItems -= OnBuyShopItemsHandler;
     }
 }
