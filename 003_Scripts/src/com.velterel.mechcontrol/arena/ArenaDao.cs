@@ -169,6 +169,8 @@ namespace com.VelteRel.Arena
                     }
                     else
                     {
+                        if (_callbackArenaList != null)
+                            _callbackArenaList(false);
                         SendFaild(_request, _request.Response.Error.Code);
                         _request = null;
                     }
