@@ -130,11 +130,17 @@ namespace ZombiBattle.Tests
             clients[1 - left].Dispose();
             var restarted = Start(target);
             restarted.Sees("TimeLabel=\"04:");
-            for (var end = DateTime.Now.AddSeconds(40); !thrower.Screen.Contains("WindowBattleResult"); Thread.Sleep(3300))
+            // The result shows the award for 2.5 s before it counts into the winner's cash: look for it often, aim every 3.3 s.
+            for (DateTime end = DateTime.Now.AddSeconds(40), aim = DateTime.Now; !thrower.Screen.Contains("WindowBattleResult"); Thread.Sleep(50))
             {
                 Assert.True(DateTime.Now < end, thrower.Screen);
+                if (DateTime.Now < aim)
+                {
+                    continue;
+                }
                 var d = thrower.Zombie(target).X - thrower.Zombie(left == 0 ? "Ann" : "Bob").Hand;
                 thrower.Do(string.Format(CultureInfo.InvariantCulture, "aim {0} 2", d / 2 - 3));
+                aim = DateTime.Now.AddSeconds(3.3);
             }
 
             thrower.Sees("WindowTitleLabel=\"Victory\" BannerForFailingGameBackground=BannerForWindowResultChangeGold Award=\"200\"");
