@@ -23,17 +23,17 @@ namespace com.VelteRel.BattleServer.LifeCircle.Steps
         public override void Start()
         {
             NetServer.ServerInitialized += OnServerInitializedHandler;
-            var parents = ((BSBaseServerInfo) BSManager.ServerInfo.GetInfo<BSBaseServerInfo>());
-            NetServer.InitializeServer(parents.NumberOfParticipants, parents.Port);
+            var serverInfo = ((BSBaseServerInfo) BSManager.ServerInfo.GetInfo<BSBaseServerInfo>());
+            NetServer.InitializeServer(serverInfo.NumberOfParticipants, serverInfo.Port);
         }
 
         private void OnServerInitializedHandler()
         {
             var info = ((BSBaseServerInfo) BSManager.ServerInfo.GetInfo<BSBaseServerInfo>());
 
-            string serv = $"Server is initialized port = {info.Port} number of participants = {info.NumberOfParticipants}";
-            DebugManager.Log(serv);
-            _logger.Debug(serv);
+            string message = $"Server is initialized port = {info.Port} number of participants = {info.NumberOfParticipants}";
+            DebugManager.Log(message);
+            _logger.Debug(message);
             NetServer.ServerInitialized -= OnServerInitializedHandler;
             OnFinished();
         }
