@@ -127,7 +127,7 @@ public class WindowCustomizationNew : NGUIWindow
 
 	    for (int i = 1; i < GameConfig.ItemCount; i++)
 	    {
-	        var slotImage = (ItemSlotWidget)Instantiate(itemPref) as ItemSlotWidget;
+	        var slotImage = (ItemSlotWidget)Instantiate(itemPref);
 	        slotImage.transform.parent = itemGrid;
 	        slotImage.transform.localScale = new Vector3(0.8f, 0.8f, 1);
 	        slotImage.Init(GameConfig.GetWeapon(i));
