@@ -63,8 +63,7 @@ namespace com.VelteRel.BattleServer.LifeCircle.Steps
 
             try
             {
-                Plog.Config.Configuration config = CreateConfig();
-                LogManager.Configuration = config;
+                LogManager.Configuration = CreateConfig();
             }
             catch (Exception ex)
             {
