@@ -213,14 +213,14 @@ public class WindowCustomizationNew : NGUIWindow
 			var itemSlot = ShopItemInfo.GetItemSlot(itemId);
 			if (itemSlot != ShopItemInfo.CustomizationItemSlot.Model) continue;
 
-	        var shopItemInfo = _shopItemInfosModelsAndSkins.FirstOrDefault(item => item.ToString() == ownedItem);
+	        var modelId = _shopItemInfosModelsAndSkins.FirstOrDefault(item => item.ToString() == ownedItem);
 
-            if (shopItemInfo == ShopItemInfo.CustomizationItemId.None) {
+            if (modelId == ShopItemInfo.CustomizationItemId.None) {
                 Debug.LogError("Trying to use zombie model that is not presented. ItemId: " + ownedItem);
                 continue;
             }
 
-			_selectedZombieModelId = shopItemInfo;
+			_selectedZombieModelId = modelId;
         }
 	}
 
@@ -237,8 +237,8 @@ public class WindowCustomizationNew : NGUIWindow
 			var itemSlot = ShopItemInfo.GetItemSlot(itemId);
 			if (itemSlot != ShopItemInfo.CustomizationItemSlot.Skin) continue;
 
-			var shopItemInfo = _shopItemInfosModelsAndSkins.FirstOrDefault(item => item.ToString() == activeItem);
-			_selectedSkinItemId = shopItemInfo;
+			var skinId = _shopItemInfosModelsAndSkins.FirstOrDefault(item => item.ToString() == activeItem);
+			_selectedSkinItemId = skinId;
 		}
 	}
 
