@@ -372,7 +372,7 @@ namespace com.VelteRel.IAP
 				{
 					IIapProduct product = GetProduct(transaction.ProductID);
 					if (product != null)
-						_successCompleted((double) Convert.ToDouble(product.Price), product.CurrencyCode, product.ProductId);
+						_successCompleted(Convert.ToDouble(product.Price), product.CurrencyCode, product.ProductId);
 				}
 			}
 
