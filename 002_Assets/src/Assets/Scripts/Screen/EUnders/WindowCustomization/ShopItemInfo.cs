@@ -155,9 +155,9 @@ public class ShopItemInfo : MonoBehaviour
 		return CustomizationItemSlot.None;
 	}
 
-	public static CustomizationItemId GetModelFromCharacterType(CharacterType modelCustomizationItemId)
+	public static CustomizationItemId GetModelFromCharacterType(CharacterType characterType)
 	{
-		return ZombieModelIdToCharacterType.FirstOrDefault(item => item.Value == modelCustomizationItemId).Key;
+		return ZombieModelIdToCharacterType.FirstOrDefault(item => item.Value == characterType).Key;
 	}
 
 	public static CharacterType GetCharacterTypeFromModel(CustomizationItemId modelCustomizationItemId)
