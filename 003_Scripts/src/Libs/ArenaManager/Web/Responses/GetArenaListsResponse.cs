@@ -48,14 +48,14 @@ namespace com.VelteRel.Arena
 		public string ownerName = string.Empty;
 		public bool available = true;
 
-		public ArenaNode(int i, string n, int b, int w, bool a, int h = -1)
+		public ArenaNode(int arenaId, string owner, int arenaBetId, int weaponGroupId, bool isAvailable, int arenaHp = -1)
 		{
-			id = i;
-			ownerName = n;
-			betId = b;
-			weaponId = w;
-			hp = h;
-			available = a;
+			id = arenaId;
+			ownerName = owner;
+			betId = arenaBetId;
+			weaponId = weaponGroupId;
+			hp = arenaHp;
+			available = isAvailable;
 		}
 	}
 }

@@ -5,10 +5,10 @@ namespace com.VelteRel.Notification.Data.Events {
 	    public readonly int WeaponGroupId;
 	    public readonly int Timer;
 		    
-	    public StartArenaNotificationEvent(int arenaId, int wgi, int timer) : base(arenaId+string.Empty, NotificationType.startArenaBattle)
+	    public StartArenaNotificationEvent(int arenaId, int weaponGroupId, int timer) : base(arenaId+string.Empty, NotificationType.startArenaBattle)
 	    {
 		    ArenaId = arenaId;
-		    WeaponGroupId = wgi;
+		    WeaponGroupId = weaponGroupId;
 		    Timer = timer;
 	    }
     }
