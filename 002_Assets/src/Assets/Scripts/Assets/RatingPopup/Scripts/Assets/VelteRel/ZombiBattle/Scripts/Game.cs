@@ -105,15 +105,15 @@ public class Game : MonoBehaviour
         Arena.GetParameters();
     }
 
-    public void ArenaCreate(int b, int w, int h)
+    public void ArenaCreate(int betId, int weaponGroupId, int hp)
     {
-        Arena.CreateNew(w, b, h);
+        Arena.CreateNew(weaponGroupId, betId, hp);
         UnityEngine.Debug.Log("TestArenaCreate");
     }
 
-    public void GetArenaLists(string tp)
+    public void GetArenaLists(string currency)
     {
-        Arena.GetList(tp);
+        Arena.GetList(currency);
     }
 
     public static GameState State;
