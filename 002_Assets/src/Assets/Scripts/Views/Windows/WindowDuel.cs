@@ -34,13 +34,13 @@ public class WindowDuel : NGUIWindow
 		WindowDuel.tabIsTaped += this.ActivateTab;
 	}
 
-	private void ActivateTab (UIButton sp)
+	private void ActivateTab (UIButton tabButton)
 	{
 		duelRequestList.normalSprite =
 		duelList.normalSprite =
 			duelSendRequest.normalSprite = "upfrbutton";
 
-		sp.normalSprite = "upfrbutton_p";
+		tabButton.normalSprite = "upfrbutton_p";
 	}
 
 	private void OnDisable()
