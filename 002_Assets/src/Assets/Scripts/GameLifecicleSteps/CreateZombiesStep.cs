@@ -26,7 +26,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.GameLifecicleSteps
             Players players = (Players) GameData.GetData<Players>();
             GameServerData serverData = (GameServerData) GameData.GetData<GameServerData>();
             BSParticipantInfo info = (BSParticipantInfo)NetServerInitialization.I.ServerInfo.GetInfo<BSParticipantInfo>();
-			BSHealthInfo BSHealthInfo = (BSHealthInfo)NetServerInitialization.I.ServerInfo.GetInfo<BSHealthInfo>();
+			BSHealthInfo healthInfo = (BSHealthInfo)NetServerInitialization.I.ServerInfo.GetInfo<BSHealthInfo>();
             if (players != null && serverData != null)
             {
                 int i = 0;
@@ -37,7 +37,7 @@ namespace Assets.VelteRel.ZombiBattle.Scripts.Server.GameLifecicleSteps
 					var zombi =
 						new Zombi(
 							participant != null ? participant.Data.Nickname : "none",
-							pair.Value, (ZBZombiDirection)i, BSHealthInfo.HP);
+							pair.Value, (ZBZombiDirection)i, healthInfo.HP);
                     zombi.ID = pair.Key;
                     if (participant != null) zombi.SetActiveItems(participant.Data.ActiveItems);
                     if (participant != null) zombi.WeaponId = int.Parse(participant.Data.weapon[0].weaponId);
