@@ -5,7 +5,7 @@ using com.VelteRel.IAP.DataSourceReaders;
 using com.VelteRel.IAP.Web;
 using com.VelteRel.IAP.Web.InitPurchase;
 using com.VelteRel.Web;
-using Plog;
+using NLog;
 
 namespace com.VelteRel.IAP
 {

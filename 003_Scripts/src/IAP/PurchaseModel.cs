@@ -6,7 +6,7 @@ using com.VelteRel.Debug;
 using com.VelteRel.Extrapolator;
 using com.VelteRel.IAP.Data;
 using com.VelteRel.IAP.Web.GetCatalogue;
-using Plog;
+using NLog;
 
 namespace com.VelteRel.IAP
 {

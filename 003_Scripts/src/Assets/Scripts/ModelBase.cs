@@ -1,4 +1,4 @@
-using Plog;
+using NLog;
 
 namespace com.VelteRel
 {

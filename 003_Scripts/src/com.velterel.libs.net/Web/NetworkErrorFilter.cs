@@ -1,6 +1,6 @@
 using System;
 using JetBrains.Annotations;
-using Plog;
+using NLog;
 using com.VelteRel.Dialogs;
 
 namespace com.VelteRel.Web

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Plog;
+using NLog;
 
 namespace com.VelteRel.Web
 {

@@ -2,7 +2,7 @@ using System;
 using com.VelteRel.Error;
 using com.VelteRel.Serializer;
 using JetBrains.Annotations;
-using Plog;
+using NLog;
 
 namespace com.VelteRel.Web
 {

@@ -1,4 +1,4 @@
-using Plog;
+using NLog;
 using com.VelteRel.Notification.Data.Events;
 
 namespace com.VelteRel.Notification.Handler

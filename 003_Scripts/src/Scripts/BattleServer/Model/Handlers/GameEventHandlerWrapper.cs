@@ -1,6 +1,6 @@
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.Events;
-using Plog;
+using NLog;
 
 namespace com.VelteRel.BattleServer.Model.Handlers
 {

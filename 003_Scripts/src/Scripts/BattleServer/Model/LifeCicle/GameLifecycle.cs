@@ -2,7 +2,7 @@ using System;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Debug;
 using JetBrains.Annotations;
-using Plog;
+using NLog;
 
 namespace com.VelteRel.BattleServer.Model.LifeCicle
 {

@@ -2,9 +2,9 @@ using System;
 using System.IO;
 using com.VelteRel.BattleServer.Data.ServerInfo;
 using JetBrains.Annotations;
-using Plog;
-using Plog.Config;
-using Plog.Targets;
+using NLog;
+using NLog.Config;
+using NLog.Targets;
 using com.VelteRel.Debug;
 
 namespace com.VelteRel.BattleServer.LifeCircle.Steps
@@ -76,42 +76,35 @@ namespace com.VelteRel.BattleServer.LifeCircle.Steps
         }
 
         [NotNull]
-        private Plog.Config.Configuration CreateConfig()
+        private NLog.Config.LoggingConfiguration CreateConfig()
         {
-            Plog.Config.Configuration config = new Plog.Config.Configuration();
+            NLog.Config.LoggingConfiguration config = new NLog.Config.LoggingConfiguration();
             AddConsoleTarget(config);
             AddFileTarget(config);
             return config;
         }
 
-        private void AddConsoleTarget([NotNull] Plog.Config.Configuration config)
+        private void AddConsoleTarget([NotNull] NLog.Config.LoggingConfiguration config)
         {
             ConsoleTarget ctarget = new ConsoleTarget
             {
-                Template = Layout
+                Layout = Layout
             };
 
-            var cr = new Rule(ctarget)
-            {
-                MinimumLevel = Level.Debug,
-            };
+            var cr = new LoggingRule("*", LogLevel.Debug, ctarget);
 
             config.AddRule(cr);
         }
 
-        private void AddFileTarget([NotNull] Plog.Config.Configuration config)
+        private void AddFileTarget([NotNull] NLog.Config.LoggingConfiguration config)
         {
             FileTarget ftarget = new FileTarget()
             {
-                Filename = fullFileName,
-                Template = Layout
+                FileName = fullFileName,
+                Layout = Layout
             };
 
-            ftarget.Initialize();
-            var fr = new Rule(ftarget)
-            {
-                MinimumLevel = Level.Debug,
-            };
+            var fr = new LoggingRule("*", LogLevel.Debug, ftarget);
 
             config.AddRule(fr);
         }

@@ -1,6 +1,6 @@
 using com.VelteRel.BattleServer.Data.ServerInfo;
 using com.VelteRel.Debug;
-using Plog;
+using NLog;
 using com.VelteRel.Net;
 
 namespace com.VelteRel.BattleServer.LifeCircle.Steps

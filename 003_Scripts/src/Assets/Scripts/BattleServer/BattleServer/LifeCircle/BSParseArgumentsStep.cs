@@ -1,7 +1,7 @@
 using System;
 using com.VelteRel.BattleServer.CommandLineArguments;
 using JetBrains.Annotations;
-using Plog;
+using NLog;
 
 namespace com.VelteRel.BattleServer.LifeCircle.Steps
 {

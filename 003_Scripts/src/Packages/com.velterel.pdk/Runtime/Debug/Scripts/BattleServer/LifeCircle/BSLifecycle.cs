@@ -1,6 +1,6 @@
 using System;
 using com.VelteRel.BattleServer.LifeCircle.Steps;
-using Plog;
+using NLog;
 
 namespace com.VelteRel.BattleServer.LifeCircle
 {
