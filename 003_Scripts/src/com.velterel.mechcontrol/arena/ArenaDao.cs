@@ -67,7 +67,7 @@ namespace com.VelteRel.Arena
                     if (_request.Response.Ok && _request.Response is GetArenaParametersResponse)
                     {
                         DebugManager.Log("GetArenaParametersResponse");
-                        Read((BetList)((GetArenaParametersResponse)_request.Response).Result);
+                        Read(((GetArenaParametersResponse)_request.Response).Result);
                         _request = null;
                     }
                     else
@@ -114,7 +114,7 @@ namespace com.VelteRel.Arena
                     DebugManager.Log("CreateNewArena Response = " + _request.Response.Ok);
                     if (_request.Response.Ok && _request.Response is SimpleArenaResponse)
                     {
-                        Read((ArenaResult)((SimpleArenaResponse)(_request.Response)).Result);
+                        Read(((SimpleArenaResponse)(_request.Response)).Result);
                         if (_callbackArenaCreate != null)
                             _callbackArenaCreate(true);
                         _request = null;
@@ -162,7 +162,7 @@ namespace com.VelteRel.Arena
                 {
                     if (_request.Response.Ok &&  _request.Response is GetArenaListsResponse)
                     {
-                        Read((ArenaInfoList)((GetArenaListsResponse)(_request.Response)).Result);
+                        Read(((GetArenaListsResponse)(_request.Response)).Result);
                         if (_callbackArenaList != null)
                             _callbackArenaList(true);
                         _request = null;

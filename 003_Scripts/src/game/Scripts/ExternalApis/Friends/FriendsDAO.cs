@@ -68,7 +68,7 @@ namespace com.VelteRel.Friends
                 CreateFriendshipResponse response = this._request.Response as CreateFriendshipResponse;
                 if (response != null && response.Ok)
                 {
-                    this.Read<CreateFriendshipResult>(response.Result as CreateFriendshipResult, (IData data) =>
+                    this.Read<CreateFriendshipResult>(response.Result, (IData data) =>
                     {
                         this._request = null;
                         if (this._readerCallback != null)
@@ -107,7 +107,7 @@ namespace com.VelteRel.Friends
                 GetFriendshipListResponse response = this._request.Response as GetFriendshipListResponse;
                 if (response != null && response.Ok)
                 {
-                    this.Read<GetFriendshipListResult>(response.Result as GetFriendshipListResult, null);
+                    this.Read<GetFriendshipListResult>(response.Result, null);
 
                     this._request = null;
 
@@ -143,7 +143,7 @@ namespace com.VelteRel.Friends
                 ApproveFriendshipResponse response = this._request.Response as ApproveFriendshipResponse;
                 if (response != null && response.Ok)
                 {
-                    this.Read<ApproveFriendshipResult>(response.Result as ApproveFriendshipResult, null);
+                    this.Read<ApproveFriendshipResult>(response.Result, null);
                 }
 
                 this._request = null;
@@ -174,7 +174,7 @@ namespace com.VelteRel.Friends
                 RejectFriendshipResponse response = this._request.Response as RejectFriendshipResponse;
                 if (response != null && response.Ok)
                 {
-                    this.Read<RejectFriendshipResult>(response.Result as RejectFriendshipResult, null);
+                    this.Read<RejectFriendshipResult>(response.Result, null);
                 }
 
                 this._request = null;
@@ -207,7 +207,7 @@ namespace com.VelteRel.Friends
                 RemoveFriendshipResponse response = this._request.Response as RemoveFriendshipResponse;
                 if (response != null && response.Ok)
                 {
-                    this.Read<RemoveFriendshipResult>(response.Result as RemoveFriendshipResult, null);
+                    this.Read<RemoveFriendshipResult>(response.Result, null);
 
                     this._request = null;
 
@@ -245,7 +245,7 @@ namespace com.VelteRel.Friends
                 SearchForFriendsResponse response = this._request.Response as SearchForFriendsResponse;
                 if (response != null && response.Ok)
                 {
-                    this.Read<SearchForFriendsResult>(response.Result as SearchForFriendsResult, (IData data) =>
+                    this.Read<SearchForFriendsResult>(response.Result, (IData data) =>
                     {
                         this._request = null;
                         if (this._readerCallback != null)
@@ -283,7 +283,7 @@ namespace com.VelteRel.Friends
                 CancelFriendshipResponse response = this._request.Response as CancelFriendshipResponse;
                 if (response != null && response.Ok)
                 {
-                    this.Read<CancelFriendshipResult>(response.Result as CancelFriendshipResult, (IData data) =>
+                    this.Read<CancelFriendshipResult>(response.Result, (IData data) =>
                     {
                         this._request = null;
                         if (this._readerCallback != null)

@@ -39,7 +39,7 @@ namespace com.VelteRel.Sessions {
 		private void OnCheckVersionHandler() {
 			bool flag = _request.Response.Ok;
 			if (flag) {
-				Read((CheckVersionResult)((CheckVersionResponse)_request.Response).Result);
+				Read(((CheckVersionResponse)_request.Response).Result);
 				_request = null;
 			} else {
 				_request = null;
