@@ -267,8 +267,8 @@ namespace com.VelteRel.Arena
 
         private void OnCompletedHandler()
         {
-            var flag = _request.Response.Ok;
-            if (flag == true)
+            var ok = _request.Response.Ok;
+            if (ok == true)
             {
                 _request = null;
             }

@@ -24,9 +24,9 @@ namespace com.VelteRel.Sessions {
 		
 		public void CheckVersion(string version) {
 			Dao.SendCheckVersionQuery(version,
-				flag => {
+				ok => {
 					if (_onCheckVersion != null) {
-						_onCheckVersion(flag);
+						_onCheckVersion(ok);
 					}
 				});
 		

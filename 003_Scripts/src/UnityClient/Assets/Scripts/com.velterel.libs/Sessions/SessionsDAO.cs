@@ -37,15 +37,15 @@ namespace com.VelteRel.Sessions {
 		}
 		
 		private void OnCheckVersionHandler() {
-			bool flag = _request.Response.Ok;
-			if (flag) {
+			bool ok = _request.Response.Ok;
+			if (ok) {
 				Read(((CheckVersionResponse)_request.Response).Result);
 				_request = null;
 			} else {
 				_request = null;
 			}
 			if(_callback != null)
-				_callback(flag);
+				_callback(ok);
 		}
 	}
 
