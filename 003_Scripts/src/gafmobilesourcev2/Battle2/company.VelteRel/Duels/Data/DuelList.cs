@@ -102,13 +102,13 @@ namespace com.VelteRel.Duels.Data
 			_hasDuelRequest = duel;
 		}
 		
-		private void OnChangedStateHandler(Duel duel, DuelState state)
+		private void OnChangedStateHandler(Duel duel, DuelState fromState)
 		{
 			if(duel.State == DuelState.waiting)
 			{
 				CountRequest++;
 			}
-			else if(state == DuelState.waiting)
+			else if(fromState == DuelState.waiting)
 			{
 				CountRequest--;
 			}

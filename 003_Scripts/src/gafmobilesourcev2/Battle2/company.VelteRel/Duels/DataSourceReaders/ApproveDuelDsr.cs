@@ -12,13 +12,13 @@ namespace com.VelteRel.Duels.DataSourceReaders
 
 		protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback = null)
 		{
-			com.VelteRel.Duels.Data.DuelList dl = data as com.VelteRel.Duels.Data.DuelList;
+			com.VelteRel.Duels.Data.DuelList duelList = data as com.VelteRel.Duels.Data.DuelList;
 			com.VelteRel.Duels.Web.ApproveDuel.ApproveDuelResult approveDuelResult =
 				source as com.VelteRel.Duels.Web.ApproveDuel.ApproveDuelResult;
 
-			if(dl != null && approveDuelResult != null)
+			if(duelList != null && approveDuelResult != null)
 			{
-				com.VelteRel.Duels.Data.Duel duel = dl.GetDuel(approveDuelResult.DuelId);
+				com.VelteRel.Duels.Data.Duel duel = duelList.GetDuel(approveDuelResult.DuelId);
 				if(duel != null)
 				{
 					duel.State = DuelState.approved;

@@ -12,14 +12,14 @@ namespace com.VelteRel.Duels.DataSourceReaders
 
 		protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback = null)
 		{
-			com.VelteRel.Duels.Web.CancelDuel.CancelDuelResult cd =
+			com.VelteRel.Duels.Web.CancelDuel.CancelDuelResult cancelDuelResult =
 				source as com.VelteRel.Duels.Web.CancelDuel.CancelDuelResult;
-			com.VelteRel.Duels.Data.DuelList dl = data as com.VelteRel.Duels.Data.DuelList;
+			com.VelteRel.Duels.Data.DuelList duelList = data as com.VelteRel.Duels.Data.DuelList;
 
-			if(dl != null && cd != null && callback != null)
+			if(duelList != null && cancelDuelResult != null && callback != null)
 			{
-				dl.RemoveAccepted(cd.DuelId);
-				callback.Invoke(dl.Remove(cd.DuelId));
+				duelList.RemoveAccepted(cancelDuelResult.DuelId);
+				callback.Invoke(duelList.Remove(cancelDuelResult.DuelId));
 			}
 		}
 	}

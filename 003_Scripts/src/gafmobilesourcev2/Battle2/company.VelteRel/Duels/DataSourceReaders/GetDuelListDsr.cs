@@ -43,17 +43,17 @@ namespace com.VelteRel.Duels.DataSourceReaders
 				for (int i = 0; i < list.Count; i++)
 				{
 					Duel duel = list[i];
-					bool f = false;
+					bool found = false;
 					for (int j=0; j < sl.Duels.Length; j++)
 					{
 						if(sl.Duels[j].Id == duel.Id)
 						{
-							f = true;
+							found = true;
 							break;
 						}
 					}
 					
-					if(!f)
+					if(!found)
 					{
 						list.Remove(duel.Id);
 						i--;

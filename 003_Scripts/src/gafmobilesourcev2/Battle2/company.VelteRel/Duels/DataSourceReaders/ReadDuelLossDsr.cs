@@ -12,7 +12,7 @@ namespace com.VelteRel.Duels.DataSourceReaders
 		
 		protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback = null)
 		{
-			com.VelteRel.Duels.Data.DuelList dl = data as com.VelteRel.Duels.Data.DuelList;
+			com.VelteRel.Duels.Data.DuelList duelList = data as com.VelteRel.Duels.Data.DuelList;
 			com.VelteRel.Duels.Web.ApproveDuel.ApproveDuelResult rd = source as com.VelteRel.Duels.Web.ApproveDuel.ApproveDuelResult;
 		}
 	}
