@@ -352,7 +352,7 @@ public class MainScreen : HasParameter
         {
             var w = gameObject.transform.GetComponent<UniWebView>();
             if (w != null) Destroy(w);
-            webView = gameObject.AddComponent<UniWebView>() as UniWebView;
+            webView = gameObject.AddComponent<UniWebView>();
             webView.url = zombiesUrl + "?identity=" + DAOBase.IDENTITY;
             webView.insets = new UniWebViewEdgeInsets(0, 0, (int)(UniWebViewHelper.screenHeight * webButtonHeight), 0);
             webView.insets = new UniWebViewEdgeInsets(0, 0, (int)(UniWebViewHelper.screenHeight * webButtonHeight), 0);
