@@ -11,7 +11,7 @@ public class ZombieModelInfo : MonoBehaviour
     public UILabel zombieName;
     public GameObject lockTransform;
     public UISprite icon;
-    private WindowCustomizationNew _windowCustomizationTransform;
+    private WindowCustomizationNew _windowCustomization;
 
     void Awake()
     {
@@ -33,7 +33,7 @@ public class ZombieModelInfo : MonoBehaviour
 	    zombieName.text = GameConfig.GetZombieName(ZombieModelId);
 		zombieName.trueTypeFont = LocalizationManager.FontMain;
 
-        _windowCustomizationTransform = GetComponentInParent<WindowCustomizationNew>();
+        _windowCustomization = GetComponentInParent<WindowCustomizationNew>();
         var characterType = ShopItemInfo.GetCharacterTypeFromModel(ZombieModelId);
         icon.spriteName = ZombieIconsHelper.GetSpriteNameForCharacterIcon(characterType, true);
     }
@@ -51,7 +51,7 @@ public class ZombieModelInfo : MonoBehaviour
         }
         else
         {
-            _windowCustomizationTransform.SelectZombieModel(ZombieModelId);
+            _windowCustomization.SelectZombieModel(ZombieModelId);
         }
     }
 
