@@ -74,11 +74,11 @@ public class InitGameForClientStep : GameStep
                     zombies[i].Damaged(1);
                 }
             }
-            var serverZombi = battleData.YouID == zombie.ID ? battleData.YouZombi : Array.Find(battleData.EnemyZombi, e => e.EnemyID == zombie.ID).Zombie;
-            if (serverZombi != null && serverZombi.CountDamage != serverCountDamage)
+            var zombieView = battleData.YouID == zombie.ID ? battleData.YouZombi : Array.Find(battleData.EnemyZombi, e => e.EnemyID == zombie.ID).Zombie;
+            if (zombieView != null && zombieView.CountDamage != serverCountDamage)
             {
-                ZBLifeView.I.UpdateLife(serverZombi, serverCountDamage);
-                serverZombi.CountDamage = serverCountDamage;
+                ZBLifeView.I.UpdateLife(zombieView, serverCountDamage);
+                zombieView.CountDamage = serverCountDamage;
             }
             if (serverZombie.ContainsKey("TeleportID"))
                 TeleportManager.I.Teleport(zombies[i].ID, serverZombie["TeleportID"].ToString());

@@ -17,19 +17,19 @@ public class PreparationLifeBarStep : GameStep
     {
         Zombi[] zombies = ((Players)GameData.GetData<Players>()).ToArray<Zombi>();
 
-        var i = 0;
-        for (int e = 0; e < zombies.Length; e++)
+        var enemyIndex = 0;
+        for (int i = 0; i < zombies.Length; i++)
         {
-            if (zombies[e].Direction == ZBZombiDirection.Left)
+            if (zombies[i].Direction == ZBZombiDirection.Left)
             {
-                _lifeView.LeftLife.ZombieHeadIconWidget.Parameter = new ZombieHeadIconWidgetArg(zombies[e].CharacterType);
-                _lifeView.LeftLife.NicknameLabel.text = zombies[e].Name;
-                _lifeView.LeftLife.Value = zombies[e].HP;
+                _lifeView.LeftLife.ZombieHeadIconWidget.Parameter = new ZombieHeadIconWidgetArg(zombies[i].CharacterType);
+                _lifeView.LeftLife.NicknameLabel.text = zombies[i].Name;
+                _lifeView.LeftLife.Value = zombies[i].HP;
             }
             else
             {
-                _lifeView.InitEnemys(zombies[e].CharacterType, zombies[e].Name, i, zombies[e].HP);
-                i++;
+                _lifeView.InitEnemys(zombies[i].CharacterType, zombies[i].Name, enemyIndex, zombies[i].HP);
+                enemyIndex++;
             }
         }
         OnFinished();
