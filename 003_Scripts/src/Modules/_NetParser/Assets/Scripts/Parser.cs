@@ -56,8 +56,7 @@ namespace com.VelteRel.Net.Parse
 
                 if (parserData != null)
                 {
-                    var DTO = _serializer.Deserialize(parserData.Data, GetType(parserData.Type)) as IParserData;
-                    return DTO;
+                    return _serializer.Deserialize(parserData.Data, GetType(parserData.Type)) as IParserData;
                 }
 
             }
