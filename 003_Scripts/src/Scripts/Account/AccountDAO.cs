@@ -170,12 +170,12 @@ public class AccountDAO : DAOBase
         }
         else
         {
-            var value = _request;
+            var failedRequest = _request;
 
             _request = null;
             if (_callbackFaild != null)
             {
-                _callbackFaild(value.Response.Error.Message);
+                _callbackFaild(failedRequest.Response.Error.Message);
             }
         }
     }
