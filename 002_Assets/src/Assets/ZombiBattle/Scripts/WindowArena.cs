@@ -66,11 +66,11 @@ public class WindowArena : NGUIWindow {
 		com.VelteRel.Arena.Bet[] bets = GameConfig.Bets(Parameter.GetCurType().ToString());
 		betGrid.DestroyChilds();
 		for (int i=0; i<bets.Length; i++){
-			UILabel x = Instantiate(betLabelPref) as UILabel;
-			x.transform.parent = betGrid.transform;
-			x.transform.localPosition = new Vector3(-900 + (i * 600), 0, 0);
-			x.text = bets[i].value + "";
-			x.transform.localScale = Vector3.one;
+			UILabel betLabel = Instantiate(betLabelPref) as UILabel;
+			betLabel.transform.parent = betGrid.transform;
+			betLabel.transform.localPosition = new Vector3(-900 + (i * 600), 0, 0);
+			betLabel.text = bets[i].value + "";
+			betLabel.transform.localScale = Vector3.one;
 		}
 		
 		betSlider.value = 0;
@@ -156,10 +156,10 @@ public class WindowArena : NGUIWindow {
 		inst.itemsGo.SetActive(true);
 		Weapon[] weapons = GameConfig.GetWeaponsByType(weaponGroup);
 		for (int i=0; i<weapons.Length; i++){
-			WeaponNodeWidget x = Instantiate(inst.wpnPref) as WeaponNodeWidget;
-			x.Init(weapons[i].ID, inst); 
-			x.transform.parent = inst.waitItems.transform;
-			x.transform.localScale = Vector3.one;
+			WeaponNodeWidget weaponNode = Instantiate(inst.wpnPref) as WeaponNodeWidget;
+			weaponNode.Init(weapons[i].ID, inst); 
+			weaponNode.transform.parent = inst.waitItems.transform;
+			weaponNode.transform.localScale = Vector3.one;
 		}
 		
 		inst.waitItems.repositionNow = true;
@@ -264,7 +264,7 @@ public class WindowArena : NGUIWindow {
 		isOpenListWindow = true;
 	}
 	
-	public void UpdateList(bool b){
+	public void UpdateList(bool isOk){
 		UnityEngine.Debug.Log("UpdateList " + Game.Arena.GetArenaData().lists.Length);
 		listGrid.DestroyChilds();
 		for (int i = 0; i < Game.Arena.GetArenaData().lists.Length; i++) {
@@ -278,8 +278,8 @@ public class WindowArena : NGUIWindow {
 		listGrid.GetComponent<UIScrollView>().ResetPosition();
 	}
 	
-	public void OnCreateArena(bool b){
-		waitGo.SetActive(b);
+	public void OnCreateArena(bool isOk){
+		waitGo.SetActive(isOk);
 	}
 	
 	public void UpdateSliderValues(){

@@ -18,14 +18,14 @@ public class ArenaSlotWidget : MonoBehaviour
 
 	private Bet _bet;
 
-    public void Init(string owner, int aId, int bId, int wId, int hp, bool a, bool bgColor, WindowArena _arena)
+    public void Init(string owner, int aId, int bId, int wId, int hp, bool available, bool bgColor, WindowArena _arena)
     {
 		arenaOwner.text = owner;
 		weaponSlotId = wId;
 		arenaWeapnType.spriteName = "weapon_icon_" + wId;
 		arenaHP.text =  "" + hp;
 		id = aId;
-		availible = a;
+		availible = available;
 		arena = _arena;
 		foreach(var bt in Game.Arena.GetArenaData().bets)
 		{
