@@ -103,12 +103,12 @@ public class SocialVK : ISocialFactory
 			mCurrentUser.UrlToPicture = result.TryGetValue("photo_200", out value) && value != null ? value : string.Empty;
 			mCurrentUser.Male = result.TryGetValue("sex", out value) && value == "2";
 			
-			DateTime test;
+			DateTime birthDate;
 			
-			if (DateTime.TryParse(result.TryGetValue("bdate", out value) && value != null ? value : string.Empty, out test))
+			if (DateTime.TryParse(result.TryGetValue("bdate", out value) && value != null ? value : string.Empty, out birthDate))
 			{
 				DateTime current = DateTime.Now;
-				mCurrentUser.Age =  current.Year - test.Year;
+				mCurrentUser.Age =  current.Year - birthDate.Year;
 			}
 			else
 			{
@@ -131,31 +131,31 @@ public class SocialVK : ISocialFactory
 		if(result != null)
 		{
 			mFriends.Clear();
-			foreach(Dictionary<string,string> a in result)
+			foreach(Dictionary<string,string> friendData in result)
 			{
-				SocialUser temp = new SocialUser();
+				SocialUser friend = new SocialUser();
 
-				a.TryGetValue("country", out temp.Country);
-				a.TryGetValue("first_name", out temp.Name);				
-				a.TryGetValue("id", out temp.ID);
-				a.TryGetValue("photo_200", out temp.UrlToPicture);
+				friendData.TryGetValue("country", out friend.Country);
+				friendData.TryGetValue("first_name", out friend.Name);				
+				friendData.TryGetValue("id", out friend.ID);
+				friendData.TryGetValue("photo_200", out friend.UrlToPicture);
 
 				var val = "2";
-				a.TryGetValue("sex", out val);
-				temp.Male = val == "2";
-				DateTime test;
+				friendData.TryGetValue("sex", out val);
+				friend.Male = val == "2";
+				DateTime birthDate;
 				var bday = string.Empty;
 
-				if (a.TryGetValue("bdate", out bday) && DateTime.TryParse(bday, out test))
+				if (friendData.TryGetValue("bdate", out bday) && DateTime.TryParse(bday, out birthDate))
 				{
 					DateTime current = DateTime.Now;
-					temp.Age =  current.Year - test.Year;
+					friend.Age =  current.Year - birthDate.Year;
 				}
 				else
 				{
-					temp.Age = 0;
+					friend.Age = 0;
 				}
-				mFriends.Add(temp);
+				mFriends.Add(friend);
 			}
 		}
 		
@@ -332,10 +332,10 @@ public class SocialVK : ISocialFactory
 
 	public override void InviteAllFriends()
 	{
-		List<string> temp = new List<string>();
+		List<string> friendIds = new List<string>();
 		foreach (var profile in mFriends)
-			temp.Add(profile.ID);
-		SocialVKWrapper.InviteAllFriends(temp.ToArray(), temp.Count);
+			friendIds.Add(profile.ID);
+		SocialVKWrapper.InviteAllFriends(friendIds.ToArray(), friendIds.Count);
 	}
 	
 	#endregion
