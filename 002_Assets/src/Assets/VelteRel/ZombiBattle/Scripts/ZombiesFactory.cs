@@ -137,13 +137,13 @@ public class ZombiesFactory : MonoBehaviour
         return zombie;
     }
 
-    private void CreateHat(ZombiView go, ShopItemInfo.CustomizationItemId hatItemId)
+    private void CreateHat(ZombiView zombie, ShopItemInfo.CustomizationItemId hatItemId)
     {
         if (hatItemId == ShopItemInfo.CustomizationItemId.None)
         {
             return;
         }
-        var parent = GetChild(go.transform, "Customization_Hat");
+        var parent = GetChild(zombie.transform, "Customization_Hat");
         if (parent != null)
         {
             for (var i = parent.transform.childCount - 1; i >= 0; i--)
@@ -157,17 +157,17 @@ public class ZombiesFactory : MonoBehaviour
         }
         else
         {
-            Debug.LogError("Can't find Customization_Hat GameObjcet on model " + go.CharacterType);
+            Debug.LogError("Can't find Customization_Hat GameObjcet on model " + zombie.CharacterType);
         }
     }
 
-    private void CreateGlasses(ZombiView go, ShopItemInfo.CustomizationItemId glassesItemId)
+    private void CreateGlasses(ZombiView zombie, ShopItemInfo.CustomizationItemId glassesItemId)
     {
         if (glassesItemId == ShopItemInfo.CustomizationItemId.None)
         {
             return;
         }
-        var parent = GetChild(go.transform, "Customization_Glass");
+        var parent = GetChild(zombie.transform, "Customization_Glass");
         if (parent != null)
         {
             var item = (GameObject)Instantiate(CustomizationItemPrefabs.FirstOrDefault(pair => pair.ItemId == glassesItemId).CustomizationItemPrefab, parent.transform.position, parent.transform.rotation);
@@ -176,17 +176,17 @@ public class ZombiesFactory : MonoBehaviour
         }
         else
         {
-            Debug.LogError("Can't find Customization_Glass GameObjcet on model " + go.CharacterType);
+            Debug.LogError("Can't find Customization_Glass GameObjcet on model " + zombie.CharacterType);
         }
     }
 
-    private void ApplySkin(ZombiView go, ShopItemInfo.CustomizationItemId skinItemId)
+    private void ApplySkin(ZombiView zombie, ShopItemInfo.CustomizationItemId skinItemId)
     {
         if (skinItemId == ShopItemInfo.CustomizationItemId.None)
         {
             return;
         }
-        go.BodyRender.material.mainTexture =
+        zombie.BodyRender.material.mainTexture =
             CustomizationItemTexture.FirstOrDefault(item => item.ItemId == skinItemId).CustomizationItemTexture;
     }
 
