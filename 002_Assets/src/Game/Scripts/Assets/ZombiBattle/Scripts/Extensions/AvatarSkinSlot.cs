@@ -126,8 +126,8 @@ public class AvatarSkinSlot : MonoBehaviour
     {
         foreach (var userOwnedItem in Game.Account.Data.UserOwnedItems)
         {
-            ShopItemInfo.CustomizationItemId buf;
-            if (!EnumHelper.EnumTryParse(userOwnedItem, out buf)) continue;
+            ShopItemInfo.CustomizationItemId ownedItemId;
+            if (!EnumHelper.EnumTryParse(userOwnedItem, out ownedItemId)) continue;
 
             if (skinItemId == 0)
             {
@@ -137,7 +137,7 @@ public class AvatarSkinSlot : MonoBehaviour
                 }
             }
 
-            if (skinItemId == buf) return true;
+            if (skinItemId == ownedItemId) return true;
 
         }
         return false;
