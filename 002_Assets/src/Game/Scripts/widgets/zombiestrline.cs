@@ -79,8 +79,8 @@ namespace com.VelteRel.Widgets
   {
     if(isShow)
     {
-      var mouseWorldPos = (Vector2)Camera.main.WorldToScreenPoint(_zombie.transform.FindChild("ClockPoint").transform.position);
-      transform.position = NGUITools.FindCameraForLayer(5).ScreenToWorldPoint(mouseWorldPos);
+      var clockScreenPos = (Vector2)Camera.main.WorldToScreenPoint(_zombie.transform.FindChild("ClockPoint").transform.position);
+      transform.position = NGUITools.FindCameraForLayer(5).ScreenToWorldPoint(clockScreenPos);
     }
     }
   }
