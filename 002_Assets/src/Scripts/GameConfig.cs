@@ -182,7 +182,7 @@ public class GameConfig : MonoBehaviour
         return lBets;
     }
 
-    public static Bet GetBetById(string currency, int c)
+    public static Bet GetBetById(string currency, int index)
     {
         Bet result = null;
         int i = 0;
@@ -190,7 +190,7 @@ public class GameConfig : MonoBehaviour
         {
             if (b.currency == currency)
             {
-                if (i == c)
+                if (i == index)
                 {
                     result = b;
                     break;
