@@ -31,7 +31,7 @@ public class HandsPosition : MonoBehaviour {
     void OnMouseUp()
     {
         _isDragged = false;
-        (this.GetComponentInChildren<SpriteRenderer>() as SpriteRenderer).renderer.enabled = false;
+        this.GetComponentInChildren<SpriteRenderer>().renderer.enabled = false;
     }
 	
 	void LineRendererUpdate()
