@@ -182,7 +182,7 @@ public class GameConfig : MonoBehaviour
         return lBets;
     }
 
-    public static Bet GetBetById(string currency, int index)
+    public static Bet GetBetByIndex(string currency, int index)
     {
         Bet result = null;
         int i = 0;

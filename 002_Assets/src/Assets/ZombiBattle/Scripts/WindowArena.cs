@@ -194,8 +194,8 @@ public class WindowArena : NGUIWindow {
 	}
 
 	void _CreateArena(){       
-        if (checkGold(Parameter.GetCurType().ToString(), GameConfig.GetBetById(Parameter.GetCurType().ToString(), sysBetId).value)){
-			Game.Instance.ArenaCreate(GameConfig.GetBetById(Parameter.GetCurType().ToString(), sysBetId).id, sysWepId, GameConfig.HPBets[sysHpVal]);
+        if (checkGold(Parameter.GetCurType().ToString(), GameConfig.GetBetByIndex(Parameter.GetCurType().ToString(), sysBetId).value)){
+			Game.Instance.ArenaCreate(GameConfig.GetBetByIndex(Parameter.GetCurType().ToString(), sysBetId).id, sysWepId, GameConfig.HPBets[sysHpVal]);
 	    }
     }
 
@@ -290,7 +290,7 @@ public class WindowArena : NGUIWindow {
 			sysHpVal = (int)(hpSlider.value *  (hpSlider.numberOfSteps - 1));
 		}
 		hpValue.text = GameConfig.HPBets[sysHpVal] + "";
-        coinValue.text = GameConfig.GetBetById(Parameter.GetCurType().ToString(), sysBetId).value + "";
+        coinValue.text = GameConfig.GetBetByIndex(Parameter.GetCurType().ToString(), sysBetId).value + "";
 	}
 		
 	public void OnDestroy(){
