@@ -72,7 +72,7 @@ public class WindowMatchingArg : IWindowMatchingArg
 
 		Application.LoadLevel(ParseMapParameter(Game.Matching.Data.ConnectionInfo.Map));
 		if (_bet.CurrencyType == CurrencyType.gold)
-			MainScreen.SendAgjustEvent("xa2a7b");
+			MainScreen.SendAdjustEvent("xa2a7b");
     }
 
 	void saveData()

@@ -164,7 +164,7 @@ public class MainScreen : HasParameter
     }
 
     // Отправляет событие с указанным токеном в Adjust
-    public static void SendAgjustEvent(string token)
+    public static void SendAdjustEvent(string token)
     {
         AdjustEvent ad = new AdjustEvent(token);
         Adjust.trackEvent(ad);

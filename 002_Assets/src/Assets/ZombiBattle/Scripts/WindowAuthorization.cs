@@ -54,7 +54,7 @@ public class WindowAuthorization : NGUIWindow
             ButtonAuthorization.gameObject.SetActive(false);
             Parameter.SetData(Email.value, Password.value, AuthorizationScreen.uid);
             Parameter.Authorize(AuthorizeFail);
-            MainScreen.SendAgjustEvent("YOUR_ADJUST_EVENT_TOKEN");
+            MainScreen.SendAdjustEvent("YOUR_ADJUST_EVENT_TOKEN");
         }
     }
     

@@ -97,7 +97,7 @@ public class Game : MonoBehaviour
 
     void Start()
     {
-        MainScreen.SendAgjustEvent("9yaprw");
+        MainScreen.SendAdjustEvent("9yaprw");
     }
 
     public static void GetArenaParameters()
