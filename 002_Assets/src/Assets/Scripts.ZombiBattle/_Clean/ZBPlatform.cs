@@ -1,3 +1,4 @@
+using com.VelteRel.Games.ZombiBattle;
 using com.VelteRel.Games.ZombiBattle.Model;
 using UnityEngine;
 
@@ -27,7 +28,7 @@ public class ZBPlatform : HasParameter
     void SetPosition()
     {
         if (Parameter != null)
-            transform.position = new Vector3(Parameter.Position.x - ((int)Parameter.Direction == 0 ? -1 : 1) * PlatformLength / 2,
+            transform.position = new Vector3(Parameter.Position.x - (Parameter.Direction == ZBPlatformDirection.Left ? -1 : 1) * PlatformLength / 2,
                 Parameter.Position.y, transform.position.z);
     }
 

@@ -146,7 +146,7 @@ public class AimController : MonoBehaviourSubscribe, ISubscribe
     void Aim(Gesture gesture)
     {
         var endPoint = gesture.GetTouchToWordlPoint();
-        endPoint += new Vector3((int)Direction == 0 ? FingerOffset.x : -FingerOffset.x, FingerOffset.y);
+        endPoint += new Vector3(Direction == ZBZombiDirection.Left ? FingerOffset.x : -FingerOffset.x, FingerOffset.y);
 
         //angle
         float y1 = _startPosition.y, x1 = _startPosition.x, y2 = endPoint.y, x2 = endPoint.x;
@@ -160,17 +160,17 @@ public class AimController : MonoBehaviourSubscribe, ISubscribe
         if (dy > 0)
             v2 = Mathf.Sqrt(19.62f * dy) / angleR;
         else
-            v2 = Mathf.Sqrt(Mathf.Abs(9.81f * dx / (2 * angleR * Mathf.Cos(angle)))) * ((int)Direction == 0 ? 1 : -1);
+            v2 = Mathf.Sqrt(Mathf.Abs(9.81f * dx / (2 * angleR * Mathf.Cos(angle)))) * (Direction == ZBZombiDirection.Left ? 1 : -1);
 
         angle *= (180 / Mathf.PI); // Angle converted to degree.
         float vel = Mathf.Min(v2, MaxForceValue);
         vel = Mathf.Max(vel, -MaxForceValue);
 
         Trajectory.transform.rotation = Quaternion.identity;
-        Trajectory.transform.Rotate(new Vector3(0f, 0f, (int)Direction == 0 ? angle : -angle));
-        Trajectory.velocity = (int)Direction == 0 ? vel : -vel;
+        Trajectory.transform.Rotate(new Vector3(0f, 0f, Direction == ZBZombiDirection.Left ? angle : -angle));
+        Trajectory.velocity = Direction == ZBZombiDirection.Left ? vel : -vel;
 
-        _isAimEvalbe = ((int)Direction == 0 ? (x2 > x1) : (x2 < x1));
+        _isAimEvalbe = (Direction == ZBZombiDirection.Left ? (x2 > x1) : (x2 < x1));
 
         Trajectory.ShowTrajectory(_isAimEvalbe, Direction, endPoint.x, MaxForceValue);
         if (OnDragEnabled != null)
@@ -194,7 +194,7 @@ public class AimController : MonoBehaviourSubscribe, ISubscribe
         Trajectory.transform.rotation = Quaternion.identity;
         _angle = 45;
         _force = 20;
-        Trajectory.transform.Rotate(new Vector3((int)Direction == 0 ? 0 : 180, 0f, (int)Direction == 0 ? _angle : -_angle));
+        Trajectory.transform.Rotate(new Vector3(Direction == ZBZombiDirection.Left ? 0 : 180, 0f, Direction == ZBZombiDirection.Left ? _angle : -_angle));
         Trajectory.velocity = _force;
         _isAimEvalbe = false;
 

@@ -102,7 +102,7 @@ public class AvatarSkinSlot : MonoBehaviour
         else
         {
 
-            window.SkinBuyingDialog.ItemId = (int)skinId==0?curModel:skinId;
+            window.SkinBuyingDialog.ItemId = skinId==ShopItemInfo.CustomizationItemId.None?curModel:skinId;
             ShowBuyingDialog();
 
             OnEnable();
